@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Lib;
-using Lib.Datum;
+using static Lib.Datum;
 using Components;
 using Accounting;
 
@@ -19,6 +19,8 @@ namespace ProductPro
         public frmContractorBuyPrice()
         {
             InitializeComponent();
+            // Mono drops a relation member set before its parent source is bound, as the designer does.
+            bsDetails.DataMember = "FK_spContractorBuyPrice_Select_spContractorBuyPriceDetails_Select";
             Navigator = nvgtrMaster;
             Navigator.pdats = pdats;
             ControlArray = new List<Control> { tbFromDate, cmxFactorCode, dgDetails };

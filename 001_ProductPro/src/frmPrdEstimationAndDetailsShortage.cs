@@ -1,7 +1,7 @@
 using Accounting;
 using Components;
 using Lib;
-using Lib.GeneralMenu;
+using static Lib.GeneralMenu;
 using ProductPro.Output.ds;
 using ProductPro.Output.ds.dsProductDetailsInventoryTableAdapters;
 using System;

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using System.Data.SqlClient;
 using FastReport;
 using Lib;
+using static Lib.vshNavigator;
 using DataTable = System.Data.DataTable;
 using Timer = System.Threading.Timer;
 namespace SalaryPro

@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Lib;
-using Lib.Datum;
+using static Lib.Datum;
 using Components;
 using SalaryPro.dsSalaryCreditProTableAdapters;
 using System.Data.SqlClient;

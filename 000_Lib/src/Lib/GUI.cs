@@ -1,0 +1,114 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Lib
+{
+    /// <summary>Grid and column set-up shared by the forms.</summary>
+    public static class GUI
+    {
+        /// <summary>Width of a narrow amount column.</summary>
+        public const int W050 = 50;
+        /// <summary>Format of amounts: thousands separators and up to three decimals.</summary>
+        public const string DecimalFormat = "#,0.###";
+
+        /// <summary>Width in pixels of a column for that many characters (bold text is wider).</summary>
+        public static int SZ(int characters, bool bold)
+        {
+            return characters * (bold ? 9 : 8) + 10;
+        }
+
+        /// <summary>Grid with alternating row colour; sortable by its headers unless told otherwise.</summary>
+        public static void SetDataGridView(DataGridView grid, bool readOnly, Color alternatingColor, bool sortable = true)
+        {
+            grid.ReadOnly = readOnly;
+            grid.AlternatingRowsDefaultCellStyle.BackColor = alternatingColor;
+            foreach (DataGridViewColumn column in grid.Columns)
+                column.SortMode = sortable ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
+        }
+
+        /// <summary>A quantity column: thousands separators, up to three decimals.</summary>
+        public static void SetAmountColumn(DataGridViewColumn column, bool readOnly, string header = null, int width = 0)
+        {
+            SetColumn(column, readOnly, header, width, DecimalFormat);
+        }
+
+        /// <summary>A money column: whole numbers with thousands separators.</summary>
+        public static void SetPriceColumn(DataGridViewColumn column, bool readOnly, string header = null, int width = 0)
+        {
+            SetColumn(column, readOnly, header, width, "#,0");
+        }
+
+        static void SetColumn(DataGridViewColumn column, bool readOnly, string header, int width, string format)
+        {
+            column.ReadOnly = readOnly;
+            column.DefaultCellStyle.Format = format;
+            column.DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleCenter;
+            if (header != null)
+                column.HeaderText = header;
+            if (width > 0)
+                column.Width = width;
+        }
+
+        /// <summary>A code column with a button in its cells: the button runs the handler.</summary>
+        public static void SetTextAndButtonColumn(Components.vshDataGridViewTextAndButtonColumn column, bool readOnly, string header, int width, Components.CMP.CellKeyPress keyPress, int buttonWidth, DataGridViewCellEventHandler buttonClick)
+        {
+            column.ReadOnly = readOnly;
+            column.HeaderText = header;
+            column.Width = width;
+            column.CellKeyPress = keyPress;
+            column.ButtonWidth = buttonWidth;
+            column.ButtonClick = buttonClick;
+        }
+
+        /// <summary>
+        /// Lets the user tick the grid's columns to show, starting from the names given ("a;b");
+        /// returns the ticked names joined by ';' (the given ones when cancelled).
+        /// </summary>
+        public static string SelectVisibleColumns(DataGridView grid, string visibleColumns)
+        {
+            var shown = new HashSet<string>((visibleColumns ?? "").Split(';'));
+            var columns = grid.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
+            using (var form = new Form
+            {
+                Text = "انتخاب ستون ها",
+                RightToLeft = RightToLeft.Yes,
+                RightToLeftLayout = true,
+                StartPosition = FormStartPosition.CenterParent,
+                Size = new Size(320, 480),
+                MinimizeBox = false,
+                MaximizeBox = false,
+                ShowInTaskbar = false
+            })
+            {
+                var list = new CheckedListBox { Name = "lstColumns", Dock = DockStyle.Fill, CheckOnClick = true };
+                foreach (DataGridViewColumn c in columns)
+                    list.Items.Add(c.HeaderText == "" ? c.Name : c.HeaderText, shown.Contains(c.Name));
+                var btnOk = new Button { Name = "btnOk", Text = "تایید", DialogResult = DialogResult.OK };
+                var btnCancel = new Button { Name = "btnCancel", Text = "انصراف", DialogResult = DialogResult.Cancel };
+                var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36 };
+                buttons.Controls.AddRange(new Control[] { btnOk, btnCancel });
+                form.AcceptButton = btnOk;
+                form.CancelButton = btnCancel;
+                form.Controls.Add(list);
+                form.Controls.Add(buttons);
+                if (form.ShowDialog() != DialogResult.OK)
+                    return visibleColumns;
+                return string.Join(";", columns.Where((c, i) => list.GetItemChecked(i)).Select(c => c.Name));
+            }
+        }
+
+        /// <summary>Shows the columns named in the list ("a;b") and hides the others, as the user's choice.</summary>
+        public static void ApplyColumnVisibilityFromString(DataGridView grid, string visibleColumns)
+        {
+            var shown = new HashSet<string>((visibleColumns ?? "").Split(';'));
+            foreach (DataGridViewColumn c in grid.Columns)
+            {
+                c.SetIsVisible(shown.Contains(c.Name));
+                c.Visible = shown.Contains(c.Name);
+            }
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Data;
+using System.Data.SqlClient;
+
+namespace ProductPro.def.ds.dsProductTableAdapters
+{
+    public class spMatter_ComboTableAdapter : Lib.TableAdapterBase
+    {
+        /// <summary>Matters of vMatterExp: all, or the one given (xMatter_ -1 for all).</summary>
+        public int Fill(dsProduct.spMatter_ComboDataTable t, int xPeriod_, int xStore_, int xFactorType_, int xCode_, int xMatterHeader_, bool xWithHeaders, int xMatter_)
+        {
+            return FillByProcedure(t, "spMatter_Combo", "@xPeriod_", xPeriod_, "@xStore_", xStore_, "@xFactorType_", xFactorType_, "@xCode_", xCode_,
+                "@xMatterHeader_", xMatterHeader_, "@xWithHeaders", xWithHeaders, "@xMatter_", xMatter_);
+        }
+    }
+
+    public class spContractorBuyPrice_SelectTableAdapter : Lib.TableAdapterBase
+    {
+        public int Fill(dsProduct.spContractorBuyPrice_SelectDataTable t, int x_)
+        {
+            return FillByProcedure(t, "spContractorBuyPrice_Select", "@x_", x_);
+        }
+
+        /// <summary>A deleted inquiry takes its rows with it.</summary>
+        public int Update(dsProduct.spContractorBuyPrice_SelectDataTable t)
+        {
+            foreach (DataRow r in t.Select(null, null, DataViewRowState.Deleted))
+            {
+                var command = new SqlCommand("delete from tContractorBuyPriceDetails where xContractorBuyPrice_ = @x_", Connection);
+                command.Parameters.AddWithValue("@x_", r["x_", DataRowVersion.Original]);
+                Connection.Open();
+                try { command.ExecuteNonQuery(); }
+                finally { Connection.Close(); }
+            }
+            return UpdateTable(t, "tContractorBuyPrice", "x_", "xDate", "xContractor_");
+        }
+    }
+
+    public class spContractorBuyPriceDetails_SelectTableAdapter : Lib.TableAdapterBase
+    {
+        public int Fill(dsProduct.spContractorBuyPriceDetails_SelectDataTable t, int xContractorBuyPrice_)
+        {
+            return FillByProcedure(t, "spContractorBuyPriceDetails_Select", "@x_", xContractorBuyPrice_);
+        }
+
+        public int Update(dsProduct.spContractorBuyPriceDetails_SelectDataTable t)
+        {
+            return UpdateTable(t, "tContractorBuyPriceDetails", "x_", "xContractorBuyPrice_", "xMatter_", "xBuyPrice",
+                "xOldPrice", "xOldDate", "xContractorName", "xLastBuyPrice", "xLastBuyDate", "xBuyerName");
+        }
+    }
+
+    public class LastBuyAndContractorBuyPriceTableAdapter : Lib.TableAdapterBase
+    {
+        public int Fill(dsProduct.LastBuyAndContractorBuyPriceDataTable t, int xMatter_)
+        {
+            return FillByProcedure(t, "LastBuyAndContractorBuyPrice", "@xMatter_", xMatter_);
+        }
+    }
+}

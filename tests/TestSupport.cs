@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Tests
+{
+    /// <summary>
+    /// Signs in with the tests' own settings (tests/App.config) and opens forms the way the main
+    /// window does; answers message boxes from a WinForms timer; reads results through DataTier.
+    /// </summary>
+    public static class App
+    {
+        static Start.frmMain main;
+
+        public static Start.frmMain SignIn()
+        {
+            if (main != null)
+                return main;
+            var map = new ExeConfigurationFileMap { ExeConfigFilename = typeof(App).Assembly.Location + ".config" };
+            var settings = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings;
+            if (!Start.Program.SignIn(settings["Server"].Value, settings["Port"].Value, settings["Database"].Value, settings["User"].Value, settings["ReportFolder"].Value))
+                throw new InvalidOperationException("sign-in failed");
+            main = new Start.frmMain();
+            main.Show();
+            return main;
+        }
+
+        /// <summary>Clicks the main window's menu item and returns the form it opened.</summary>
+        public static T Open<T>(string menuText) where T : Form
+        {
+            var window = SignIn();
+            var item = window.MainMenuStrip.Items.Cast<ToolStripMenuItem>().SelectMany(m => m.DropDownItems.Cast<ToolStripItem>()).First(i => i.Text == menuText);
+            item.PerformClick();
+            Application.DoEvents();
+            return window.MdiChildren.OfType<T>().Last();
+        }
+
+        /// <summary>
+        /// Runs the action while a timer answers each message box by clicking the button with the
+        /// given text ("Yes", "No", "OK", "Cancel"); returns the texts of the boxes shown.
+        /// </summary>
+        public static List<string> Answering(string button, Action action)
+        {
+            var texts = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    var field = f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                    texts.Add(field == null ? f.Text : (string)field.GetValue(f));
+                    var b = AllControls(f).OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == button) ?? AllControls(f).OfType<Button>().First();
+                    b.PerformClick();
+                }
+            };
+            timer.Start();
+            try { action(); Application.DoEvents(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return texts;
+        }
+
+        public static IEnumerable<Control> AllControls(Control c)
+        {
+            foreach (Control x in c.Controls)
+            {
+                yield return x;
+                foreach (var y in AllControls(x))
+                    yield return y;
+            }
+        }
+
+        public static ToolStripItem Button(Lib.vshNavigator navigator, string name)
+        {
+            return navigator.Items[name];
+        }
+    }
+}

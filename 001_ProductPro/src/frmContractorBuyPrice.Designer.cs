@@ -74,6 +74,8 @@ namespace ProductPro
             // 
             this.bsMaster.DataMember = "spContractorBuyPrice_Select";
             this.bsMaster.DataSource = this.dsMatter;
+            // Mono drops the relation member above, set before its parent source was bound.
+            this.bsDetails.DataMember = "FK_spContractorBuyPrice_Select_spContractorBuyPriceDetails_Select";
             // 
             // dsMatter
             // 

@@ -19,8 +19,8 @@ namespace ProductPro
         public frmContractorBuyPrice()
         {
             InitializeComponent();
-            // Mono drops a relation member set before its parent source is bound, as the designer does.
-            bsDetails.DataMember = "FK_spContractorBuyPrice_Select_spContractorBuyPriceDetails_Select";
+            // Mono sizes an AutoSize panel by its top-left anchored controls only, which would hide these.
+            panel1.MinimumSize = new Size(0, 38);
             Navigator = nvgtrMaster;
             Navigator.pdats = pdats;
             ControlArray = new List<Control> { tbFromDate, cmxFactorCode, dgDetails };

@@ -320,6 +320,8 @@ namespace ProductPro
             // 
             this.bsMaster.DataMember = "spProductCostSharing_Select";
             this.bsMaster.DataSource = this.dsFactorSummeryWithMatter1;
+            // Mono drops the relation member above, set before its parent source was bound.
+            this.bsLetterBook.DataMember = "spProductCostSharing_Select_spProductCostSharing_Report";
             // 
             // dsFactorSummeryWithMatter1
             // 

@@ -21,8 +21,6 @@ namespace ProductPro
         public frmProductCostSharingReport()
         {
             InitializeComponent();
-            // Mono drops a relation member set before its parent source is bound, as the designer does.
-            bsLetterBook.DataMember = "spProductCostSharing_Select_spProductCostSharing_Report";
             cmxCodes.ShowParentCode = true;
             //نام گشت روی ناوبر
 base.Navigator = nvgtrMain;

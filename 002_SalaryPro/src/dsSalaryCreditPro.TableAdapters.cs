@@ -22,10 +22,11 @@ namespace SalaryPro.dsSalaryCreditProTableAdapters
         public int Fill(dsSalaryCreditPro.spSalaryCreditDetailsPro_SelectDataTable t, int? x_, int xPersonel_)
             => FillByProcedure(t, "spSalaryCreditDetailsPro_Select", "@x_", x_, "@xPersonel_", xPersonel_);
 
+        /// <summary>Writes the rows; xUnemploymentPrice, computed in the form, goes in through SaveSalaryCreditDetailsPro.</summary>
         public int Update(DataRow[] rows)
             => UpdateTable(rows, "tSalaryCreditDetailsPro", "x_", "xSalaryCreditPro_", "xRow", "xPersonel_", "xSalaryContract_", "xTaxable",
                 "xInsuranceAble", "xHasUnemployment", "xSumIncrement", "xSumDecrement", "xDutyWithInsurance", "xDutyWithTax", "xInsurancePrice",
-                "xMasterInsurancePrice", "xMasterInsurance20PercentPrice", "xFinalMasterInsurance20PercentPrice", "xUnemploymentPrice",
+                "xMasterInsurancePrice", "xMasterInsurance20PercentPrice", "xFinalMasterInsurance20PercentPrice",
                 "xTaxPrice", "xTaxEidPrice", "xCreditPrice");
     }
 

@@ -24,6 +24,7 @@ sealed class Session
   public static readonly object Gate = new();
   public static int SchemaVer;
   static readonly Dictionary<string, TSqlScript> parsed = new();
+  static readonly TSql160Parser parser = new(true);
   static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
   const StringComparison OIC = StringComparison.OrdinalIgnoreCase;
 
@@ -76,7 +77,7 @@ sealed class Session
   {
     if (m.StartsWith("no such table: ")) return new SqlErr($"Invalid object name '{m[15..]}'.", 208);
     if (m.StartsWith("no such column: ")) return new SqlErr($"Invalid column name '{m[16..]}'.", 207);
-    if (m.StartsWith("UNIQUE constraint failed")) return new SqlErr($"Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key ({m[25..]}).", 2627);
+    if (m.StartsWith("UNIQUE constraint failed")) return new SqlErr($"Violation of PRIMARY KEY or UNIQUE KEY constraint. Cannot insert duplicate key ({m[26..]}).", 2627);
     if (m.StartsWith("NOT NULL constraint failed: ")) return new SqlErr($"Cannot insert the value NULL into column '{m[28..]}'; column does not allow nulls.", 515);
     return new SqlErr(m, m.Contains("syntax error") ? 102 : 50000);
   }
@@ -179,7 +180,7 @@ sealed class Session
     lock (parsed)
     {
       if (parsed.TryGetValue(sql, out var s)) return s;
-      var f = new TSql160Parser(true).Parse(new StringReader(sql), out IList<ParseError> errs);
+      var f = parser.Parse(new StringReader(sql), out IList<ParseError> errs);
       if (errs.Count > 0) throw new SqlErr($"{errs[0].Message} (line {errs[0].Line})", 102);
       if (parsed.Count > 2000) parsed.Clear();
       return parsed[sql] = (TSqlScript)f;

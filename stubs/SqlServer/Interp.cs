@@ -143,7 +143,10 @@ sealed class Interp
       case ProcedureStatementBody p: Store(st, p.ProcedureReference.Name, "P", null); break;
       case FunctionStatementBody f:
         Store(st, f.Name, f.ReturnType switch { ScalarFunctionReturnType => "FN", SelectFunctionReturnType => "IF", _ => "TF" }, null); break;
-      case TriggerStatementBody tr: Store(st, tr.Name, "TR", tr.TriggerObject.Name.BaseIdentifier.Value); break;
+      case TriggerStatementBody tr:
+        if (tr.TriggerType == TriggerType.InsteadOf || tr.TriggerActions.Any(a => a.TriggerActionType != TriggerActionType.Insert))
+          throw new NotSupportedException("the SQL Server stand-in runs only AFTER INSERT triggers");
+        Store(st, tr.Name, "TR", tr.TriggerObject.Name.BaseIdentifier.Value); break;
       case ViewStatementBody v:
         var vn = T(null).Table(v.SchemaObjectName);
         if (st is not CreateViewStatement) S.Run("DROP VIEW IF EXISTS " + vn);
@@ -230,6 +233,7 @@ sealed class Interp
         t = SqlT.Infer(r.Rows.Select(x => x[i]));
         for (int j = 0; j < conv.Length; j++) conv[j] = t.Net(r.Rows[j][i]);
       }
+      if (t.K is K.NVar or K.VarBin && t.Len > 0 && conv.Any(v => (v as string)?.Length > t.Len || (v as byte[])?.Length > t.Len)) t = SqlT.Of(t.K);
       for (int j = 0; j < conv.Length; j++) r.Rows[j][i] = conv[j];
       cols.Add(new Col(r.Names[i], t));
     }
@@ -310,7 +314,7 @@ sealed class Interp
 
   List<TriggerStatementBody> InsertTriggers(string table) =>
     table == null || table.StartsWith("#") || table.StartsWith("@") ? new() :
-    S.Triggers(table).Where(t => t.TriggerType != TriggerType.InsteadOf && t.TriggerActions.Any(a => a.TriggerActionType == TriggerActionType.Insert)).ToList();
+    S.Triggers(table);
 
   long MaxRowid(string table) => SqlT.ToLong(S.Scalar($"SELECT ifnull(max(rowid), 0) FROM {Tr.Q(table)}"));
 

@@ -198,7 +198,7 @@ sealed class Conn
 
   byte[] Fail(Sink o, Exception e, int tok)
   {
-    if (e is not SqlErr) Console.Error.WriteLine(e);
+    if (e is not (SqlErr or NotSupportedException)) Console.Error.WriteLine(e);
     var n = e is SqlErr se ? se.Number : 50000;
     Tds.Error(o.B, e.Message, n);
     Tds.Done(o.B, tok, 2, 0, 0);

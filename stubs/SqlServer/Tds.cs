@@ -44,7 +44,7 @@ sealed class Rd
 // Type info as received from the client (RPC parameters, bulk-load columns).
 sealed class Meta
 {
-  public int Tds, Len, Prec, Scale; public bool Plp, Ansi;
+  public int Tds, Len, Prec, Scale; public bool Plp;
   public SqlT T;
 }
 
@@ -163,12 +163,12 @@ static class Tds
       case 0x24: case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: m.Len = r.U8(); break;
       case 0x6A: case 0x6C: case 0x37: case 0x3F: m.Len = r.U8(); m.Prec = r.U8(); m.Scale = r.U8(); break;
       case 0x28: break;
-      case 0x29: case 0x2A: case 0x2B: m.Scale = r.U8(); break;
+      case 0x2A: m.Scale = r.U8(); break;
       case 0xA5: case 0xAD: m.Len = r.U16(); m.Plp = m.Len == 0xFFFF; break;
       case 0xA7: case 0xAF: case 0xE7: case 0xEF:
-        m.Len = r.U16(); m.Plp = m.Len == 0xFFFF; r.Bytes(5); m.Ansi = m.Tds is 0xA7 or 0xAF; break;
+        m.Len = r.U16(); m.Plp = m.Len == 0xFFFF; r.Bytes(5); break;
       case 0x22: case 0x23: case 0x63:
-        m.Len = r.I32(); if (m.Tds != 0x22) r.Bytes(5); m.Ansi = m.Tds == 0x23;
+        m.Len = r.I32(); if (m.Tds != 0x22) r.Bytes(5);
         if (bulk) r.Uni(r.U16());
         break;
       case 0xF1:
@@ -243,14 +243,10 @@ static class Tds
         for (int i = 0; i < (d.Length - 1) / 4 && i < 4; i++) data[i] = BitConverter.ToInt32(d, 1 + i * 4);
         return new SqlDecimal((byte)Math.Max(m.Prec, 1), (byte)m.Scale, d[0] == 1, data).ToDouble();
       case 0x28: return Base1.AddDays(d[0] | d[1] << 8 | d[2] << 16).ToString("yyyy-MM-dd");
-      case 0x29: case 0x2A: case 0x2B:
-        int tl = m.Tds == 0x29 ? d.Length : m.Tds == 0x2A ? d.Length - 3 : d.Length - 5;
-        long t = 0; for (int i = tl - 1; i >= 0; i--) t = t << 8 | d[i];
+      case 0x2A:   // datetime2: time in 10^-scale seconds, then days since 0001-01-01
+        long t = 0; for (int i = d.Length - 4; i >= 0; i--) t = t << 8 | d[i];
         for (int i = m.Scale; i < 7; i++) t *= 10;
-        var ts = new TimeSpan(t);
-        if (m.Tds == 0x29) return ts.ToString(@"hh\:mm\:ss\.fffffff");
-        var day = Base1.AddDays(d[tl] | d[tl + 1] << 8 | d[tl + 2] << 16) + ts;
-        return m.Tds == 0x2A ? SqlT.DateStr(day) : day.AddMinutes(BitConverter.ToInt16(d, tl + 3)).ToString("yyyy-MM-dd HH:mm:ss.fff");
+        return SqlT.DateStr(Base1.AddDays(d[^3] | d[^2] << 8 | d[^1] << 16).AddTicks(t));
       default:
         long v = 0; for (int i = d.Length - 1; i >= 0; i--) v = v << 8 | d[i];
         return d.Length switch { 1 => (long)(byte)v, 2 => (long)(short)v, 4 => (long)(int)v, _ => v };

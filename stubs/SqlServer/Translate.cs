@@ -16,7 +16,6 @@ sealed class Tr
   const StringComparison OIC = StringComparison.OrdinalIgnoreCase;
 
   public Tr(Session s, Scope sc) { S = s; Sc = sc; }
-  public override string ToString() => sb.ToString();
   void W(string x) => sb.Append(x);
   public static string Q(string id) => "\"" + id.Replace("\"", "\"\"") + "\"";
   public static string Lit(object v) => v switch
@@ -41,7 +40,6 @@ sealed class Tr
   {
     string b = n.BaseIdentifier.Value, sch = n.SchemaIdentifier?.Value, db = n.DatabaseIdentifier?.Value ?? DbCtx;
     if ("sys".Equals(sch, OIC)) return Q("sys_" + b.ToLowerInvariant());
-    if ("information_schema".Equals(sch, OIC)) return Q("information_schema_" + b.ToLowerInvariant());
     if (b.StartsWith("#") || db == null || ctes.Contains(b) || db.Equals(S.Db, OIC) || db.Equals("tempdb", OIC)) return Q(b);
     S.Attach(db);
     return Q(db) + "." + Q(b);
@@ -87,6 +85,7 @@ sealed class Tr
       case IntegerLiteral: return SqlT.Of(K.Int);
       case NumericLiteral or MoneyLiteral: var l = ((Literal)e).Value; return SqlT.Of(K.Dec, -1, 38, l.Contains('.') ? l.Length - l.IndexOf('.') - 1 : 0);
       case RealLiteral: return SqlT.Of(K.Float);
+      case GlobalVariableExpression g: return g.Name.Equals("@@IDENTITY", OIC) ? SqlT.Of(K.Dec, -1, 38, 0) : SqlT.Of(K.Int);
       case ParenthesisExpression p: return Hint(p.Expression);
       case UnaryExpression u: return Hint(u.Expression);
       case ColumnReferenceExpression c: return ColType(c);
@@ -105,7 +104,9 @@ sealed class Tr
             return SqlT.Of(K.NVar);
           case "getdate" or "sysdatetime" or "getutcdate" or "sysutcdatetime": return SqlT.Of(K.DateTime);
           case "scope_identity": return SqlT.Of(K.Dec, -1, 38, 0);
-          case "isnull" or "coalesce" or "max" or "min" or "abs" or "round" or "floor" or "ceiling": return Hint(a);
+          case "isnull" or "coalesce" or "max" or "min" or "abs" or "round": return Hint(a);
+          case "floor" or "ceiling": return Hint(a) is { K: K.Dec } d ? SqlT.Of(K.Dec, -1, d.P, 0) : Hint(a);
+          case "sqrt": return SqlT.Of(K.Float);
           case "sum" or "avg" when Hint(a) is { IsNum: true } t:
             return t.K == K.Dec ? SqlT.Of(K.Dec, -1, 38, f.FunctionName.Value.Equals("avg", OIC) ? Math.Max(6, (int)t.S) : t.S) : SqlT.Of(Rank(t) < 3 ? K.Int : t.K);
         }

@@ -46,29 +46,18 @@ sealed class SqlT
       a1 = args[0]; if (args.Length > 1) a2 = args[1];
     }
     int L(int def) => a1 == null ? def : a1 == "max" ? -1 : int.TryParse(a1, out var n) ? n : def;
-    switch (name)
+    return name switch
     {
-      case "int": case "integer": return Of(K.Int);
-      case "bigint": return Of(K.BigInt);
-      case "smallint": return Of(K.SmallInt);
-      case "tinyint": return Of(K.TinyInt);
-      case "bit": return Of(K.Bit);
-      case "decimal": case "numeric": case "dec":
-        int p = L(18); return Of(K.Dec, -1, p <= 0 ? 18 : Math.Min(p, 38), a2 != null && int.TryParse(a2, out var s) ? s : 0);
-      case "money": return Of(K.Dec, -1, 19, 4);
-      case "smallmoney": return Of(K.Dec, -1, 10, 4);
-      case "float": case "double": return Of(K.Float);
-      case "real": return Of(K.Real);
-      case "nvarchar": case "varchar": case "nchar": case "char": case "character": return Of(K.NVar, L(-1));
-      case "ntext": case "text": case "xml": case "time": case "datetimeoffset": case "sql_variant": return Of(K.NVar);
-      case "sysname": return Of(K.NVar, 128);
-      case "varbinary": case "binary": return Of(K.VarBin, L(-1));
-      case "image": case "timestamp": case "rowversion": return Of(K.VarBin);
-      case "datetime": case "smalldatetime": case "datetime2": return Of(K.DateTime);
-      case "date": return Of(K.Date);
-      case "uniqueidentifier": return Of(K.Guid);
-    }
-    return null;
+      "int" or "integer" => Of(K.Int), "bigint" => Of(K.BigInt), "smallint" => Of(K.SmallInt), "tinyint" => Of(K.TinyInt), "bit" => Of(K.Bit),
+      "decimal" or "numeric" or "dec" => Of(K.Dec, -1, L(18) is var p && p > 0 ? Math.Min(p, 38) : 18, int.TryParse(a2, out var s) ? s : 0),
+      "money" => Of(K.Dec, -1, 19, 4), "smallmoney" => Of(K.Dec, -1, 10, 4),
+      "float" or "double" => Of(K.Float), "real" => Of(K.Real),
+      "nvarchar" or "varchar" or "nchar" or "char" or "character" => Of(K.NVar, L(-1)),
+      "ntext" or "text" or "xml" or "time" or "datetimeoffset" or "sql_variant" => Of(K.NVar), "sysname" => Of(K.NVar, 128),
+      "varbinary" or "binary" => Of(K.VarBin, L(-1)), "image" or "timestamp" or "rowversion" => Of(K.VarBin),
+      "datetime" or "smalldatetime" or "datetime2" => Of(K.DateTime), "date" => Of(K.Date), "uniqueidentifier" => Of(K.Guid),
+      _ => null
+    };
   }
 
   public static SqlT FromRef(DataTypeReference r)

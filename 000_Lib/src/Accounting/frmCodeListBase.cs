@@ -39,7 +39,7 @@ namespace Accounting
         {
             RightToLeft = RightToLeft.Yes;
             RightToLeftLayout = true;
-            StartPosition = FormStartPosition.CenterParent;
+            StartPosition = FormStartPosition.CenterScreen;
             Size = new Size(640, 520);
             MinimizeBox = false;
             ShowInTaskbar = false;
@@ -52,7 +52,6 @@ namespace Accounting
             Controls.Add(tbSearch);
             Controls.Add(buttons);
             CancelButton = cancel;
-            dg.DataSource = bs;
             dg.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) Accept(); };
             tbSearch.TextChanged += (s, e) => Search();
         }
@@ -97,8 +96,9 @@ namespace Accounting
         /// <summary>Reads the rows again and stands on xCode_.</summary>
         protected void Reload()
         {
-            DataTable t = LoadList();
-            bs.DataSource = t;
+            bs.DataSource = LoadList();
+            // Bound after the columns are made, so that they take their values.
+            dg.DataSource = bs;
             Search();
             int i = bs.Find("x_", xCode_);
             if (i >= 0)

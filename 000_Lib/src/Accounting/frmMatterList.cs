@@ -56,7 +56,7 @@ namespace Accounting
         /// <summary>Asks for the code, name, barcode, unit and group of a new matter, adds it to tMatter and stands on it.</summary>
         void NewMatter()
         {
-            using (var f = new Form { Text = "کالای جدید", RightToLeft = RightToLeft.Yes, RightToLeftLayout = true, StartPosition = FormStartPosition.CenterParent, ClientSize = new Size(380, 230), FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, Font = Font })
+            using (var f = new Form { Text = "کالای جدید", RightToLeft = RightToLeft.Yes, RightToLeftLayout = true, StartPosition = FormStartPosition.CenterScreen, ClientSize = new Size(380, 230), FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, Font = Font })
             {
                 var grid = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(6) };
                 grid.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 80));

@@ -50,12 +50,10 @@ namespace Components
             DateChanged?.Invoke(this, e);
         }
 
+        // The year and the slash after it.
         bool TouchesYear(bool backward)
         {
-            int start = SelectionStart, length = SelectionLength;
-            if (length == 0 && backward)
-                start--;
-            return start < 4 || (length > 0 && start < 5);
+            return SelectionStart - (backward && SelectionLength == 0 ? 1 : 0) < 5;
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

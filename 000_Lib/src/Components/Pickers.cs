@@ -89,7 +89,7 @@ namespace Components
         void Pick()
         {
             List<int> chosen = value == All ? new List<int>() : Chosen;
-            using (var f = new Form { Text = DialogTitle, RightToLeft = RightToLeft.Yes, RightToLeftLayout = true, StartPosition = FormStartPosition.CenterParent, Size = new System.Drawing.Size(420, 460), MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, Font = Font })
+            using (var f = new Form { Text = DialogTitle, RightToLeft = RightToLeft.Yes, RightToLeftLayout = true, StartPosition = FormStartPosition.CenterScreen, Size = new System.Drawing.Size(420, 460), MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, Font = Font })
             {
                 var check = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
                 var ok = new Button { Text = "تایید", DialogResult = DialogResult.OK };
@@ -149,7 +149,7 @@ namespace Components
             DataTable t = Accounting.frmCodeListBase.LoadCodes(_WhichList);
             t.Columns.Add("xText");
             foreach (DataRow r in t.Rows)
-                r["xText"] = r["xCode"] + " - " + (ShowParentCode && r["xParentName"] != DBNull.Value ? r["xParentName"] + " / " : "") + r["xName"];
+                r["xText"] = r["xCode"] + " - " + r["xName"] + (ShowParentCode && r["xParentName"] != DBNull.Value ? " (" + r["xParentName"] + ")" : "");
             return t;
         }
 

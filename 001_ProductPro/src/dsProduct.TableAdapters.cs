@@ -1,4 +1,5 @@
 using System.Data;
+using System.Linq;
 using System.Data.SqlClient;
 
 namespace ProductPro.def.ds.dsProductTableAdapters
@@ -42,9 +43,12 @@ namespace ProductPro.def.ds.dsProductTableAdapters
             return FillByProcedure(t, "spContractorBuyPriceDetails_Select", "@x_", xContractorBuyPrice_);
         }
 
+        /// <summary>A row without a matter (the empty row kept to type into) is not written.</summary>
         public int Update(dsProduct.spContractorBuyPriceDetails_SelectDataTable t)
         {
-            return UpdateTable(t, "tContractorBuyPriceDetails", "x_", "xContractorBuyPrice_", "xMatter_", "xBuyPrice",
+            DataRow[] rows = t.Select(null, null, DataViewRowState.Added | DataViewRowState.ModifiedCurrent | DataViewRowState.Deleted)
+                .Where(r => r.RowState == DataRowState.Deleted || !r.IsNull("xMatter_")).ToArray();
+            return UpdateTable(rows, "tContractorBuyPriceDetails", "x_", "xContractorBuyPrice_", "xMatter_", "xBuyPrice",
                 "xOldPrice", "xOldDate", "xContractorName", "xLastBuyPrice", "xLastBuyDate", "xBuyerName");
         }
     }

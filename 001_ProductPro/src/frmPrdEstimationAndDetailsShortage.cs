@@ -437,10 +437,10 @@ namespace ProductPro {
         }
 
         /// <summary>
-        /// Save and DeleteData write the estimate header back. Every other command still reports success.
+        /// Only Save writes the estimate header back. Every other command still reports success.
         /// </summary>
         public override bool UpdateAction(vshNavigator.CommandKind command) {
-            if (command == vshNavigator.CommandKind.Save || command == vshNavigator.CommandKind.DeleteData)
+            if (command == vshNavigator.CommandKind.Save)
                 this.spPrdEstimationAndDetailsShortage_SelectTableAdapter.Update(dsProductDetailsInventory.spPrdEstimationAndDetailsShortage_Select);
             return true;
         }

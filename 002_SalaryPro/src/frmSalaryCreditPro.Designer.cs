@@ -142,8 +142,8 @@ namespace SalaryPro
             // 
             // bsSalaryCreditDetailsPro
             // 
-            this.bsSalaryCreditDetailsPro.DataMember = "FK_spSalaryCreditPro_Select_spSalaryCreditDetailsPro_Select";
             this.bsSalaryCreditDetailsPro.DataSource = this.bsSalaryCreditPro;
+            this.bsSalaryCreditDetailsPro.DataMember = "FK_spSalaryCreditPro_Select_spSalaryCreditDetailsPro_Select";
             // 
             // bsPerson
             // 

@@ -37,6 +37,8 @@ namespace Components
 
         readonly Dictionary<Tuple<int, string>, Color> rowColors = new Dictionary<Tuple<int, string>, Color>();
         bool navigating;
+        CurrencyManager boundList;
+        bool resetPending;
 
         /// <summary>
         /// Rows whose cell in the column shows the value get that back colour, now and after
@@ -162,12 +164,19 @@ namespace Components
                 return;
             if (EditMode == DataGridViewEditMode.EditProgrammatically && !char.IsControl(e.KeyChar) && CurrentCell != null)
             {
-                // Typing on a cell starts its edit with the typed character.
+                // Typing on a cell starts its edit with the typed character (characters that
+                // reach the grid while it edits go to the text).
                 e.Handled = true;
+                bool editing = IsCurrentCellInEditMode;
                 if (CMP.Accepts(KeyPressOf(CurrentCell.OwningColumn), e.KeyChar) && BeginEditIfEditable(false) && EditingControl is TextBox tb)
                 {
-                    tb.Text = e.KeyChar.ToString();
-                    tb.SelectionStart = tb.Text.Length;
+                    if (editing)
+                        tb.SelectedText = e.KeyChar.ToString();
+                    else
+                    {
+                        tb.Text = e.KeyChar.ToString();
+                        tb.SelectionStart = tb.Text.Length;
+                    }
                 }
                 return;
             }
@@ -219,6 +228,72 @@ namespace Components
             base.OnLeave(e);
             if (DeSelectAfterLostFocus)
                 ClearSelection();
+        }
+
+        protected override void OnEnter(EventArgs e)
+        {
+            base.OnEnter(e);
+            // As in .NET: a grid entered without a current cell stands on the first one (of the current row).
+            if (CurrentCell == null && Rows.Count > 0)
+            {
+                int row = boundList != null && boundList.Position >= 0 && boundList.Position < Rows.Count ? boundList.Position : 0;
+                DataGridViewColumn first = (OrderColomns ?? new List<DataGridViewColumn>()).Concat(Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex))
+                    .FirstOrDefault(c => c.DataGridView == this && c.Visible);
+                if (first != null)
+                    CurrentCell = this[first.Index, row];
+            }
+        }
+
+        protected override void OnDataSourceChanged(EventArgs e)
+        {
+            base.OnDataSourceChanged(e);
+            WatchList();
+        }
+
+        protected override void OnBindingContextChanged(EventArgs e)
+        {
+            base.OnBindingContextChanged(e);
+            WatchList();
+        }
+
+        void WatchList()
+        {
+            if (boundList != null)
+                boundList.ListChanged -= BoundList_ListChanged;
+            boundList = DataSource == null || BindingContext == null ? null : BindingContext[DataSource, DataMember] as CurrencyManager;
+            if (boundList != null)
+                boundList.ListChanged += BoundList_ListChanged;
+        }
+
+        // Mono's grid adds a bound row a second time when a new row of a DataView is committed:
+        // such extra rows are dropped by reading the rows again, once the edit is over.
+        void BoundList_ListChanged(object sender, ListChangedEventArgs e)
+        {
+            if (e.ListChangedType == ListChangedType.ItemAdded && !resetPending && IsHandleCreated)
+            {
+                resetPending = true;
+                BeginInvoke(new Action(ResetRowsIfNeeded));
+            }
+        }
+
+        void ResetRowsIfNeeded()
+        {
+            if (IsCurrentCellInEditMode)
+                return;
+            resetPending = false;
+            if (boundList == null || Rows.Count - (AllowUserToAddRows ? 1 : 0) <= boundList.Count)
+                return;
+            int column = CurrentCell?.ColumnIndex ?? -1;
+            boundList.Refresh();
+            if (column >= 0 && boundList.Position >= 0 && boundList.Position < Rows.Count)
+                CurrentCell = this[column, boundList.Position];
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            base.OnCellEndEdit(e);
+            if (resetPending && IsHandleCreated)
+                BeginInvoke(new Action(ResetRowsIfNeeded));
         }
     }
 

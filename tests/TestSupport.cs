@@ -61,6 +61,41 @@ namespace Tests
             return texts;
         }
 
+        /// <summary>Runs the trigger while a timer hands each dialog of type T that opens to the handler.</summary>
+        public static void OnDialog<T>(Action<T> handler, Action trigger) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (T f in Application.OpenForms.OfType<T>().Where(f => f.Visible && f.Tag as string != "handled").ToList())
+                {
+                    f.Tag = "handled";
+                    handler(f);
+                }
+            };
+            timer.Start();
+            try { trigger(); Application.DoEvents(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        /// <summary>A control or component of a form, by its field name.</summary>
+        public static T Get<T>(object owner, string name)
+        {
+            for (var type = owner.GetType(); type != null; type = type.BaseType)
+            {
+                var field = type.GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+                if (field != null)
+                    return (T)field.GetValue(owner);
+            }
+            throw new ArgumentException(name);
+        }
+
+        public static void Click(Lib.vshNavigator navigator, string button)
+        {
+            navigator.Items[button].PerformClick();
+            Application.DoEvents();
+        }
+
         public static IEnumerable<Control> AllControls(Control c)
         {
             foreach (Control x in c.Controls)
@@ -71,9 +106,5 @@ namespace Tests
             }
         }
 
-        public static ToolStripItem Button(Lib.vshNavigator navigator, string name)
-        {
-            return navigator.Items[name];
-        }
     }
 }

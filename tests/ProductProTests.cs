@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Components;
+using Lib;
+using ProductPro;
+using Xunit;
+
+namespace Tests
+{
+    public class ProductProTests
+    {
+        public ProductProTests() { App.SignIn(); }
+
+        static int MatterId(string code)
+        {
+            return (int)DataTier.Query("select x_ from tMatter where xMatterCode = @c", "@c", code).Rows[0]["x_"];
+        }
+
+        [Fact]
+        public void CostSharingIsComputedStoredAndTotalled()
+        {
+            var f = App.Open<frmProductCostSharingReport>("گزارش تسهیم هزینه محصولات");
+            var navigator = App.Get<vshNavigator>(f, "nvgtrMain");
+            int before = DataTier.GetTableData("select count(*) as n from tProductCostSharing").Rows[0].Field<int>("n");
+            App.Click(navigator, "btnInsert");
+            string codes = string.Join(";", DataTier.GetTableData("select x_ from tCode where xCode in ('8201', '8202', '8203') order by x_").Rows.Cast<DataRow>().Select(r => r["x_"].ToString()));
+            App.Get<vshDateTextbox>(f, "tbDate1").Date = "1405/01/01";
+            App.Get<vshDateTextbox>(f, "tbDate2").Date = "1405/09/22";
+            App.Get<Accounting.SelectMatterGoups>(f, "selectMatterGoups1").xOrders = "-2";
+            App.Get<SelectCodes>(f, "cmxCodes").xCodes = codes;
+            App.Get<vshShowButton>(f, "btnShow").PerformClick();
+
+            DataTable calculations = DataTier.GetTableData("select x_ from tProductCostSharing order by x_");
+            Assert.Equal(before + 1, calculations.Rows.Count);
+            int x_ = (int)calculations.Rows[calculations.Rows.Count - 1]["x_"];
+            Assert.Equal(x_, navigator.Curx_);
+            DataTable rows = DataTier.Query("select * from tProductCostSharingDetails where xProductCostSharing_ = @x", "@x", x_);
+            Assert.True(rows.Rows.Count > 0);
+
+            // The overhead accounts' total in the range is shared in proportion to each row's price.
+            long overhead = Convert.ToInt64(DataTier.Query(@"select sum(d.xDebit - d.xCredit) as s from tArticleDetails d inner join tArticle a on a.x_ = d.xArticle_
+                inner join tCode c on c.x_ = d.xCode_ where c.xCode in ('8201', '8202', '8203') and a.xDate between @a and @b", "@a", "1405/01/01", "@b", "1405/09/22").Rows[0]["s"]);
+            Assert.Equal(2645000000L, overhead);
+            long totalPrice = rows.Rows.Cast<DataRow>().Sum(r => Convert.ToInt64(r["xTotalFinishedPrice"]));
+            Assert.Equal(overhead, rows.Rows.Cast<DataRow>().Sum(r => Convert.ToInt64(r["xTotalCostShared"])));
+            foreach (DataRow r in rows.Rows)
+            {
+                decimal share = (decimal)overhead * Convert.ToInt64(r["xTotalFinishedPrice"]) / totalPrice;
+                Assert.InRange(Convert.ToInt64(r["xTotalCostShared"]), share - rows.Rows.Count, share + rows.Rows.Count);
+                Assert.Equal(Convert.ToInt64(r["xTotalFinishedPrice"]) + Convert.ToInt64(r["xTotalCostShared"]), Convert.ToInt64(r["xTotalFinalPrice"]));
+            }
+
+            // The four totals show what was stored; the next new calculation defaults to these codes.
+            Assert.Equal(totalPrice, long.Parse(App.Get<MslPrice>(f, "tbPrice").Price));
+            Assert.Equal(overhead, long.Parse(App.Get<MslPrice>(f, "tbCost").Price));
+            Assert.Equal(totalPrice + overhead, long.Parse(App.Get<MslPrice>(f, "tbFinal").Price));
+            Assert.Equal(codes, Registery.SystemRecord[Registery.SR.آخرین_کد_مشخص_شده_در_گزارش_تسهیم]);
+            f.Close();
+        }
+
+        DataRow Product(int estimate, string code)
+        {
+            return DataTier.Query("select r.* from PrdEstimationAndDetailsShortageMaster r inner join tMatter m on m.x_ = r.xMatter_ where r.xPrdEstimationAndDetailsShortage_ = @x and m.xMatterCode = @c",
+                "@x", estimate, "@c", code).Rows.Cast<DataRow>().SingleOrDefault();
+        }
+
+        int ShowEstimate(frmPrdEstimationAndDetailsShortage f, bool bySellOrder)
+        {
+            var navigator = App.Get<vshNavigator>(f, "nvgtrMain");
+            App.Click(navigator, "btnInsert");
+            App.Get<vshDateTextbox>(f, "tbDate").Date = "1405/09/22";
+            App.Get<Accounting.SelectMatterGoups>(f, "selectMatterGoups1").xOrders = "-2";
+            App.Get<CheckBox>(f, "checkBox1").Checked = bySellOrder;
+            App.Get<vshShowButton>(f, "btnShow").PerformClick();
+            return navigator.Curx_.Value;
+        }
+
+        [Fact]
+        public void EstimateComesFromOldAndCurrentSalesLeavingOutTheExceptions()
+        {
+            var f = App.Open<frmPrdEstimationAndDetailsShortage>("برآورد تولید و کسری مواد");
+            DataTier.GetTableData("delete from PrdEstimationException");
+            int x_ = ShowEstimate(f, false);
+            Assert.Equal("مقدار فروش کل", App.Get<DataGridViewColumn>(f, "xSumAmount").HeaderText);
+            Assert.Equal(170m, Product(x_, "1001").Field<decimal>("xSumAmount"));
+            Assert.Equal(36m, Convert.ToDecimal(Product(x_, "1001")["xNeededCount"]));
+            Assert.Equal(40m, Convert.ToDecimal(Product(x_, "1002")["xNeededCount"]));
+            Assert.True(Convert.ToBoolean(Product(x_, "1002")["xIsBest"]));
+            Assert.True(Convert.ToBoolean(Product(x_, "1004")["xStopProduct"]));
+            Assert.Equal(0m, Convert.ToDecimal(Product(x_, "1004")["xNeededCount"]));
+            DataRow material = DataTier.Query("select r.* from PrdEstimationAndDetailsShortageDetails r inner join tMatter m on m.x_ = r.xMatter_ where r.xPrdEstimationAndDetailsShortage_ = @x and m.xMatterCode = '2002'", "@x", x_).Rows[0];
+            Assert.Equal(275m, Convert.ToDecimal(material["xMustOrder"]));
+
+            // By sale order the sums come from the orders, and the headers say so.
+            int byOrder = ShowEstimate(f, true);
+            Assert.Equal("مقدار سفارش فروش کل", App.Get<DataGridViewColumn>(f, "xSumAmount").HeaderText);
+            Assert.Equal(245m, Convert.ToDecimal(Product(byOrder, "1001")["xSumAmount"]));
+
+            // Ticked matters become the exceptions on confirm; cancel keeps the list as it was.
+            Action<frmDialog, string, DialogResult> tick = (d, code, result) =>
+            {
+                var source = App.Get<BindingSource>(d, "source");
+                foreach (DataRowView r in source)
+                    r["xIsSelected"] = (string)r["xMatterCode"] == code;
+                d.DialogResult = result;
+            };
+            App.OnDialog<frmDialog>(d => tick(d, "1003", DialogResult.OK), () => App.Get<ToolStripButton>(f, "btnException").PerformClick());
+            DataTable exceptions = DataTier.GetTableData("select xMatter_ from PrdEstimationException");
+            Assert.Equal(new[] { MatterId("1003") }, exceptions.Rows.Cast<DataRow>().Select(r => (int)r["xMatter_"]));
+            App.OnDialog<frmDialog>(d => tick(d, "1001", DialogResult.Cancel), () => App.Get<ToolStripButton>(f, "btnException").PerformClick());
+            Assert.Equal(1, DataTier.GetTableData("select xMatter_ from PrdEstimationException").Rows.Count);
+
+            int without = ShowEstimate(f, false);
+            Assert.Null(Product(without, "1003"));
+            Assert.NotNull(Product(without, "1001"));
+            f.Close();
+        }
+    }
+}

@@ -26,7 +26,17 @@ namespace Lib
         /// <summary>Runs the procedure with its named arguments ("@name", value, ...) into the table.</summary>
         protected int FillByProcedure(DataTable table, string procedure, params object[] arguments)
         {
-            var command = new SqlCommand(procedure, Connection) { CommandType = CommandType.StoredProcedure };
+            return Fill(table, new SqlCommand(procedure, Connection) { CommandType = CommandType.StoredProcedure }, arguments);
+        }
+
+        /// <summary>Runs a select over tables and views with its named arguments into the table.</summary>
+        protected int FillBySelect(DataTable table, string select, params object[] arguments)
+        {
+            return Fill(table, new SqlCommand(select, Connection), arguments);
+        }
+
+        int Fill(DataTable table, SqlCommand command, object[] arguments)
+        {
             for (int i = 0; i + 1 < arguments.Length; i += 2)
                 command.Parameters.AddWithValue((string)arguments[i], arguments[i + 1] ?? DBNull.Value);
             if (ClearBeforeFill)

@@ -1,5 +1,4 @@
 using System.Data;
-using System.Data.SqlClient;
 
 namespace SalaryPro.dsSalaryCreditProTableAdapters
 {
@@ -71,39 +70,25 @@ namespace SalaryPro.dsSalaryCreditProTableAdapters
     public class tSalaryContractItemsTableAdapter : Lib.TableAdapterBase
     {
         public int Fill(dsSalaryCreditPro.tSalaryContractItemsDataTable t, int xSalaryContract_)
-            => this.FillBySelect(t, "select x_, xSalaryContract_, xPayItem_, xPrice from tSalaryContractItems where xSalaryContract_ = @xSalaryContract_",
+            => FillBySelect(t, "select x_, xSalaryContract_, xPayItem_, xPrice from tSalaryContractItems where xSalaryContract_ = @xSalaryContract_",
                 "@xSalaryContract_", xSalaryContract_);
     }
 
     public class tSalaryItemTableAdapter : Lib.TableAdapterBase
     {
         public int Fill(dsSalaryCreditPro.tSalaryItemDataTable t)
-            => this.FillBySelect(t, "select * from tSalaryItem order by xClass, xSort");
+            => FillBySelect(t, "select * from tSalaryItem order by xClass, xSort");
     }
 
     public class tSalaryItemFormulaTableAdapter : Lib.TableAdapterBase
     {
         public int Fill(dsSalaryCreditPro.tSalaryItemFormulaDataTable t)
-            => this.FillBySelect(t, "select f.xSalaryItem_ as x_, i.xENName, f.xRate, f.xPersonalType from tSalaryItemFormula f join tSalaryItem i on i.x_ = f.xSalaryItem_");
+            => FillBySelect(t, "select f.xSalaryItem_ as x_, i.xENName, f.xRate, f.xPersonalType from tSalaryItemFormula f join tSalaryItem i on i.x_ = f.xSalaryItem_");
     }
 
     public class vShowPersonsTableAdapter : Lib.TableAdapterBase
     {
         public int Fill(dsSalaryCreditPro.vShowPersonsDataTable t)
-            => this.FillBySelect(t, "select * from vShowPersons");
-    }
-
-    static class Select
-    {
-        /// <summary>Fills the table from a select over tables and views, values as parameters ("@name", value, ...).</summary>
-        public static int FillBySelect(this Lib.TableAdapterBase adapter, DataTable table, string select, params object[] arguments)
-        {
-            var command = new SqlCommand(select, adapter.Connection);
-            for (int i = 0; i + 1 < arguments.Length; i += 2)
-                command.Parameters.AddWithValue((string)arguments[i], arguments[i + 1]);
-            if (adapter.ClearBeforeFill)
-                table.Clear();
-            return new SqlDataAdapter(command).Fill(table);
-        }
+            => FillBySelect(t, "select * from vShowPersons");
     }
 }

@@ -142,8 +142,8 @@ namespace SalaryPro
             // 
             // bsSalaryCreditDetailsPro
             // 
-            this.bsSalaryCreditDetailsPro.DataSource = this.bsSalaryCreditPro;
-            this.bsSalaryCreditDetailsPro.DataMember = "FK_spSalaryCreditPro_Select_spSalaryCreditDetailsPro_Select";
+            this.bsSalaryCreditDetailsPro.DataMember = "spSalaryCreditDetailsPro_Select";
+            this.bsSalaryCreditDetailsPro.DataSource = this.dsSalaryCreditPro1;
             // 
             // bsPerson
             // 

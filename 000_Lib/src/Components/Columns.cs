@@ -8,10 +8,26 @@ namespace Components
     /// <summary>A text column whose cells accept only the characters of CellKeyPress.</summary>
     public class vshDataGridViewTextBoxColumn : DataGridViewTextBoxColumn
     {
+        public vshDataGridViewTextBoxColumn()
+        {
+            CellTemplate = new vshTextBoxCell();
+        }
+
         public CMP.CellKeyPress CellKeyPress { get; set; }
         public string GroupHeaderText { get; set; }
 
         internal virtual CMP.CellKeyPress EffectiveKeyPress { get { return CellKeyPress; } }
+    }
+
+    /// <summary>A text cell whose emptied text stores the null value (as .NET does, and Mono does not).</summary>
+    class vshTextBoxCell : DataGridViewTextBoxCell
+    {
+        public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+        {
+            if (formattedValue is string s && s.Trim() == "")
+                return cellStyle.DataSourceNullValue ?? DBNull.Value;
+            return base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter);
+        }
     }
 
     /// <summary>A money column: shows thousands separators and reads them back.</summary>
@@ -35,7 +51,7 @@ namespace Components
             get { return CellKeyPress == CMP.CellKeyPress.None ? CMP.CellKeyPress.CurrencyCell : CellKeyPress; }
         }
 
-        class PriceCell : DataGridViewTextBoxCell
+        class PriceCell : vshTextBoxCell
         {
             protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
             {
@@ -91,7 +107,7 @@ namespace Components
             ButtonClick?.Invoke(grid, new DataGridViewCellEventArgs(Index, rowIndex));
         }
 
-        class TextAndButtonCell : DataGridViewTextBoxCell
+        class TextAndButtonCell : vshTextBoxCell
         {
             public override Type EditType { get { return typeof(TextAndButtonControl); } }
 

@@ -122,7 +122,7 @@ namespace Components
         protected abstract void OnValueChanged();
     }
 
-    /// <summary>Picks several account codes of tCode: xCodes is "1;2" (ids), "-2" for all.</summary>
+    /// <summary>Picks several accounts of tCode: xCodes is "1;2" (ids), "-2" for all.</summary>
     public class SelectCodes : vshCheckPicker
     {
         public event EventHandler xCodesChanged;
@@ -147,6 +147,9 @@ namespace Components
         protected override DataTable LoadItems()
         {
             DataTable t = Accounting.frmCodeListBase.LoadCodes(_WhichList);
+            // Accounts only: persons are no choice here.
+            foreach (DataRow r in t.Select("xIsPerson = true"))
+                t.Rows.Remove(r);
             t.Columns.Add("xText");
             foreach (DataRow r in t.Rows)
                 r["xText"] = r["xCode"] + " - " + r["xName"] + (ShowParentCode && r["xParentName"] != DBNull.Value ? " (" + r["xParentName"] + ")" : "");

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 namespace Components
@@ -38,7 +40,7 @@ namespace Components
         readonly Dictionary<Tuple<int, string>, Color> rowColors = new Dictionary<Tuple<int, string>, Color>();
         bool navigating;
         CurrencyManager boundList;
-        bool resetPending;
+        bool rebinding;
 
         /// <summary>
         /// Rows whose cell in the column shows the value get that back colour, now and after
@@ -67,7 +69,7 @@ namespace Components
         /// </summary>
         public void NavigateOrderColumns()
         {
-            if (CurrentCell == null)
+            if (CurrentCell == null || CurrentCell.RowIndex < 0 || CurrentCell.ColumnIndex < 0)
                 return;
             if (navigating)
             {
@@ -122,6 +124,38 @@ namespace Components
             }
         }
 
+        int validating;
+        string textValidated;
+
+        // Mono commits the text the cell had before CellValidating; .NET the text after it, which
+        // handlers may have changed (e.g. to the code chosen from a list): that one is kept.
+        protected override void OnCellValidating(DataGridViewCellValidatingEventArgs e)
+        {
+            string before = EditingControl?.Text;
+            validating++;
+            try { base.OnCellValidating(e); }
+            finally { validating--; }
+            string after = EditingControl?.Text;
+            textValidated = !e.Cancel && after != null && after != before ? after : null;
+        }
+
+        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        {
+            if (textValidated != null && e.RowIndex >= 0 && e.RowIndex < Rows.Count)
+            {
+                DataGridViewCell cell = this[e.ColumnIndex, e.RowIndex];
+                cell.Value = cell.ParseFormattedValue(textValidated, cell.InheritedStyle, null, null);
+            }
+            textValidated = null;
+            base.OnCellEndEdit(e);
+        }
+
+        /// <summary>Ends the edit; called from CellValidating it leaves the edit being validated to end (as .NET does).</summary>
+        public new bool EndEdit()
+        {
+            return validating > 0 || base.EndEdit();
+        }
+
         /// <summary>Starts the edit of the current cell when the grid, row and column allow it.</summary>
         internal bool BeginEditIfEditable(bool selectAll)
         {
@@ -162,21 +196,14 @@ namespace Components
         {
             if (RaisePlus(e))
                 return;
-            if (EditMode == DataGridViewEditMode.EditProgrammatically && !char.IsControl(e.KeyChar) && CurrentCell != null)
+            if (EditMode == DataGridViewEditMode.EditProgrammatically && !char.IsControl(e.KeyChar) && CurrentCell != null && !IsCurrentCellInEditMode)
             {
-                // Typing on a cell starts its edit with the typed character (characters that
-                // reach the grid while it edits go to the text).
+                // Typing on a cell starts its edit with the typed character.
                 e.Handled = true;
-                bool editing = IsCurrentCellInEditMode;
                 if (CMP.Accepts(KeyPressOf(CurrentCell.OwningColumn), e.KeyChar) && BeginEditIfEditable(false) && EditingControl is TextBox tb)
                 {
-                    if (editing)
-                        tb.SelectedText = e.KeyChar.ToString();
-                    else
-                    {
-                        tb.Text = e.KeyChar.ToString();
-                        tb.SelectionStart = tb.Text.Length;
-                    }
+                    tb.Text = e.KeyChar.ToString();
+                    tb.SelectionStart = tb.Text.Length;
                 }
                 return;
             }
@@ -232,6 +259,9 @@ namespace Components
 
         protected override void OnEnter(EventArgs e)
         {
+            // Mono enters the grid again when the focus goes to its editing control: not an Enter of the grid.
+            if (IsCurrentCellInEditMode)
+                return;
             base.OnEnter(e);
             // As in .NET: a grid entered without a current cell stands on the first one (of the current row).
             if (CurrentCell == null && Rows.Count > 0)
@@ -265,35 +295,69 @@ namespace Components
                 boundList.ListChanged += BoundList_ListChanged;
         }
 
-        // Mono's grid adds a bound row a second time when a new row of a DataView is committed:
-        // such extra rows are dropped by reading the rows again, once the edit is over.
+        // Mono's grid adds a bound row a second time, at its end, when a new row of a DataView is
+        // committed: such a row is taken away at once. It also binds its columns only when the
+        // data source is set: columns set up before the binding sources of the form were ready
+        // are bound again once the list has its properties.
+        static readonly MethodInfo removeRowInternal = typeof(DataGridViewRowCollection).GetMethod("RemoveAtInternal", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(int) }, null);
+
         void BoundList_ListChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.ItemAdded && !resetPending && IsHandleCreated)
+            if (e.ListChangedType == ListChangedType.ItemAdded && removeRowInternal != null)
             {
-                resetPending = true;
-                BeginInvoke(new Action(ResetRowsIfNeeded));
+                if (BoundRowCount < boundList.Count)
+                {
+                    // Called before the grid itself: from now on after it, and this time once it is done.
+                    boundList.ListChanged -= BoundList_ListChanged;
+                    boundList.ListChanged += BoundList_ListChanged;
+                    if (IsHandleCreated)
+                        BeginInvoke(new Action(() => RowAdded(e.NewIndex)));
+                }
+                else
+                    RowAdded(e.NewIndex);
             }
+            else if ((e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.PropertyDescriptorChanged) && IsHandleCreated)
+                BeginInvoke(new Action(BindColumns));
         }
 
-        void ResetRowsIfNeeded()
+        int BoundRowCount
         {
-            if (IsCurrentCellInEditMode)
-                return;
-            resetPending = false;
-            if (boundList == null || Rows.Count - (AllowUserToAddRows ? 1 : 0) <= boundList.Count)
-                return;
-            int column = CurrentCell?.ColumnIndex ?? -1;
-            boundList.Refresh();
-            if (column >= 0 && boundList.Position >= 0 && boundList.Position < Rows.Count)
-                CurrentCell = this[column, boundList.Position];
+            get { return Rows.Count - (NewRowIndex >= 0 ? 1 : 0); }
         }
 
-        protected override void OnCellEndEdit(DataGridViewCellEventArgs e)
+        void RowAdded(int index)
         {
-            base.OnCellEndEdit(e);
-            if (resetPending && IsHandleCreated)
-                BeginInvoke(new Action(ResetRowsIfNeeded));
+            while (boundList != null && BoundRowCount > boundList.Count)
+                removeRowInternal.Invoke(Rows, new object[] { BoundRowCount - 1 });
+            // As in .NET, a row just made by AddNew becomes the current one (Mono's BindingSource leaves the position).
+            if (boundList != null && index >= 0 && index < boundList.Count && index < BoundRowCount && boundList.List[index] is DataRowView row && row.IsNew && boundList.Position != index)
+                boundList.Position = index;
+        }
+
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            BindColumns();
+        }
+
+        void BindColumns()
+        {
+            if (rebinding || boundList == null || IsCurrentCellInEditMode)
+                return;
+            PropertyDescriptorCollection properties = boundList.GetItemProperties();
+            if (!Columns.Cast<DataGridViewColumn>().Any(c => !c.IsDataBound && c.DataPropertyName != "" && properties.Find(c.DataPropertyName, true) != null))
+                return;
+            rebinding = true;
+            try
+            {
+                object source = DataSource;
+                DataSource = null;
+                DataSource = source;
+            }
+            finally
+            {
+                rebinding = false;
+            }
         }
     }
 
@@ -350,6 +414,9 @@ namespace Components
                     if (r.Width > 0)
                         area = area.IsEmpty ? r : Rectangle.Union(area, r);
                 }
+                // Only the shown part of the group carries its title.
+                int left = RowHeadersVisible ? RowHeadersWidth : 0;
+                area.Intersect(new Rectangle(left, 0, ClientSize.Width - left, ColumnHeadersHeight));
                 if (area.IsEmpty)
                     continue;
                 area.Height /= 2;

@@ -154,6 +154,11 @@ namespace Lib
         {
             if (e.ListChangedType != ListChangedType.Reset && e.ListChangedType != ListChangedType.ItemAdded && e.ListChangedType != ListChangedType.ItemDeleted)
                 return;
+            // A row just added by AddNew becomes the current one, so that EndEdit commits it (Mono's
+            // BindingSource leaves the position where it was).
+            if (e.ListChangedType == ListChangedType.ItemAdded && e.NewIndex >= 0 && e.NewIndex < bindingsrc.Count
+                && bindingsrc[e.NewIndex] is DataRowView added && added.IsNew && bindingsrc.Position != e.NewIndex)
+                bindingsrc.Position = e.NewIndex;
             if (getX == null)
                 SetPositionLable();
             SetEnablityButtons();
@@ -209,6 +214,7 @@ namespace Lib
 
         void RunGetX(int command)
         {
+            KeyDetails();
             fillDepth++;
             try { getX(command); }
             finally
@@ -220,6 +226,35 @@ namespace Lib
             SetEnablityButtons();
             if (fillDepth == 0)
                 AfterPositionChange?.Invoke(this, EventArgs.Empty);
+        }
+
+        DataTable keyedDetails;
+
+        /// <summary>
+        /// Where the details' binding source is bound to their table itself (Mono's BindingSource
+        /// gives a relation member an untyped, unsortable list while the master is empty, and keeps
+        /// the old master's rows after a reload), the details' table holds the shown record's rows
+        /// and their new rows take its key through the DataSet relation between the two tables.
+        /// </summary>
+        void KeyDetails()
+        {
+            BindingSource child = details?.bindingsrc;
+            DataTable table = TableOf(child), parent = TableOf(bindingsrc);
+            if (table == null || parent == null || table == keyedDetails || child.DataSource == bindingsrc)
+                return;
+            DataRelation relation = parent.ChildRelations.Cast<DataRelation>().FirstOrDefault(r => r.ChildTable == table);
+            if (relation == null)
+                return;
+            keyedDetails = table;
+            table.TableNewRow += (s, e) =>
+            {
+                if (!(bindingsrc.Current is DataRowView master))
+                    return;
+                // A new record goes into its table before rows that refer to it.
+                bindingsrc.EndEdit();
+                for (int i = 0; i < relation.ChildColumns.Length; i++)
+                    e.Row[relation.ChildColumns[i]] = master.Row[relation.ParentColumns[i]];
+            };
         }
 
         /// <summary>The key (x_) of the record shown.</summary>

@@ -117,5 +117,66 @@ namespace Tests
             Assert.NotNull(Product(without, "1001"));
             f.Close();
         }
+
+        [Fact]
+        public void InquiryRowsComeFromCodeBarcodeOrPickerAndAreSaved()
+        {
+            var f = App.Open<frmContractorBuyPrice>("استعلام قیمت از پیمانکار");
+            var master = App.Get<vshNavigator>(f, "nvgtrMaster");
+            var grid = App.Get<DataGridViewMrg>(f, "dgDetails");
+            int code = App.Get<DataGridViewColumn>(f, "xMatterCodeDataGridViewTextBoxColumn").Index;
+            int price = App.Get<DataGridViewColumn>(f, "xBuyPriceDataGridViewTextBoxColumn").Index;
+            int contractor = (int)DataTier.GetTableData("select top 1 x_ from tCode where xIsPerson = 1 order by x_").Rows[0]["x_"];
+
+            App.Click(master, "btnInsert");
+            Assert.Equal(Util.xCurDate, App.Get<vshDateTextbox>(f, "tbFromDate").Date);
+            var contractorBox = App.Get<Accounting.SelectCodeNew>(f, "cmxFactorCode");
+            contractorBox.SelectedValue = contractor;
+            contractorBox.DataBindings["SelectedValue"].WriteValue();
+            grid.Focus();
+            Application.DoEvents();
+            Assert.Equal(1, grid.Rows.Count);
+
+            // A matter code fills the name, unit and the last-buy and last-inquiry columns.
+            App.Type(grid, code, 0, "3002");
+            Assert.Equal(price, grid.CurrentCell.ColumnIndex);
+            DataRow last = DataTier.Query("exec LastBuyAndContractorBuyPrice @xMatter_", "@xMatter_", MatterId("3002")).Rows.Cast<DataRow>().Last();
+            Assert.Equal(DataTier.Query("select xMatterName from tMatter where xMatterCode = '3002'").Rows[0][0], grid["xMatterNameDataGridViewTextBoxColumn", 0].Value);
+            Assert.Equal(last["xLastBuyDate"], grid["xLastBuyDate", 0].Value);
+            Assert.Equal(Convert.ToInt64(last["xEstelamPrice"]), Convert.ToInt64(grid["xOldPrice", 0].Value));
+            App.Type(grid, price, 0, "160000");
+
+            // A barcode finds its matter; an unknown code alarms and keeps the cell.
+            App.Click(App.Get<vshNavigator>(f, "nvgtrDetails"), "btnInsert");
+            App.Type(grid, code, 1, "6260000010022");
+            Assert.Equal(MatterId("1002").ToString(), ((DataRowView)App.Get<BindingSource>(f, "bsDetails")[1])["xMatter_"].ToString());
+            App.Click(App.Get<vshNavigator>(f, "nvgtrDetails"), "btnInsert");
+            var alarms = App.Answering("OK", () => App.Type(grid, code, 2, "9999"));
+            Assert.Contains("كد كالاي وارد شده وجود ندارد.", alarms);
+            Assert.Equal(code, grid.CurrentCell.ColumnIndex);
+            Assert.Equal(2, grid.CurrentCell.RowIndex);
+
+            // '+' opens the matter picker and the chosen matter fills the row.
+            grid.EditingControl.Text = "";
+            App.OnDialog<Accounting.frmMatterList>(d => App.Choose(d, "2003"), () => App.Char(grid, '+'));
+            Assert.Equal(MatterId("2003").ToString(), ((DataRowView)App.Get<BindingSource>(f, "bsDetails")[2])["xMatter_"].ToString());
+
+            // Ending the edit saves the inquiry with its rows and their comparison columns.
+            App.Answering("Yes", () => App.Click(master, "btnEdit"));
+            int x_ = master.Curx_.Value;
+            Assert.True(x_ > 0);
+            Assert.Equal(contractor, DataTier.Query("select xContractor_ from tContractorBuyPrice where x_ = @x", "@x", x_).Rows[0][0]);
+            DataTable rows = DataTier.Query("select * from tContractorBuyPriceDetails where xContractorBuyPrice_ = @x order by x_", "@x", x_);
+            Assert.Equal(new[] { MatterId("3002"), MatterId("1002"), MatterId("2003") }, rows.Rows.Cast<DataRow>().Select(r => (int)r["xMatter_"]));
+            Assert.Equal(160000L, Convert.ToInt64(rows.Rows[0]["xBuyPrice"]));
+            Assert.Equal(last["xLastBuyDate"], rows.Rows[0]["xLastBuyDate"]);
+
+            // The filter keeps the rows of one matter code.
+            var filter = App.Get<vshFilterView>(f, "filterView1");
+            App.AllControls(filter).OfType<TextBox>().First().Text = "1002";
+            Application.DoEvents();
+            Assert.Equal(1, App.Get<BindingSource>(f, "bsDetails").Count);
+            f.Close();
+        }
     }
 }

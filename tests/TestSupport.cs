@@ -96,6 +96,37 @@ namespace Tests
             Application.DoEvents();
         }
 
+        /// <summary>A key as the keyboard gives it to the control (its command keys, then its key press).</summary>
+        public static void Key(Control control, Keys key)
+        {
+            var message = new Message();
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            control.GetType().GetMethod("ProcessCmdKey", flags, null, new[] { typeof(Message).MakeByRefType(), typeof(Keys) }, null).Invoke(control, new object[] { message, key });
+            Application.DoEvents();
+        }
+
+        public static void Char(Control control, char c)
+        {
+            control.GetType().GetMethod("OnKeyPress", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { new KeyPressEventArgs(c) });
+            Application.DoEvents();
+        }
+
+        /// <summary>Types the text into the cell and presses Enter, as a user does in the grid.</summary>
+        public static void Type(DataGridView grid, int column, int row, string text)
+        {
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            Key(grid, Keys.Enter);
+        }
+
+        /// <summary>Chooses the row holding the text in a list dialog (code or matter list) and confirms.</summary>
+        public static void Choose(Accounting.frmCodeListBase list, string text)
+        {
+            Get<TextBox>(list, "tbSearch").Text = text;
+            AllControls(list).OfType<Button>().First(b => b.Text == "تایید").PerformClick();
+        }
+
         public static IEnumerable<Control> AllControls(Control c)
         {
             foreach (Control x in c.Controls)

@@ -337,6 +337,9 @@ namespace Components
         protected override void OnHandleCreated(EventArgs e)
         {
             base.OnHandleCreated(e);
+            // Mono raises no BindingContextChanged in a form put in an MDI parent that already has
+            // a BindingContext (any form opened before): the list is looked up again here.
+            WatchList();
             BindColumns();
         }
 

@@ -115,6 +115,21 @@ namespace Tests
             int without = ShowEstimate(f, false);
             Assert.Null(Product(without, "1003"));
             Assert.NotNull(Product(without, "1001"));
+
+            // The products print through their report, and export to a file.
+            var products = App.Get<vshNavigator>(f, "nvgtrMaster1");
+            string printed = null;
+            App.OnDialog<frmShowFReport>(d =>
+            {
+                printed = string.Join("|", App.Get<FastReport.Report>(d, "report").PreparedPages.SelectMany(p => p.Items).Select(i => i.Text));
+                d.Close();
+            }, () => App.Click(products, "btnPrint"));
+            Assert.Contains("میز اداری", printed);
+            products.ExportFilePath = System.IO.Path.GetTempFileName() + ".csv";
+            App.Click(products, "btnExport");
+            string[] lines = System.IO.File.ReadAllLines(products.ExportFilePath);
+            Assert.Contains("مقدار فروش کل", lines[0]);
+            Assert.Equal(App.Get<BindingSource>(f, "bsMaster").Count + 1, lines.Length);
             f.Close();
         }
 

@@ -8,8 +8,6 @@ namespace SalaryPro
         {
             this.components = new System.ComponentModel.Container();
             System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
-            Lib.Permission.CanUser canUser1 = new Lib.Permission.CanUser();
-            Lib.Permission.CanUser canUser2 = new Lib.Permission.CanUser();
             System.Data.DataTable dtMonth = new System.Data.DataTable("Month");
             this.sqlConnection1 = new System.Data.SqlClient.SqlConnection();
             this.dsSalaryCreditPro1 = new SalaryPro.dsSalaryCreditPro();
@@ -102,38 +100,14 @@ namespace SalaryPro
             this.tSalaryItemFormulaTableAdapter = new SalaryPro.dsSalaryCreditProTableAdapters.tSalaryItemFormulaTableAdapter();
             this.vShowPersonsTableAdapter = new SalaryPro.dsSalaryCreditProTableAdapters.vShowPersonsTableAdapter();
             this._SearchTitle_SelectTableAdapter = new SalaryPro.dsSalaryCreditProTableAdapters._SearchTitle_SelectTableAdapter();
-            ((System.ComponentModel.ISupportInitialize)(this.dsSalaryCreditPro1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsSalaryCreditPro)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsSalaryCreditDetailsPro)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsPerson)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSource2)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsCode)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsMonth)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsTaxRates)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsSalaryItem)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSource1)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSource3)).BeginInit();
             this.tableLayoutPanel1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.vshNavigator1)).BeginInit();
             this.vshNavigator1.SuspendLayout();
             this.panel1.SuspendLayout();
             this.groupBox2.SuspendLayout();
             this.groupBox1.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this.dg)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.vshNavigator2)).BeginInit();
             this.panel2.SuspendLayout();
             this.panel3.SuspendLayout();
             this.SuspendLayout();
-            // 
-            // sqlConnection1
-            // 
-            this.sqlConnection1.ConnectionString = "Data Source=.;Initial Catalog=_Accounting;Integrated Security=True";
-            this.sqlConnection1.FireInfoMessageEventOnUserErrors = false;
-            // 
-            // dsSalaryCreditPro1
-            // 
-            this.dsSalaryCreditPro1.DataSetName = "dsSalaryCreditPro";
-            this.dsSalaryCreditPro1.SchemaSerializationMode = System.Data.SchemaSerializationMode.IncludeSchema;
             // 
             // bsSalaryCreditPro
             // 
@@ -145,20 +119,10 @@ namespace SalaryPro
             this.bsSalaryCreditDetailsPro.DataMember = "spSalaryCreditDetailsPro_Select";
             this.bsSalaryCreditDetailsPro.DataSource = this.dsSalaryCreditPro1;
             // 
-            // bsPerson
-            // 
-            this.bsPerson.DataMember = "vShowPersons";
-            this.bsPerson.DataSource = this.dsSalaryCreditPro1;
-            // 
             // bindingSource2
             // 
             this.bindingSource2.DataMember = "vShowPersons";
             this.bindingSource2.DataSource = this.dsSalaryCreditPro1;
-            // 
-            // bsCode
-            // 
-            this.bsCode.DataMember = "_SearchTitle_Select";
-            this.bsCode.DataSource = this.dsSalaryCreditPro1;
             // 
             // dtMonth
             // 
@@ -181,26 +145,6 @@ namespace SalaryPro
             // 
             this.bsMonth.DataSource = dtMonth;
             // 
-            // bsTaxRates
-            // 
-            this.bsTaxRates.DataMember = "spSalaryTax_Select";
-            this.bsTaxRates.DataSource = this.dsSalaryCreditPro1;
-            // 
-            // bsSalaryItem
-            // 
-            this.bsSalaryItem.DataMember = "tSalaryItem";
-            this.bsSalaryItem.DataSource = this.dsSalaryCreditPro1;
-            // 
-            // bindingSource1
-            // 
-            this.bindingSource1.DataMember = "tSalaryContractItems";
-            this.bindingSource1.DataSource = this.dsSalaryCreditPro1;
-            // 
-            // bindingSource3
-            // 
-            this.bindingSource3.DataMember = "spSalaryExmptionOfEmployersInsu_Calc";
-            this.bindingSource3.DataSource = this.dsSalaryCreditPro1;
-            // 
             // tableLayoutPanel1
             // 
             this.tableLayoutPanel1.ColumnCount = 1;
@@ -213,8 +157,6 @@ namespace SalaryPro
             this.tableLayoutPanel1.Controls.Add(this.tbFilter, 0, 5);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Font = new System.Drawing.Font("B Yekan", 10F);
-            this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
-            this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.RowCount = 6;
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle());
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 80F));
@@ -223,78 +165,29 @@ namespace SalaryPro
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 38F));
             this.tableLayoutPanel1.RowStyles.Add(new System.Windows.Forms.RowStyle(System.Windows.Forms.SizeType.Absolute, 34F));
             this.tableLayoutPanel1.Size = new System.Drawing.Size(1184, 661);
-            this.tableLayoutPanel1.TabIndex = 0;
             // 
             // vshNavigator1
             // 
-            this.vshNavigator1.AccessibleRole = System.Windows.Forms.AccessibleRole.None;
-            this.vshNavigator1.AddNewItem = null;
             this.vshNavigator1.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.vshNavigator1.AskBeforeSave = true;
-            this.vshNavigator1.AutoSaveAndInsertNewRowOnLastRow = false;
             this.vshNavigator1.AutoSize = false;
             this.vshNavigator1.Bindingsrc = this.bsSalaryCreditPro;
-            this.vshNavigator1.btnInsertIsClickedNow = false;
-            this.vshNavigator1.BtnPading = 0;
-            this.vshNavigator1.ButtonsDisplayStyle = Lib.vshNavigator.NavigatorDisplayStyle.Default;
-            this.vshNavigator1.CanUser = canUser1;
-            this.vshNavigator1.CheckBeforeArticlePermission = false;
-            this.vshNavigator1.CheckDeleteLastArticle = null;
-            this.vshNavigator1.CountItemFormat = " از ";
             this.vshNavigator1.Dock = System.Windows.Forms.DockStyle.None;
             this.vshNavigator1.ds = this.dsSalaryCreditPro1;
-            this.vshNavigator1.Editable = false;
-            this.vshNavigator1.EnableDelete = true;
-            this.vshNavigator1.EnableEdit = true;
-            this.vshNavigator1.EnableFirst = true;
-            this.vshNavigator1.EnableInsert = true;
-            this.vshNavigator1.EnableLast = true;
-            this.vshNavigator1.EnableNext = true;
-            this.vshNavigator1.EnableOnView = false;
-            this.vshNavigator1.EnablePrevious = true;
-            this.vshNavigator1.EnablePrint = true;
-            this.vshNavigator1.EnableRefresh = false;
-            this.vshNavigator1.EnableSave = false;
-            this.vshNavigator1.ExportFilePath = null;
             this.vshNavigator1.ExportGridView = this.dg;
-            this.vshNavigator1.ExportKindFormat = Lib.vshNavigator.ExportKind.Excel;
-            this.vshNavigator1.ExportRadGridView = null;
-            this.vshNavigator1.FilterForExport = null;
             this.vshNavigator1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
-            this.vshNavigator1.GridViewIsReadOnly = false;
-            this.vshNavigator1.GripMargin = new System.Windows.Forms.Padding(0);
             this.vshNavigator1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.vshNavigator1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripButton1,
             this.btnResetArticle});
-            this.vshNavigator1.LableMessage = "";
             this.vshNavigator1.Location = new System.Drawing.Point(3, 4);
-            this.vshNavigator1.MaintblName = null;
             this.vshNavigator1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.vshNavigator1.Name = "vshNavigator1";
-            this.vshNavigator1.NotWorkInGrid = false;
             this.vshNavigator1.nvgtrDetails = this.vshNavigator2;
-            this.vshNavigator1.PositionItem = null;
-            this.vshNavigator1.RecordFarsi = "رکورد";
             this.vshNavigator1.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this.vshNavigator1.SelectPrintKey = null;
-            this.vshNavigator1.ShowCount = true;
-            this.vshNavigator1.ShowDelete = true;
-            this.vshNavigator1.ShowEdit = true;
-            this.vshNavigator1.ShowInsert = true;
             this.vshNavigator1.ShowIObuttons = Lib.vshNavigator.ShowIOKind.OnlyOutput;
-            this.vshNavigator1.ShowNavigationButtons = true;
-            this.vshNavigator1.ShowPrint = true;
-            this.vshNavigator1.ShowRefresh = true;
             this.vshNavigator1.ShowRepeat = true;
-            this.vshNavigator1.ShowSave = true;
-            this.vshNavigator1.ShowSearch = false;
             this.vshNavigator1.Size = new System.Drawing.Size(1178, 31);
-            this.vshNavigator1.Sort = "";
             this.vshNavigator1.State = Lib.vshNavigator.NavigatorState.Master;
-            this.vshNavigator1.TabIndex = 1000000035;
-            this.vshNavigator1.Text = "bindingNavigator1";
             this.vshNavigator1.BeforeSave += new System.ComponentModel.CancelEventHandler(this.vshNavigator1_BeforeSave);
             this.vshNavigator1.AfterSave += new System.EventHandler(this.vshNavigator1_AfterSave);
             this.vshNavigator1.BeforeEditableChange += new System.ComponentModel.CancelEventHandler(this.vshNavigator1_BeforeEditableChange);
@@ -308,8 +201,6 @@ namespace SalaryPro
             // toolStripButton1
             // 
             this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.toolStripButton1.Name = "toolStripButton1";
-            this.toolStripButton1.Size = new System.Drawing.Size(77, 28);
             this.toolStripButton1.Text = "محاسبه مجدد";
             this.toolStripButton1.ToolTipText = "محاسبه مجدد حقوق و مزایا";
             this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
@@ -317,8 +208,8 @@ namespace SalaryPro
             // btnResetArticle
             // 
             this.btnResetArticle.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.btnResetArticle.Name = "btnResetArticle";
-            this.btnResetArticle.Size = new System.Drawing.Size(77, 28);
+            // A closed period's article stays as it is.
+            this.btnResetArticle.Enabled = !Lib.Util.xIsClosedPeriod;
             this.btnResetArticle.Text = "بازنشانی سند";
             this.btnResetArticle.ToolTipText = "بازنشانی سند حسابداری لیست حقوق";
             this.btnResetArticle.Click += new System.EventHandler(this.btnResetArticle_Click);
@@ -342,21 +233,13 @@ namespace SalaryPro
             this.panel1.Controls.Add(this.vshDateTextbox1);
             this.panel1.Controls.Add(this.comboBox1);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel1.Font = new System.Drawing.Font("B Yekan", 10F);
-            this.panel1.Location = new System.Drawing.Point(3, 42);
-            this.panel1.Name = "panel1";
             this.panel1.Size = new System.Drawing.Size(1178, 74);
-            this.panel1.TabIndex = 0;
             // 
             // label7
             // 
             this.label7.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label7.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label7.Location = new System.Drawing.Point(1110, 7);
-            this.label7.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.label7.Name = "label7";
             this.label7.Size = new System.Drawing.Size(62, 26);
-            this.label7.TabIndex = 1000000114;
             this.label7.Text = "تاریخ:";
             this.label7.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -364,26 +247,15 @@ namespace SalaryPro
             // 
             this.tbDate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.tbDate.DataBindings.Add(new System.Windows.Forms.Binding("Date", this.bsSalaryCreditPro, "xDate", true));
-            this.tbDate.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
-            this.tbDate.ForeColor = System.Drawing.Color.Black;
             this.tbDate.Location = new System.Drawing.Point(986, 5);
-            this.tbDate.Name = "tbDate";
-            this.tbDate.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.tbDate.Size = new System.Drawing.Size(120, 28);
-            this.tbDate.TabIndex = 0;
-            this.tbDate.Tag = "";
-            this.tbDate.Text = "0001/01/01";
             this.tbDate.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // label21
             // 
             this.label21.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label21.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label21.Location = new System.Drawing.Point(904, 7);
-            this.label21.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.label21.Name = "label21";
             this.label21.Size = new System.Drawing.Size(76, 26);
-            this.label21.TabIndex = 1000000115;
             this.label21.Text = "ماه / سال:";
             this.label21.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -394,14 +266,9 @@ namespace SalaryPro
             this.xMonthTextBox.DataSource = this.bsMonth;
             this.xMonthTextBox.DisplayMember = "xName";
             this.xMonthTextBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-            this.xMonthTextBox.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
-            this.xMonthTextBox.FormattingEnabled = true;
             this.xMonthTextBox.Location = new System.Drawing.Point(796, 5);
-            this.xMonthTextBox.Name = "xMonthTextBox";
             this.xMonthTextBox.ReadOnly = true;
-            this.xMonthTextBox.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.xMonthTextBox.Size = new System.Drawing.Size(104, 28);
-            this.xMonthTextBox.TabIndex = 1;
             this.xMonthTextBox.ValueMember = "x_";
             this.xMonthTextBox.SelectedIndexChanged += new System.EventHandler(this.xMonthTextBox_SelectedIndexChanged);
             // 
@@ -409,24 +276,17 @@ namespace SalaryPro
             // 
             this.xYearTextBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.xYearTextBox.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bsSalaryCreditPro, "xYear", true));
-            this.xYearTextBox.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
             this.xYearTextBox.Location = new System.Drawing.Point(738, 5);
-            this.xYearTextBox.Name = "xYearTextBox";
             this.xYearTextBox.ReadOnly = true;
             this.xYearTextBox.Size = new System.Drawing.Size(54, 28);
-            this.xYearTextBox.TabIndex = 2;
             this.xYearTextBox.TabStop = false;
             this.xYearTextBox.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // label2
             // 
             this.label2.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label2.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label2.Location = new System.Drawing.Point(648, 7);
-            this.label2.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.label2.Name = "label2";
             this.label2.Size = new System.Drawing.Size(84, 26);
-            this.label2.TabIndex = 1000000116;
             this.label2.Text = "مرکز هزینه:";
             this.label2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -434,50 +294,34 @@ namespace SalaryPro
             // 
             this.cmxCenter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.cmxCenter.DataBindings.Add(new System.Windows.Forms.Binding("SelectedValue", this.bsSalaryCreditPro, "xCostCenter_", true));
-            this.cmxCenter.Font = new System.Drawing.Font("B Yekan", 10F);
             this.cmxCenter.Location = new System.Drawing.Point(430, 5);
-            this.cmxCenter.Name = "cmxCenter";
             this.cmxCenter.ReadOnly = true;
-            this.cmxCenter.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.cmxCenter.Size = new System.Drawing.Size(214, 28);
-            this.cmxCenter.TabIndex = 4;
             // 
             // lbArticleNo
             // 
             this.lbArticleNo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.lbArticleNo.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbArticleNo.Location = new System.Drawing.Point(350, 7);
-            this.lbArticleNo.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.lbArticleNo.Name = "lbArticleNo";
             this.lbArticleNo.Size = new System.Drawing.Size(74, 26);
-            this.lbArticleNo.TabIndex = 1000000117;
             this.lbArticleNo.Text = "شماره سند:";
             this.lbArticleNo.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // tbArticleNo
             // 
             this.tbArticleNo.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.tbArticleNo.BackColor = System.Drawing.SystemColors.Control;
             this.tbArticleNo.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bsSalaryCreditPro, "xArticleNo", true));
-            this.tbArticleNo.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
             this.tbArticleNo.ForeColor = System.Drawing.Color.Maroon;
             this.tbArticleNo.Location = new System.Drawing.Point(276, 5);
-            this.tbArticleNo.Name = "tbArticleNo";
             this.tbArticleNo.ReadOnly = true;
             this.tbArticleNo.Size = new System.Drawing.Size(70, 28);
-            this.tbArticleNo.TabIndex = 1000000118;
             this.tbArticleNo.TabStop = false;
             this.tbArticleNo.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             // 
             // label15
             // 
             this.label15.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label15.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label15.Location = new System.Drawing.Point(1110, 41);
-            this.label15.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
-            this.label15.Name = "label15";
             this.label15.Size = new System.Drawing.Size(62, 26);
-            this.label15.TabIndex = 1000000119;
             this.label15.Text = "شرح:";
             this.label15.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -485,40 +329,28 @@ namespace SalaryPro
             // 
             this.tbComments.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.tbComments.DataBindings.Add(new System.Windows.Forms.Binding("Text", this.bsSalaryCreditPro, "xComments", true));
-            this.tbComments.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
             this.tbComments.Location = new System.Drawing.Point(540, 39);
             this.tbComments.MaxLength = 500;
-            this.tbComments.Name = "tbComments";
             this.tbComments.ReadOnly = true;
-            this.tbComments.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.tbComments.Size = new System.Drawing.Size(566, 28);
-            this.tbComments.TabIndex = 3;
             // 
             // btnInsert
             // 
             this.btnInsert.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnInsert.Enabled = false;
-            this.btnInsert.Font = new System.Drawing.Font("B Yekan", 10F);
             this.btnInsert.Location = new System.Drawing.Point(410, 38);
-            this.btnInsert.Name = "btnInsert";
             this.btnInsert.Size = new System.Drawing.Size(120, 30);
-            this.btnInsert.TabIndex = 5;
             this.btnInsert.TabStop = false;
             this.btnInsert.Text = "درج پرسنل";
-            this.btnInsert.UseVisualStyleBackColor = true;
             this.btnInsert.Click += new System.EventHandler(this.btnInsert_Click);
             // 
             // btnCols
             // 
             this.btnCols.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnCols.Font = new System.Drawing.Font("B Yekan", 10F);
             this.btnCols.Location = new System.Drawing.Point(284, 38);
-            this.btnCols.Name = "btnCols";
             this.btnCols.Size = new System.Drawing.Size(120, 30);
-            this.btnCols.TabIndex = 6;
             this.btnCols.TabStop = false;
             this.btnCols.Text = "ستون ها";
-            this.btnCols.UseVisualStyleBackColor = true;
             this.btnCols.Click += new System.EventHandler(this.btnCols_Click);
             // 
             // groupBox2
@@ -527,100 +359,58 @@ namespace SalaryPro
             this.groupBox2.Controls.Add(this.rbShowEadi);
             this.groupBox2.Controls.Add(this.rbShowYears);
             this.groupBox2.Controls.Add(this.rbShowBuyBackLeave);
-            this.groupBox2.Font = new System.Drawing.Font("B Yekan", 10F);
             this.groupBox2.Location = new System.Drawing.Point(6, 0);
-            this.groupBox2.Name = "groupBox2";
             this.groupBox2.Size = new System.Drawing.Size(262, 72);
-            this.groupBox2.TabIndex = 7;
-            this.groupBox2.TabStop = false;
             this.groupBox2.Text = "نمایش";
             // 
             // rbShowSalary
             // 
             this.rbShowSalary.Checked = true;
-            this.rbShowSalary.Font = new System.Drawing.Font("B Yekan", 10F);
             this.rbShowSalary.Location = new System.Drawing.Point(136, 18);
-            this.rbShowSalary.Name = "rbShowSalary";
             this.rbShowSalary.Size = new System.Drawing.Size(120, 25);
-            this.rbShowSalary.TabIndex = 0;
-            this.rbShowSalary.TabStop = true;
             this.rbShowSalary.Text = "حقوق";
-            this.rbShowSalary.UseVisualStyleBackColor = true;
             this.rbShowSalary.CheckedChanged += new System.EventHandler(this.rbShowSalary_CheckedChanged);
             // 
             // rbShowEadi
             // 
-            this.rbShowEadi.Font = new System.Drawing.Font("B Yekan", 10F);
             this.rbShowEadi.Location = new System.Drawing.Point(8, 18);
-            this.rbShowEadi.Name = "rbShowEadi";
             this.rbShowEadi.Size = new System.Drawing.Size(120, 25);
-            this.rbShowEadi.TabIndex = 1;
             this.rbShowEadi.Text = "عیدی";
-            this.rbShowEadi.UseVisualStyleBackColor = true;
             this.rbShowEadi.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
             // rbShowYears
             // 
-            this.rbShowYears.Font = new System.Drawing.Font("B Yekan", 10F);
             this.rbShowYears.Location = new System.Drawing.Point(136, 44);
-            this.rbShowYears.Name = "rbShowYears";
             this.rbShowYears.Size = new System.Drawing.Size(120, 25);
-            this.rbShowYears.TabIndex = 2;
             this.rbShowYears.Text = "سنوات";
-            this.rbShowYears.UseVisualStyleBackColor = true;
             this.rbShowYears.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
             // rbShowBuyBackLeave
             // 
-            this.rbShowBuyBackLeave.Font = new System.Drawing.Font("B Yekan", 10F);
             this.rbShowBuyBackLeave.Location = new System.Drawing.Point(8, 44);
-            this.rbShowBuyBackLeave.Name = "rbShowBuyBackLeave";
             this.rbShowBuyBackLeave.Size = new System.Drawing.Size(120, 25);
-            this.rbShowBuyBackLeave.TabIndex = 3;
             this.rbShowBuyBackLeave.Text = "بازخرید مرخصی";
-            this.rbShowBuyBackLeave.UseVisualStyleBackColor = true;
             this.rbShowBuyBackLeave.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
             // 
             // vshDateTextbox1
             // 
-            this.vshDateTextbox1.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
-            this.vshDateTextbox1.ForeColor = System.Drawing.Color.Black;
             this.vshDateTextbox1.Location = new System.Drawing.Point(276, 39);
-            this.vshDateTextbox1.Name = "vshDateTextbox1";
-            this.vshDateTextbox1.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.vshDateTextbox1.Size = new System.Drawing.Size(96, 28);
-            this.vshDateTextbox1.TabIndex = 1000000120;
-            this.vshDateTextbox1.Tag = "";
-            this.vshDateTextbox1.Text = "0001/01/01";
             this.vshDateTextbox1.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
             this.vshDateTextbox1.Visible = false;
             // 
             // comboBox1
             // 
-            this.comboBox1.AutoDropDown = false;
-            this.comboBox1.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
-            this.comboBox1.FormattingEnabled = true;
-            this.comboBox1.InFiltering = false;
-            this.comboBox1.IntegralHeight = false;
             this.comboBox1.Location = new System.Drawing.Point(276, 5);
-            this.comboBox1.Name = "comboBox1";
-            this.comboBox1.ReadOnly = false;
             this.comboBox1.Size = new System.Drawing.Size(109, 28);
-            this.comboBox1.TabIndex = 1000000121;
             this.comboBox1.Visible = false;
-            this.comboBox1.WithEmptyRow = false;
             // 
             // groupBox1
             // 
             this.groupBox1.Controls.Add(this.dg);
             this.groupBox1.Controls.Add(this.vshNavigator2);
             this.groupBox1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.groupBox1.Font = new System.Drawing.Font("B Yekan", 10F);
-            this.groupBox1.Location = new System.Drawing.Point(3, 122);
-            this.groupBox1.Name = "groupBox1";
             this.groupBox1.Size = new System.Drawing.Size(1178, 391);
-            this.groupBox1.TabIndex = 1;
-            this.groupBox1.TabStop = false;
             this.groupBox1.Enter += new System.EventHandler(this.groupBox1_Enter);
             // 
             // dg
@@ -629,8 +419,6 @@ namespace SalaryPro
             this.dg.AllowUserToDeleteRows = false;
             this.dg.AllowUserToResizeRows = false;
             this.dg.AutoGenerateColumns = false;
-            this.dg.AutoNavigateToNextControlOnLastRow = false;
-            this.dg.AutoSizeHeight = false;
             this.dg.BackgroundColor = System.Drawing.SystemColors.Control;
             dataGridViewCellStyle1.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
             dataGridViewCellStyle1.BackColor = System.Drawing.SystemColors.Control;
@@ -659,19 +447,12 @@ namespace SalaryPro
             this.PtinPrint,
             this.xSalaryContract_});
             this.dg.DataSource = this.bsSalaryCreditDetailsPro;
-            this.dg.DeSelectAfterLostFocus = false;
             this.dg.Dock = System.Windows.Forms.DockStyle.Fill;
             this.dg.EditMode = System.Windows.Forms.DataGridViewEditMode.EditProgrammatically;
             this.dg.Font = new System.Drawing.Font("B Yekan", 10F);
-            this.dg.Location = new System.Drawing.Point(3, 24);
-            this.dg.MergedColomns = null;
-            this.dg.Name = "dg";
-            this.dg.NextControl = null;
-            this.dg.PerControl = null;
             this.dg.RowHeadersWidth = 40;
             this.dg.RowTemplate.Height = 26;
             this.dg.Size = new System.Drawing.Size(1172, 339);
-            this.dg.TabIndex = 5;
             this.dg.OnKeyPlusPress += new System.Windows.Forms.KeyPressEventHandler(this.dataGridView1_OnKeyPlusPress);
             this.dg.OnKeyInsertPress += new System.Windows.Forms.KeyPressEventHandler(this.dataGridView1_OnKeyInsertPress);
             this.dg.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView1_CellContentClick);
@@ -681,222 +462,114 @@ namespace SalaryPro
             // 
             // xRow
             // 
-            this.xRow.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xRow.DataPropertyName = "xRow";
-            this.xRow.GroupHeaderText = null;
             this.xRow.HeaderText = "ردیف";
             this.xRow.Name = "xRow";
             this.xRow.ReadOnly = true;
-            this.xRow.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xRow.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             this.xRow.Width = 45;
             // 
             // xCodeDataGridViewTextBoxColumn1
             // 
-            this.xCodeDataGridViewTextBoxColumn1.AllowLeftEmpty = false;
-            this.xCodeDataGridViewTextBoxColumn1.ButtonText = "";
-            this.xCodeDataGridViewTextBoxColumn1.ButtonWidth = 0;
             this.xCodeDataGridViewTextBoxColumn1.CellKeyPress = Components.CMP.CellKeyPress.NoPerson;
             this.xCodeDataGridViewTextBoxColumn1.DataPropertyName = "xCode";
-            this.xCodeDataGridViewTextBoxColumn1.GroupHeaderText = null;
             this.xCodeDataGridViewTextBoxColumn1.HeaderText = "کد";
             this.xCodeDataGridViewTextBoxColumn1.Name = "xCodeDataGridViewTextBoxColumn1";
-            this.xCodeDataGridViewTextBoxColumn1.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xCodeDataGridViewTextBoxColumn1.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             this.xCodeDataGridViewTextBoxColumn1.Width = 80;
             // 
             // xPersonelNo
             // 
-            this.xPersonelNo.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xPersonelNo.DataPropertyName = "xPersonelNo";
-            this.xPersonelNo.GroupHeaderText = null;
             this.xPersonelNo.HeaderText = "شماره پرسنلی";
             this.xPersonelNo.Name = "xPersonelNo";
             this.xPersonelNo.ReadOnly = true;
-            this.xPersonelNo.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xPersonelNo.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             this.xPersonelNo.Width = 70;
             // 
             // xCodeNameDataGridViewTextBoxColumn
             // 
-            this.xCodeNameDataGridViewTextBoxColumn.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xCodeNameDataGridViewTextBoxColumn.DataPropertyName = "xCode_Name";
-            this.xCodeNameDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xCodeNameDataGridViewTextBoxColumn.HeaderText = "نام و نام خانوادگی";
             this.xCodeNameDataGridViewTextBoxColumn.Name = "xCodeNameDataGridViewTextBoxColumn";
             this.xCodeNameDataGridViewTextBoxColumn.ReadOnly = true;
-            this.xCodeNameDataGridViewTextBoxColumn.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xCodeNameDataGridViewTextBoxColumn.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
             this.xCodeNameDataGridViewTextBoxColumn.Width = 160;
             // 
             // xSumIncrement
             // 
             this.xSumIncrement.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xSumIncrement.DataPropertyName = "xSumIncrement";
-            this.xSumIncrement.GroupHeaderText = null;
             this.xSumIncrement.HeaderText = "جمع حقوق و مزایا";
-            this.xSumIncrement.IsBenefitPrice = false;
-            this.xSumIncrement.IsBuyPrice = false;
-            this.xSumIncrement.IsSellPrice = false;
             this.xSumIncrement.Name = "xSumIncrement";
             this.xSumIncrement.ReadOnly = true;
-            this.xSumIncrement.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xSumIncrement.Show4User = true;
-            this.xSumIncrement.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xSumIncrement.UseStarCaracter = false;
-            this.xSumIncrement.WithDecimal = false;
             // 
             // xDutyWithInsurance
             // 
             this.xDutyWithInsurance.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xDutyWithInsurance.DataPropertyName = "xDutyWithInsurance";
-            this.xDutyWithInsurance.GroupHeaderText = null;
             this.xDutyWithInsurance.HeaderText = "حقوق مشمول بیمه";
-            this.xDutyWithInsurance.IsBenefitPrice = false;
-            this.xDutyWithInsurance.IsBuyPrice = false;
-            this.xDutyWithInsurance.IsSellPrice = false;
             this.xDutyWithInsurance.Name = "xDutyWithInsurance";
             this.xDutyWithInsurance.ReadOnly = true;
-            this.xDutyWithInsurance.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xDutyWithInsurance.Show4User = true;
-            this.xDutyWithInsurance.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xDutyWithInsurance.UseStarCaracter = false;
-            this.xDutyWithInsurance.WithDecimal = false;
             // 
             // xInsurancePrice
             // 
             this.xInsurancePrice.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xInsurancePrice.DataPropertyName = "xInsurancePrice";
-            this.xInsurancePrice.GroupHeaderText = null;
             this.xInsurancePrice.HeaderText = "بیمه سهم کارگر (7%)";
-            this.xInsurancePrice.IsBenefitPrice = false;
-            this.xInsurancePrice.IsBuyPrice = false;
-            this.xInsurancePrice.IsSellPrice = false;
             this.xInsurancePrice.Name = "xInsurancePrice";
             this.xInsurancePrice.ReadOnly = true;
-            this.xInsurancePrice.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xInsurancePrice.Show4User = true;
-            this.xInsurancePrice.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xInsurancePrice.UseStarCaracter = false;
-            this.xInsurancePrice.WithDecimal = false;
             // 
             // xMasterInsurance20PercentPrice
             // 
             this.xMasterInsurance20PercentPrice.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xMasterInsurance20PercentPrice.DataPropertyName = "xMasterInsurance20PercentPrice";
-            this.xMasterInsurance20PercentPrice.GroupHeaderText = null;
             this.xMasterInsurance20PercentPrice.HeaderText = "بیمه سهم کارفرما (20%)";
-            this.xMasterInsurance20PercentPrice.IsBenefitPrice = false;
-            this.xMasterInsurance20PercentPrice.IsBuyPrice = false;
-            this.xMasterInsurance20PercentPrice.IsSellPrice = false;
             this.xMasterInsurance20PercentPrice.Name = "xMasterInsurance20PercentPrice";
             this.xMasterInsurance20PercentPrice.ReadOnly = true;
-            this.xMasterInsurance20PercentPrice.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xMasterInsurance20PercentPrice.Show4User = true;
-            this.xMasterInsurance20PercentPrice.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xMasterInsurance20PercentPrice.UseStarCaracter = false;
-            this.xMasterInsurance20PercentPrice.WithDecimal = false;
             // 
             // xUnemploymentPrice
             // 
             this.xUnemploymentPrice.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xUnemploymentPrice.DataPropertyName = "xUnemploymentPrice";
-            this.xUnemploymentPrice.GroupHeaderText = null;
             this.xUnemploymentPrice.HeaderText = "بیمه بیکاری (3%)";
-            this.xUnemploymentPrice.IsBenefitPrice = false;
-            this.xUnemploymentPrice.IsBuyPrice = false;
-            this.xUnemploymentPrice.IsSellPrice = false;
             this.xUnemploymentPrice.Name = "xUnemploymentPrice";
             this.xUnemploymentPrice.ReadOnly = true;
-            this.xUnemploymentPrice.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xUnemploymentPrice.Show4User = true;
-            this.xUnemploymentPrice.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xUnemploymentPrice.UseStarCaracter = false;
-            this.xUnemploymentPrice.WithDecimal = false;
             // 
             // xMasterInsurancePrice
             // 
             this.xMasterInsurancePrice.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xMasterInsurancePrice.DataPropertyName = "xMasterInsurancePrice";
-            this.xMasterInsurancePrice.GroupHeaderText = null;
             this.xMasterInsurancePrice.HeaderText = "بیمه کارفرما و بیکاری";
-            this.xMasterInsurancePrice.IsBenefitPrice = false;
-            this.xMasterInsurancePrice.IsBuyPrice = false;
-            this.xMasterInsurancePrice.IsSellPrice = false;
             this.xMasterInsurancePrice.Name = "xMasterInsurancePrice";
             this.xMasterInsurancePrice.ReadOnly = true;
-            this.xMasterInsurancePrice.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xMasterInsurancePrice.Show4User = true;
-            this.xMasterInsurancePrice.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xMasterInsurancePrice.UseStarCaracter = false;
-            this.xMasterInsurancePrice.WithDecimal = false;
             // 
             // xDutyWithTax
             // 
             this.xDutyWithTax.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xDutyWithTax.DataPropertyName = "xDutyWithTax";
-            this.xDutyWithTax.GroupHeaderText = null;
             this.xDutyWithTax.HeaderText = "حقوق مشمول مالیات";
-            this.xDutyWithTax.IsBenefitPrice = false;
-            this.xDutyWithTax.IsBuyPrice = false;
-            this.xDutyWithTax.IsSellPrice = false;
             this.xDutyWithTax.Name = "xDutyWithTax";
             this.xDutyWithTax.ReadOnly = true;
-            this.xDutyWithTax.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xDutyWithTax.Show4User = true;
-            this.xDutyWithTax.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xDutyWithTax.UseStarCaracter = false;
-            this.xDutyWithTax.WithDecimal = false;
             // 
             // xTaxPrice
             // 
             this.xTaxPrice.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xTaxPrice.DataPropertyName = "xTaxPrice";
-            this.xTaxPrice.GroupHeaderText = null;
             this.xTaxPrice.HeaderText = "مالیات";
-            this.xTaxPrice.IsBenefitPrice = false;
-            this.xTaxPrice.IsBuyPrice = false;
-            this.xTaxPrice.IsSellPrice = false;
             this.xTaxPrice.Name = "xTaxPrice";
-            this.xTaxPrice.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xTaxPrice.Show4User = true;
-            this.xTaxPrice.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xTaxPrice.UseStarCaracter = false;
-            this.xTaxPrice.WithDecimal = false;
             // 
             // SumDecrement
             // 
             this.SumDecrement.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.SumDecrement.DataPropertyName = "xSumDecrement";
-            this.SumDecrement.GroupHeaderText = null;
             this.SumDecrement.HeaderText = "جمع کسور";
-            this.SumDecrement.IsBenefitPrice = false;
-            this.SumDecrement.IsBuyPrice = false;
-            this.SumDecrement.IsSellPrice = false;
             this.SumDecrement.Name = "SumDecrement";
             this.SumDecrement.ReadOnly = true;
-            this.SumDecrement.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.SumDecrement.Show4User = true;
-            this.SumDecrement.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.SumDecrement.UseStarCaracter = false;
-            this.SumDecrement.WithDecimal = false;
             // 
             // xCreditPrice
             // 
             this.xCreditPrice.CellKeyPress = Components.CMP.CellKeyPress.CurrencyCell;
             this.xCreditPrice.DataPropertyName = "xCreditPrice";
-            this.xCreditPrice.GroupHeaderText = null;
             this.xCreditPrice.HeaderText = "خالص پرداختی";
-            this.xCreditPrice.IsBenefitPrice = false;
-            this.xCreditPrice.IsBuyPrice = false;
-            this.xCreditPrice.IsSellPrice = false;
             this.xCreditPrice.Name = "xCreditPrice";
             this.xCreditPrice.ReadOnly = true;
-            this.xCreditPrice.Resizable = System.Windows.Forms.DataGridViewTriState.True;
-            this.xCreditPrice.Show4User = true;
-            this.xCreditPrice.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xCreditPrice.UseStarCaracter = false;
-            this.xCreditPrice.WithDecimal = false;
             // 
             // PtinPrint
             // 
@@ -917,69 +590,23 @@ namespace SalaryPro
             // 
             // vshNavigator2
             // 
-            this.vshNavigator2.AccessibleRole = System.Windows.Forms.AccessibleRole.None;
-            this.vshNavigator2.AddNewItem = null;
-            this.vshNavigator2.AskBeforeSave = true;
-            this.vshNavigator2.AutoSaveAndInsertNewRowOnLastRow = false;
             this.vshNavigator2.AutoSize = false;
-            this.vshNavigator2.BackColor = System.Drawing.SystemColors.Control;
             this.vshNavigator2.Bindingsrc = this.bsSalaryCreditDetailsPro;
-            this.vshNavigator2.btnInsertIsClickedNow = false;
-            this.vshNavigator2.BtnPading = 0;
-            this.vshNavigator2.ButtonsDisplayStyle = Lib.vshNavigator.NavigatorDisplayStyle.Default;
-            this.vshNavigator2.CanUser = canUser2;
-            this.vshNavigator2.CheckBeforeArticlePermission = false;
-            this.vshNavigator2.CheckDeleteLastArticle = null;
-            this.vshNavigator2.CountItemFormat = " از ";
             this.vshNavigator2.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.vshNavigator2.ds = this.dsSalaryCreditPro1;
-            this.vshNavigator2.Editable = false;
-            this.vshNavigator2.EnableDelete = false;
-            this.vshNavigator2.EnableEdit = false;
-            this.vshNavigator2.EnableFirst = false;
-            this.vshNavigator2.EnableInsert = false;
-            this.vshNavigator2.EnableLast = false;
-            this.vshNavigator2.EnableNext = false;
             this.vshNavigator2.EnableOnView = true;
-            this.vshNavigator2.EnablePrevious = false;
-            this.vshNavigator2.EnablePrint = false;
-            this.vshNavigator2.EnableRefresh = false;
-            this.vshNavigator2.EnableSave = false;
-            this.vshNavigator2.ExportFilePath = null;
             this.vshNavigator2.ExportGridView = this.dg;
-            this.vshNavigator2.ExportKindFormat = Lib.vshNavigator.ExportKind.Excel;
-            this.vshNavigator2.ExportRadGridView = null;
-            this.vshNavigator2.FilterForExport = null;
             this.vshNavigator2.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
             this.vshNavigator2.GridView = this.dg;
-            this.vshNavigator2.GridViewIsReadOnly = false;
-            this.vshNavigator2.GripMargin = new System.Windows.Forms.Padding(0);
             this.vshNavigator2.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
-            this.vshNavigator2.LableMessage = "";
-            this.vshNavigator2.Location = new System.Drawing.Point(3, 363);
-            this.vshNavigator2.MaintblName = null;
-            this.vshNavigator2.Name = "vshNavigator2";
-            this.vshNavigator2.NotWorkInGrid = false;
-            this.vshNavigator2.PositionItem = null;
-            this.vshNavigator2.RecordFarsi = "رکورد";
             this.vshNavigator2.RightToLeft = System.Windows.Forms.RightToLeft.No;
-            this.vshNavigator2.SelectPrintKey = null;
-            this.vshNavigator2.ShowCount = true;
-            this.vshNavigator2.ShowDelete = true;
             this.vshNavigator2.ShowEdit = false;
-            this.vshNavigator2.ShowInsert = true;
             this.vshNavigator2.ShowIObuttons = Lib.vshNavigator.ShowIOKind.Hide;
-            this.vshNavigator2.ShowNavigationButtons = true;
             this.vshNavigator2.ShowPrint = false;
             this.vshNavigator2.ShowRefresh = false;
-            this.vshNavigator2.ShowRepeat = false;
             this.vshNavigator2.ShowSave = false;
-            this.vshNavigator2.ShowSearch = false;
             this.vshNavigator2.Size = new System.Drawing.Size(1172, 25);
-            this.vshNavigator2.Sort = "";
             this.vshNavigator2.State = Lib.vshNavigator.NavigatorState.Details;
-            this.vshNavigator2.TabIndex = 1000000118;
-            this.vshNavigator2.Text = "bindingNavigator1";
             this.vshNavigator2.BeforeInsert += new System.ComponentModel.CancelEventHandler(this.vshNavigator2_BeforeInsert);
             // 
             // panel2
@@ -997,22 +624,15 @@ namespace SalaryPro
             this.panel2.Controls.Add(this.label3);
             this.panel2.Controls.Add(this.lbTotalInsurance);
             this.panel2.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel2.Font = new System.Drawing.Font("B Yekan", 10F);
-            this.panel2.Location = new System.Drawing.Point(0, 516);
             this.panel2.Margin = new System.Windows.Forms.Padding(0);
-            this.panel2.Name = "panel2";
             this.panel2.Size = new System.Drawing.Size(1184, 68);
-            this.panel2.TabIndex = 2;
             this.panel2.Paint += new System.Windows.Forms.PaintEventHandler(this.panel2_Paint);
             // 
             // label16
             // 
             this.label16.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label16.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label16.Location = new System.Drawing.Point(990, 6);
-            this.label16.Name = "label16";
             this.label16.Size = new System.Drawing.Size(186, 24);
-            this.label16.TabIndex = 1000000060;
             this.label16.Text = "جمع حقوق مشمول بیمه:";
             this.label16.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -1020,23 +640,17 @@ namespace SalaryPro
             // 
             this.lbInsuranceablePrice.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbInsuranceablePrice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lbInsuranceablePrice.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbInsuranceablePrice.ForeColor = System.Drawing.Color.Navy;
             this.lbInsuranceablePrice.Location = new System.Drawing.Point(836, 5);
-            this.lbInsuranceablePrice.Name = "lbInsuranceablePrice";
             this.lbInsuranceablePrice.Size = new System.Drawing.Size(150, 26);
-            this.lbInsuranceablePrice.TabIndex = 1000000061;
             this.lbInsuranceablePrice.Text = "0";
             this.lbInsuranceablePrice.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // label17
             // 
             this.label17.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label17.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label17.Location = new System.Drawing.Point(600, 6);
-            this.label17.Name = "label17";
             this.label17.Size = new System.Drawing.Size(186, 24);
-            this.label17.TabIndex = 1000000062;
             this.label17.Text = "بیمه سهم کارگر (7%):";
             this.label17.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -1044,23 +658,17 @@ namespace SalaryPro
             // 
             this.lbInsurance.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbInsurance.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lbInsurance.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbInsurance.ForeColor = System.Drawing.Color.Navy;
             this.lbInsurance.Location = new System.Drawing.Point(446, 5);
-            this.lbInsurance.Name = "lbInsurance";
             this.lbInsurance.Size = new System.Drawing.Size(150, 26);
-            this.lbInsurance.TabIndex = 1000000063;
             this.lbInsurance.Text = "0";
             this.lbInsurance.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // label18
             // 
             this.label18.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label18.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label18.Location = new System.Drawing.Point(210, 6);
-            this.label18.Name = "label18";
             this.label18.Size = new System.Drawing.Size(186, 24);
-            this.label18.TabIndex = 1000000064;
             this.label18.Text = "بیمه سهم کارفرما (20%):";
             this.label18.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -1068,23 +676,17 @@ namespace SalaryPro
             // 
             this.lbMasterInsurance.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbMasterInsurance.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lbMasterInsurance.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbMasterInsurance.ForeColor = System.Drawing.Color.Navy;
             this.lbMasterInsurance.Location = new System.Drawing.Point(56, 5);
-            this.lbMasterInsurance.Name = "lbMasterInsurance";
             this.lbMasterInsurance.Size = new System.Drawing.Size(150, 26);
-            this.lbMasterInsurance.TabIndex = 1000000065;
             this.lbMasterInsurance.Text = "0";
             this.lbMasterInsurance.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // label6
             // 
             this.label6.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label6.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label6.Location = new System.Drawing.Point(990, 37);
-            this.label6.Name = "label6";
             this.label6.Size = new System.Drawing.Size(186, 24);
-            this.label6.TabIndex = 1000000066;
             this.label6.Text = "سهم کارفرما پس از معافیت:";
             this.label6.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -1092,23 +694,17 @@ namespace SalaryPro
             // 
             this.lbMasterInsuranceWithOff.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbMasterInsuranceWithOff.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lbMasterInsuranceWithOff.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbMasterInsuranceWithOff.ForeColor = System.Drawing.Color.Navy;
             this.lbMasterInsuranceWithOff.Location = new System.Drawing.Point(836, 36);
-            this.lbMasterInsuranceWithOff.Name = "lbMasterInsuranceWithOff";
             this.lbMasterInsuranceWithOff.Size = new System.Drawing.Size(150, 26);
-            this.lbMasterInsuranceWithOff.TabIndex = 1000000067;
             this.lbMasterInsuranceWithOff.Text = "0";
             this.lbMasterInsuranceWithOff.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // label5
             // 
             this.label5.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label5.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label5.Location = new System.Drawing.Point(600, 37);
-            this.label5.Name = "label5";
             this.label5.Size = new System.Drawing.Size(186, 24);
-            this.label5.TabIndex = 1000000068;
             this.label5.Text = "بیمه بیکاری (3%):";
             this.label5.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -1116,23 +712,17 @@ namespace SalaryPro
             // 
             this.lbUnemploymentPrice.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbUnemploymentPrice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lbUnemploymentPrice.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbUnemploymentPrice.ForeColor = System.Drawing.Color.Navy;
             this.lbUnemploymentPrice.Location = new System.Drawing.Point(446, 36);
-            this.lbUnemploymentPrice.Name = "lbUnemploymentPrice";
             this.lbUnemploymentPrice.Size = new System.Drawing.Size(150, 26);
-            this.lbUnemploymentPrice.TabIndex = 1000000069;
             this.lbUnemploymentPrice.Text = "0";
             this.lbUnemploymentPrice.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // label3
             // 
             this.label3.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label3.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label3.Location = new System.Drawing.Point(210, 37);
-            this.label3.Name = "label3";
             this.label3.Size = new System.Drawing.Size(186, 24);
-            this.label3.TabIndex = 1000000070;
             this.label3.Text = "جمع کل بیمه:";
             this.label3.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -1143,9 +733,7 @@ namespace SalaryPro
             this.lbTotalInsurance.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Bold);
             this.lbTotalInsurance.ForeColor = System.Drawing.Color.Navy;
             this.lbTotalInsurance.Location = new System.Drawing.Point(56, 36);
-            this.lbTotalInsurance.Name = "lbTotalInsurance";
             this.lbTotalInsurance.Size = new System.Drawing.Size(150, 26);
-            this.lbTotalInsurance.TabIndex = 1000000071;
             this.lbTotalInsurance.Text = "0";
             this.lbTotalInsurance.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
@@ -1159,53 +747,31 @@ namespace SalaryPro
             this.panel3.Controls.Add(this.label1);
             this.panel3.Controls.Add(this.tbSum);
             this.panel3.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel3.Font = new System.Drawing.Font("B Yekan", 10F);
-            this.panel3.Location = new System.Drawing.Point(0, 584);
             this.panel3.Margin = new System.Windows.Forms.Padding(0);
-            this.panel3.Name = "panel3";
             this.panel3.Size = new System.Drawing.Size(1184, 38);
-            this.panel3.TabIndex = 3;
             // 
             // label4
             // 
             this.label4.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.label4.Font = new System.Drawing.Font("B Yekan", 10F);
             this.label4.Location = new System.Drawing.Point(1050, 7);
-            this.label4.Name = "label4";
             this.label4.Size = new System.Drawing.Size(126, 24);
-            this.label4.TabIndex = 1000000072;
             this.label4.Text = "معافیت مالیات:";
             this.label4.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
             // tbFreedomTax
             // 
             this.tbFreedomTax.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.tbFreedomTax.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
-            this.tbFreedomTax.ForeColor = System.Drawing.Color.Black;
-            this.tbFreedomTax.IsBenefitPrice = false;
-            this.tbFreedomTax.IsBuyPrice = false;
-            this.tbFreedomTax.IsSellPrice = false;
             this.tbFreedomTax.Location = new System.Drawing.Point(906, 5);
-            this.tbFreedomTax.MaxLength = 23;
-            this.tbFreedomTax.Name = "tbFreedomTax";
-            this.tbFreedomTax.Price = "0";
             this.tbFreedomTax.ReadOnly = true;
-            this.tbFreedomTax.Show4User = true;
             this.tbFreedomTax.Size = new System.Drawing.Size(140, 28);
-            this.tbFreedomTax.TabIndex = 1000000073;
             this.tbFreedomTax.TabStop = false;
-            this.tbFreedomTax.Tag = "B";
             this.tbFreedomTax.Text = "0";
-            this.tbFreedomTax.WithDecimal = false;
             // 
             // lbsumtax
             // 
             this.lbsumtax.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.lbsumtax.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbsumtax.Location = new System.Drawing.Point(690, 7);
-            this.lbsumtax.Name = "lbsumtax";
             this.lbsumtax.Size = new System.Drawing.Size(206, 24);
-            this.lbsumtax.TabIndex = 1000000074;
             this.lbsumtax.Text = "حقوق مشمول مالیات / مالیات:";
             this.lbsumtax.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -1213,12 +779,9 @@ namespace SalaryPro
             // 
             this.lbTaxPriceablePrice.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbTaxPriceablePrice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lbTaxPriceablePrice.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbTaxPriceablePrice.ForeColor = System.Drawing.Color.Navy;
             this.lbTaxPriceablePrice.Location = new System.Drawing.Point(536, 6);
-            this.lbTaxPriceablePrice.Name = "lbTaxPriceablePrice";
             this.lbTaxPriceablePrice.Size = new System.Drawing.Size(150, 26);
-            this.lbTaxPriceablePrice.TabIndex = 1000000075;
             this.lbTaxPriceablePrice.Text = "0";
             this.lbTaxPriceablePrice.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
@@ -1226,12 +789,9 @@ namespace SalaryPro
             // 
             this.lbTaxPrice.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.lbTaxPrice.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
-            this.lbTaxPrice.Font = new System.Drawing.Font("B Yekan", 10F);
             this.lbTaxPrice.ForeColor = System.Drawing.Color.Navy;
             this.lbTaxPrice.Location = new System.Drawing.Point(380, 6);
-            this.lbTaxPrice.Name = "lbTaxPrice";
             this.lbTaxPrice.Size = new System.Drawing.Size(150, 26);
-            this.lbTaxPrice.TabIndex = 1000000076;
             this.lbTaxPrice.Text = "0";
             this.lbTaxPrice.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
@@ -1240,9 +800,7 @@ namespace SalaryPro
             this.label1.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.label1.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Bold);
             this.label1.Location = new System.Drawing.Point(200, 7);
-            this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(150, 24);
-            this.label1.TabIndex = 1000000077;
             this.label1.Text = "جمع خالص پرداختی:";
             this.label1.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             // 
@@ -1250,124 +808,38 @@ namespace SalaryPro
             // 
             this.tbSum.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.tbSum.Font = new System.Drawing.Font("B Yekan", 10F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
-            this.tbSum.ForeColor = System.Drawing.Color.Black;
-            this.tbSum.IsBenefitPrice = false;
-            this.tbSum.IsBuyPrice = false;
-            this.tbSum.IsSellPrice = false;
             this.tbSum.Location = new System.Drawing.Point(40, 5);
-            this.tbSum.MaxLength = 23;
-            this.tbSum.Name = "tbSum";
-            this.tbSum.Price = "0";
             this.tbSum.ReadOnly = true;
-            this.tbSum.Show4User = true;
             this.tbSum.Size = new System.Drawing.Size(156, 28);
-            this.tbSum.TabIndex = 1000000078;
             this.tbSum.TabStop = false;
-            this.tbSum.Tag = "B";
             this.tbSum.Text = "0";
-            this.tbSum.WithDecimal = false;
             // 
             // tbFilter
             // 
             this.tbFilter.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.tbFilter.FilterColoumn = null;
-            this.tbFilter.FilterOperator = "LIKE";
-            this.tbFilter.FilterSuffixTextAnd = "";
-            this.tbFilter.FilterSuffixTextOR = "";
             this.tbFilter.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.tbFilter.GridView = this.dg;
-            this.tbFilter.Location = new System.Drawing.Point(3, 626);
             this.tbFilter.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
-            this.tbFilter.Name = "tbFilter";
             this.tbFilter.Navigator = this.vshNavigator2;
             this.tbFilter.RightToLeft = System.Windows.Forms.RightToLeft.No;
             this.tbFilter.Size = new System.Drawing.Size(1178, 26);
-            this.tbFilter.TabIndex = 4;
-            // 
-            // openFileDialog1
-            // 
-            this.openFileDialog1.FileName = "openFileDialog1";
-            // 
-            // spSalaryCreditPro_SelectTableAdapter
-            // 
-            this.spSalaryCreditPro_SelectTableAdapter.ClearBeforeFill = true;
-            // 
-            // spSalaryCreditDetailsPro_SelectTableAdapter
-            // 
-            this.spSalaryCreditDetailsPro_SelectTableAdapter.ClearBeforeFill = true;
-            // 
-            // spSalaryCreditDetailsProItems_SelectTableAdapter
-            // 
-            this.spSalaryCreditDetailsProItems_SelectTableAdapter.ClearBeforeFill = true;
-            // 
-            // spSalaryContract_LastForPersonsTableAdapter
-            // 
-            this.spSalaryContract_LastForPersonsTableAdapter.ClearBeforeFill = true;
-            // 
-            // spSalaryCreditPro_RegArticleTableAdapter
-            // 
-            this.spSalaryCreditPro_RegArticleTableAdapter.ClearBeforeFill = true;
-            // 
-            // spSalaryExmptionOfEmployersInsu_CalcTableAdapter
-            // 
-            this.spSalaryExmptionOfEmployersInsu_CalcTableAdapter.ClearBeforeFill = true;
-            // 
-            // spSalaryTax_SelectTableAdapter
-            // 
-            this.spSalaryTax_SelectTableAdapter.ClearBeforeFill = true;
-            // 
-            // tSalaryContractItemsTableAdapter
-            // 
-            this.tSalaryContractItemsTableAdapter.ClearBeforeFill = true;
-            // 
-            // tSalaryItemTableAdapter
-            // 
-            this.tSalaryItemTableAdapter.ClearBeforeFill = true;
-            // 
-            // tSalaryItemFormulaTableAdapter
-            // 
-            this.tSalaryItemFormulaTableAdapter.ClearBeforeFill = true;
-            // 
-            // vShowPersonsTableAdapter
-            // 
-            this.vShowPersonsTableAdapter.ClearBeforeFill = true;
-            // 
-            // _SearchTitle_SelectTableAdapter
-            // 
-            this._SearchTitle_SelectTableAdapter.ClearBeforeFill = true;
             // 
             // frmSalaryCreditPro
             // 
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Inherit;
             this.ClientSize = new System.Drawing.Size(1184, 661);
             this.Controls.Add(this.tableLayoutPanel1);
-            this.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
             this.Name = "frmSalaryCreditPro";
             this.RightToLeft = System.Windows.Forms.RightToLeft.Yes;
             this.Tag = "frmSalaryCreditPro";
             this.Text = "لیست حقوق";
             this.Load += new System.EventHandler(this.frmUser_Load);
-            ((System.ComponentModel.ISupportInitialize)(this.dsSalaryCreditPro1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsSalaryCreditPro)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsSalaryCreditDetailsPro)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsPerson)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSource2)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsCode)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsMonth)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsTaxRates)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bsSalaryItem)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSource1)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.bindingSource3)).EndInit();
             this.tableLayoutPanel1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.vshNavigator1)).EndInit();
             this.vshNavigator1.ResumeLayout(false);
             this.vshNavigator1.PerformLayout();
             this.panel1.ResumeLayout(false);
             this.panel1.PerformLayout();
             this.groupBox2.ResumeLayout(false);
             this.groupBox1.ResumeLayout(false);
-            ((System.ComponentModel.ISupportInitialize)(this.dg)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.vshNavigator2)).EndInit();
             this.panel2.ResumeLayout(false);
             this.panel3.ResumeLayout(false);
             this.panel3.PerformLayout();

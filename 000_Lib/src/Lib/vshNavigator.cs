@@ -154,11 +154,6 @@ namespace Lib
         {
             if (e.ListChangedType != ListChangedType.Reset && e.ListChangedType != ListChangedType.ItemAdded && e.ListChangedType != ListChangedType.ItemDeleted)
                 return;
-            // A row just added by AddNew becomes the current one, so that EndEdit commits it (Mono's
-            // BindingSource leaves the position where it was).
-            if (e.ListChangedType == ListChangedType.ItemAdded && e.NewIndex >= 0 && e.NewIndex < bindingsrc.Count
-                && bindingsrc[e.NewIndex] is DataRowView added && added.IsNew && bindingsrc.Position != e.NewIndex)
-                bindingsrc.Position = e.NewIndex;
             if (getX == null)
                 SetPositionLable();
             SetEnablityButtons();

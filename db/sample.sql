@@ -452,24 +452,18 @@ INSERT INTO tSalaryTax (IsOFF, IsOFFWF, xOFF, xOFFWF, xFromPrice, xToPrice, xTax
     (1, 1, 240000000, 4, 500000000, 666670000, 25),
     (1, 1, 240000000, 5, 666670000, 999999999999, 30)
 GO
--- Settings CalcPrice reads (insurable pay cap, holiday bonus cap and its tax exemption, time as
--- hours.minutes) and the accounts of the article, where the shared section has not set them.
-INSERT INTO tSystemRecord (xKey, xValue)
-SELECT s.xKey, s.xValue FROM (
-    SELECT N'DefaultEid' AS xKey, N'700000000' AS xValue
-    UNION ALL SELECT N'DefaultEidPrice', N'208000000'
-    UNION ALL SELECT N'DefaultEidTax', N'240000000'
-    UNION ALL SELECT N'EidPriceIsLimited', N'0'
-    UNION ALL SELECT N'TimeIsDecimal', N'0'
-    UNION ALL SELECT N'OtaqeAzadForKarmandan', N'240000000'
-    UNION ALL SELECT N'ShowInsurance_20_Percent', N'0'
-    UNION ALL SELECT N'SalaryExpenseCode', N'8101'
-    UNION ALL SELECT N'SalaryInsuranceExpenseCode', N'8102'
-    UNION ALL SELECT N'SalaryInsurancePayableCode', N'3101'
-    UNION ALL SELECT N'SalaryTaxPayableCode', N'3102'
-    UNION ALL SELECT N'SalaryDecrementPayableCode', N'3103'
-) s
-WHERE NOT EXISTS (SELECT 1 FROM tSystemRecord r WHERE r.xKey = s.xKey)
+-- Settings CalcPrice reads (insurable pay cap, holiday bonus cap and its tax exemption) and the
+-- accounts of the article.
+INSERT INTO tSystemRecord (xKey, xValue) VALUES
+    (N'DefaultEid', N'700000000'),
+    (N'DefaultEidPrice', N'208000000'),
+    (N'DefaultEidTax', N'240000000'),
+    (N'EidPriceIsLimited', N'0'),
+    (N'SalaryExpenseCode', N'8101'),
+    (N'SalaryInsuranceExpenseCode', N'8102'),
+    (N'SalaryInsurancePayableCode', N'3101'),
+    (N'SalaryTaxPayableCode', N'3102'),
+    (N'SalaryDecrementPayableCode', N'3103')
 GO
 INSERT INTO tSearchTitle (xType, xUser_, xTitle) VALUES (17, NULL, N'حقوق و دستمزد'), (17, NULL, N'عیدی و پاداش')
 GO

@@ -311,18 +311,16 @@ BEGIN
     GROUP BY fd.xMatter_
     HAVING sum(CASE WHEN f.xDate >= @xFromDate THEN fd.xAmount ELSE 0 END) > 0
 
+    UPDATE d SET xLastDateIn = l.xDate, xFinishedPrice = l.xPrice, xTotalFinishedPrice = cast(round(d.xAmount * l.xPrice, 0) AS bigint)
+    FROM tProductCostSharingDetails d
+        INNER JOIN (SELECT fd.xMatter_, f.xDate, fd.xPrice, row_number() OVER (PARTITION BY fd.xMatter_ ORDER BY f.xDate DESC, f.x_ DESC, fd.x_ DESC) AS xRn
+            FROM tFactor f INNER JOIN tFactorDetails fd ON fd.xFactor_ = f.x_
+            WHERE f.xPeriod_ = @xPeriod_ AND f.xFactorType_ IN (1, 4) AND f.xDate BETWEEN @xFromDate AND @xToDate) l ON l.xMatter_ = d.xMatter_ AND l.xRn = 1
+    WHERE d.xProductCostSharing_ = @x_
     UPDATE tProductCostSharingDetails SET
-        xLastDateIn = (SELECT TOP 1 f.xDate FROM tFactor f INNER JOIN tFactorDetails fd ON fd.xFactor_ = f.x_
-            WHERE fd.xMatter_ = tProductCostSharingDetails.xMatter_ AND f.xPeriod_ = @xPeriod_ AND f.xFactorType_ IN (1, 4)
-                AND f.xDate BETWEEN @xFromDate AND @xToDate ORDER BY f.xDate DESC, f.x_ DESC, fd.x_ DESC),
-        xFinishedPrice = (SELECT TOP 1 fd.xPrice FROM tFactor f INNER JOIN tFactorDetails fd ON fd.xFactor_ = f.x_
-            WHERE fd.xMatter_ = tProductCostSharingDetails.xMatter_ AND f.xPeriod_ = @xPeriod_ AND f.xFactorType_ IN (1, 4)
-                AND f.xDate BETWEEN @xFromDate AND @xToDate ORDER BY f.xDate DESC, f.x_ DESC, fd.x_ DESC),
         xSellPrice1 = isnull((SELECT TOP 1 fd.xPrice FROM tFactor f INNER JOIN tFactorDetails fd ON fd.xFactor_ = f.x_
             WHERE fd.xMatter_ = tProductCostSharingDetails.xMatter_ AND f.xPeriod_ = @xPeriod_ AND f.xFactorType_ = 2
                 AND f.xDate <= @xToDate ORDER BY f.xDate DESC, f.x_ DESC, fd.x_ DESC), 0)
-    WHERE xProductCostSharing_ = @x_
-    UPDATE tProductCostSharingDetails SET xTotalFinishedPrice = cast(round(xAmount * xFinishedPrice, 0) AS bigint)
     WHERE xProductCostSharing_ = @x_
 
     DECLARE @xCost bigint
@@ -945,9 +943,9 @@ BEGIN
         @sMaster = sum(isnull(xFinalMasterInsurance20PercentPrice, 0) + isnull(xUnemploymentPrice, 0)), @sTax = sum(isnull(xTaxPrice, 0))
     FROM tSalaryCreditDetailsPro WHERE xSalaryCreditPro_ = @x_
     SET @xComments = N'سند حقوق ماه ' + cast(@xMonth AS nvarchar(2))
+    DELETE FROM tArticleDetails WHERE xArticle_ = @xArticle_
     IF @xArticle_ IS NOT NULL AND (@xNewNo = 1 OR NOT EXISTS (SELECT x_ FROM tArticle WHERE x_ = @xArticle_))
     BEGIN
-        DELETE FROM tArticleDetails WHERE xArticle_ = @xArticle_
         DELETE FROM tArticle WHERE x_ = @xArticle_
         SET @xArticle_ = NULL
     END
@@ -962,7 +960,6 @@ BEGIN
     BEGIN
         SELECT @xNo = xNo FROM tArticle WHERE x_ = @xArticle_
         UPDATE tArticle SET xDate = @xDate, xComments = @xComments WHERE x_ = @xArticle_
-        DELETE FROM tArticleDetails WHERE xArticle_ = @xArticle_
     END
     INSERT INTO tArticleDetails (xArticle_, xRow, xCode_, xDebit, xCredit, xComments)
     VALUES (@xArticle_, 1, @cExpense, @sIncrement, 0, N'حقوق و مزایا')

@@ -25,7 +25,6 @@ sealed class Session
   public static int SchemaVer;
   static readonly Dictionary<string, TSqlScript> parsed = new();
   static readonly TSql160Parser parser = new(true);
-  static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
   const StringComparison OIC = StringComparison.OrdinalIgnoreCase;
 
   public string Db, LoginDb; SqliteConnection C; public sqlite3 H;
@@ -317,9 +316,9 @@ static class Funcs
     Fn(h, "tsql_bit", 1, a => a[0] == null ? null : SqlT.Of(K.Bit).Lite(a[0]));
     Fn(h, "space", 1, a => a[0] == null ? null : new string(' ', (int)Math.Max(0, L(a[0]))));
     Fn(h, "replicate", 2, a => a[0] == null || a[1] == null ? null : string.Concat(Enumerable.Repeat(SqlT.Str(a[0]), (int)Math.Max(0, L(a[1])))));
-    foreach (var (name, f) in new (string, Func<double, double>)[] {
-      ("floor", Math.Floor), ("ceiling", Math.Ceiling), ("sqrt", Math.Sqrt) })
-      Fn(h, name, 1, a => a[0] == null ? null : a[0] is long l && name is "floor" or "ceiling" ? l : name is "floor" or "ceiling" ? Num(f(D(a[0]))) : f(D(a[0])));
+    foreach (var (name, f) in new (string, Func<double, double>)[] { ("floor", Math.Floor), ("ceiling", Math.Ceiling) })
+      Fn(h, name, 1, a => a[0] == null ? null : a[0] is long l ? l : Num(f(D(a[0]))));
+    Fn(h, "sqrt", 1, a => a[0] == null ? null : Math.Sqrt(D(a[0])));
     Fn(h, "power", 2, a => a[0] == null || a[1] == null ? null : a[0] is long b && a[1] is long e && e >= 0 ? (long)Math.Pow(b, e) : Math.Pow(D(a[0]), D(a[1])));
     Fn(h, "newid", 0, a => Guid.NewGuid().ToString().ToUpperInvariant(), false);
     Fn(h, "year", 1, a => a[0] == null ? null : (long)Dt(a[0]).Year);

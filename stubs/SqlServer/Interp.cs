@@ -181,7 +181,7 @@ sealed class Interp
   void Store(TSqlStatement st, SchemaObjectName name, string type, string parent)
   {
     var n = name.BaseIdentifier.Value;
-    if (st.GetType().Name.StartsWith("Create") && !st.GetType().Name.StartsWith("CreateOrAlter")
+    if (st is CreateProcedureStatement or CreateFunctionStatement or CreateTriggerStatement
       && S.Scalar("SELECT count(*) FROM main.__objects WHERE name = ?", n) is long and > 0)
       throw new SqlErr($"There is already an object named '{n}' in the database.", 2714);
     S.Query("INSERT OR REPLACE INTO main.__objects(name, type, parent, text) VALUES (?, ?, ?, ?)", null, n, type, parent, Session.Text(st));
@@ -389,7 +389,7 @@ sealed class Interp
     for (int i = 0; i < ps.Count; i++)
     {
       var p = ps[i]; var pn = p.VariableName.Value; var t = SqlT.FromRef(p.DataType);
-      var a = args.FirstOrDefault(x => pn.Equals(x.Name, OIC)) ?? (i < args.Count && args[i].Name == null ? args[i] : null);
+      var a = Match(args, pn, i);
       object v;
       if (a != null && !a.Missing) v = a.V;
       else if (p.Value != null) v = Eval(p.Value, new Scope());
@@ -399,23 +399,29 @@ sealed class Interp
     }
   }
 
+  // an argument by name, else the unnamed one at the parameter's position
+  static Arg Match(List<Arg> xs, string pn, int i) => xs.FirstOrDefault(x => pn.Equals(x.Name, OIC)) ?? (i < xs.Count && xs[i].Name == null ? xs[i] : null);
+
   public int Call(string db, string name, List<Arg> args, bool nocount)
   {
-    if (name.Equals("sp_executesql", OIC)) return ExecSql(args, nocount);
-    var body = S.GetObject(db, name, out _) as ProcedureStatementBody
-      ?? throw new SqlErr($"Could not find stored procedure '{name}'.", 2812);
     var sc = new Scope { NoCount = nocount };
-    Bind(body.Parameters, args, sc, name);
-    List(body.StatementList?.Statements, sc);
+    bool dyn = name.Equals("sp_executesql", OIC);
+    if (dyn) ExecSql(args, sc);
+    else
+    {
+      var body = S.GetObject(db, name, out _) as ProcedureStatementBody
+        ?? throw new SqlErr($"Could not find stored procedure '{name}'.", 2812);
+      Bind(body.Parameters, args, sc, name);
+      List(body.StatementList?.Statements, sc);
+    }
     foreach (var a in args.Where(a => a.Out && a.Param != null)) a.V = sc.Vars[a.Param].V;
-    return sc.Ret == null ? 0 : (int)SqlT.ToLong(sc.Ret);
+    return dyn || sc.Ret == null ? 0 : (int)SqlT.ToLong(sc.Ret);
   }
 
   // sp_executesql: args[0] is the statement, args[1] the parameter list, the rest the values
-  int ExecSql(List<Arg> args, bool nocount)
+  void ExecSql(List<Arg> args, Scope sc)
   {
     var stmt = SqlT.Str(args[0].V);
-    var sc = new Scope { NoCount = nocount };
     if (args.Count > 1)
     {
       var decl = SqlT.Str(args[1].V);
@@ -426,15 +432,13 @@ sealed class Interp
         for (int i = 0; i < d.Declarations.Count; i++)
         {
           var el = d.Declarations[i]; var pn = el.VariableName.Value; var t = SqlT.FromRef(el.DataType);
-          var a = vals.FirstOrDefault(x => pn.Equals(x.Name, OIC)) ?? (i < vals.Count && vals[i].Name == null ? vals[i] : null);
+          var a = Match(vals, pn, i);
           sc.Vars[pn] = new Var { T = t, V = t.Lite(a?.V) };
           if (a != null) a.Param = pn;
         }
       }
     }
     Batch(stmt, sc);
-    foreach (var a in args.Where(a => a.Out && a.Param != null)) a.V = sc.Vars[a.Param].V;
-    return 0;
   }
 
   // scalar user function, called from SQLite through tsql_udf(name, args...)

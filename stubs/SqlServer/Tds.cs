@@ -29,7 +29,7 @@ sealed class Buf
 sealed class Rd
 {
   readonly byte[] d; public int P;
-  public Rd(byte[] data, int pos = 0) { d = data; P = pos; }
+  public Rd(byte[] data) { d = data; }
   public bool More => P < d.Length;
   public int U8() => d[P++];
   public int U16() { int v = d[P] | d[P + 1] << 8; P += 2; return v; }
@@ -57,8 +57,8 @@ static class Tds
   public static void Done(Buf b, int tok, int status, int cmd, long count)
   { b.U8(tok); b.U16(status); b.U16(cmd); b.I64(count); }
 
-  public static void Error(Buf b, string msg, int number, int cls = 16, string proc = "", int line = 1) =>
-    b.Tok(0xAA, t => { t.I32(number); t.U8(1); t.U8(cls); t.UsVar(msg); t.BVar("SQLSTUB"); t.BVar(proc); t.I32(line); });
+  public static void Error(Buf b, string msg, int number, int cls = 16) =>
+    b.Tok(0xAA, t => { t.I32(number); t.U8(1); t.U8(cls); t.UsVar(msg); t.BVar("SQLSTUB"); t.BVar(""); t.I32(1); });
 
   public static void Env(Buf b, int type, string nv, string ov) => b.Tok(0xE3, t => { t.U8(type); t.BVar(nv); t.BVar(ov); });
   public static void EnvBin(Buf b, int type, byte[] nv, byte[] ov) =>

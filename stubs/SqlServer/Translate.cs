@@ -105,7 +105,7 @@ sealed class Tr
           case "getdate" or "sysdatetime" or "getutcdate" or "sysutcdatetime": return SqlT.Of(K.DateTime);
           case "scope_identity": return SqlT.Of(K.Dec, -1, 38, 0);
           case "isnull" or "coalesce" or "max" or "min" or "abs" or "round": return Hint(a);
-          case "floor" or "ceiling": return Hint(a) is { K: K.Dec } d ? SqlT.Of(K.Dec, -1, d.P, 0) : Hint(a);
+          case "floor" or "ceiling": var h = Hint(a); return h is { K: K.Dec } ? SqlT.Of(K.Dec, -1, h.P, 0) : h;
           case "sqrt": return SqlT.Of(K.Float);
           case "sum" or "avg" when Hint(a) is { IsNum: true } t:
             return t.K == K.Dec ? SqlT.Of(K.Dec, -1, 38, f.FunctionName.Value.Equals("avg", OIC) ? Math.Max(6, (int)t.S) : t.S) : SqlT.Of(Rank(t) < 3 ? K.Int : t.K);
@@ -126,6 +126,7 @@ sealed class Tr
     JoinParenthesisTableReference p => Named(new[] { p.Join }),
     _ => Array.Empty<NamedTableReference>()
   });
+  static string RefName(NamedTableReference n) => n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value;
 
   // declared type of a column, looked up in the tables of the FROM clause
   SqlT ColType(ColumnReferenceExpression c)
@@ -136,7 +137,7 @@ sealed class Tr
     foreach (var n in Named(cur.FromClause.TableReferences))
     {
       var so = n.SchemaObject;
-      if (qual != null && !qual.Equals(n.Alias?.Value ?? so.BaseIdentifier.Value, OIC)) continue;
+      if (qual != null && !qual.Equals(RefName(n), OIC)) continue;
       if (so.SchemaIdentifier?.Value.Equals("sys", OIC) == true || ctes.Contains(so.BaseIdentifier.Value)) continue;
       var d = S.Columns(so.BaseIdentifier.Value, so.DatabaseIdentifier?.Value ?? DbCtx).FirstOrDefault(x => x.Name.Equals(col, OIC)).Decl;
       if (d != null) return SqlT.Parse(d) is { } t ? (t.Ident ? SqlT.Of(K.Int) : t) : null;
@@ -203,9 +204,10 @@ sealed class Tr
 
   void Bin(BinaryExpression b)
   {
+    char k1 = b.BinaryExpressionType == BinaryExpressionType.Add ? Kind(b.FirstExpression) : '?';
     if (b.BinaryExpressionType == BinaryExpressionType.Add)
     {
-      char k1 = Kind(b.FirstExpression), k2 = Kind(b.SecondExpression);
+      char k2 = Kind(b.SecondExpression);
       if (k1 != k2 || k1 == '?') { W("tsql_add("); E(b.FirstExpression); W(", "); E(b.SecondExpression); W(")"); return; }
     }
     if (b.BinaryExpressionType == BinaryExpressionType.BitwiseXor)
@@ -215,7 +217,7 @@ sealed class Tr
     }
     string op = b.BinaryExpressionType switch
     {
-      BinaryExpressionType.Add => Kind(b.FirstExpression) == 't' ? " || " : " + ",
+      BinaryExpressionType.Add => k1 == 't' ? " || " : " + ",
       BinaryExpressionType.Subtract => " - ", BinaryExpressionType.Multiply => " * ", BinaryExpressionType.Divide => " / ",
       BinaryExpressionType.Modulo => " % ", BinaryExpressionType.BitwiseAnd => " & ", BinaryExpressionType.BitwiseOr => " | ",
       _ => throw No(b)
@@ -417,7 +419,7 @@ sealed class Tr
       }
     });
     if (q.FromClause != null) { W(" FROM "); List(q.FromClause.TableReferences, TRef); }
-    if (q.WhereClause?.SearchCondition != null) { W(" WHERE "); B(q.WhereClause.SearchCondition); }
+    Where(q.WhereClause);
     if (q.GroupByClause != null)
     {
       W(" GROUP BY ");
@@ -498,22 +500,7 @@ sealed class Tr
   });
 
   // finds the FROM entry that the UPDATE/DELETE target names (by alias or table name)
-  static NamedTableReference FindRef(IEnumerable<TableReference> refs, string key)
-  {
-    foreach (var t in refs)
-    {
-      var hit = t switch
-      {
-        NamedTableReference n when (n.Alias?.Value ?? n.SchemaObject.BaseIdentifier.Value).Equals(key, OIC) => n,
-        QualifiedJoin j => FindRef(new[] { j.FirstTableReference, j.SecondTableReference }, key),
-        UnqualifiedJoin u => FindRef(new[] { u.FirstTableReference, u.SecondTableReference }, key),
-        JoinParenthesisTableReference p => FindRef(new[] { p.Join }, key),
-        _ => null
-      };
-      if (hit != null) return hit;
-    }
-    return null;
-  }
+  static NamedTableReference FindRef(IEnumerable<TableReference> refs, string key) => Named(refs).FirstOrDefault(n => RefName(n).Equals(key, OIC));
 
   void Where(WhereClause w) { if (w?.SearchCondition != null) { W(" WHERE "); B(w.SearchCondition); } }
 
@@ -548,7 +535,7 @@ sealed class Tr
       else Where(u.WhereClause);
       return;
     }
-    var real = Table(r.SchemaObject); var rn = Q(r.Alias?.Value ?? r.SchemaObject.BaseIdentifier.Value);
+    var real = Table(r.SchemaObject); var rn = Q(RefName(r));
     int i = 0;
     W("UPDATE " + real + " SET " + string.Join(", ", sets.Select(a => Cn(a) + $" = \"__s\".\"__v{i++}\"")));
     W($" FROM (SELECT {rn}.rowid AS \"__rid\"");
@@ -570,7 +557,7 @@ sealed class Tr
     var real = r != null ? Table(r.SchemaObject) : Target(d.Target);
     W("DELETE FROM " + real);
     if (r == null && d.TopRowFilter == null) { Where(d.WhereClause); return; }
-    W($" WHERE rowid IN (SELECT {(r == null ? "rowid" : Q(r.Alias?.Value ?? r.SchemaObject.BaseIdentifier.Value) + ".rowid")} FROM ");
+    W($" WHERE rowid IN (SELECT {(r == null ? "rowid" : Q(RefName(r)) + ".rowid")} FROM ");
     if (r == null) W(real); else List(d.FromClause.TableReferences, TRef);
     Where(d.WhereClause);
     if (d.TopRowFilter != null) { W(" LIMIT "); E(d.TopRowFilter.Expression); }
@@ -590,7 +577,6 @@ sealed class Tr
       {
         case NullableConstraintDefinition n when !n.Nullable: s += " NOT NULL"; break;
         case UniqueConstraintDefinition u: s += u.IsPrimaryKey ? " PRIMARY KEY" : " UNIQUE"; break;
-        case DefaultConstraintDefinition d: s += " DEFAULT (" + Expr(d.Expression) + ")"; break;
       }
     if (c.DefaultConstraint != null) s += " DEFAULT (" + Expr(c.DefaultConstraint.Expression) + ")";
     if (t.K is K.NVar or K.Guid) s += " COLLATE NOCASE";

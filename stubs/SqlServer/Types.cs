@@ -1,6 +1,5 @@
 // Stand-in for Microsoft SQL Server that hands the SQL to SQLite (it is not the real product).
 // Column/variable types: T-SQL declared types, their SQLite spelling, and value conversions.
-using System.Data.SqlTypes;
 using System.Globalization;
 using Microsoft.SqlServer.TransactSql.ScriptDom;
 

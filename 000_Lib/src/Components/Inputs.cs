@@ -169,8 +169,7 @@ namespace Components
                     base.Text = value;
                     return;
                 }
-                var pc = new PersianCalendar();
-                base.Text = t.ToString("H:mm", CultureInfo.InvariantCulture) + " " + pc.GetYear(t).ToString("0000") + "/" + pc.GetMonth(t).ToString("00") + "/" + pc.GetDayOfMonth(t).ToString("00");
+                base.Text = t.ToString("H:mm", CultureInfo.InvariantCulture) + " " + Lib.Util.PersianDate(t);
             }
         }
     }

@@ -89,30 +89,14 @@ namespace Components
         void Pick()
         {
             List<int> chosen = value == All ? new List<int>() : Chosen;
-            using (var f = new Form { Text = DialogTitle, RightToLeft = RightToLeft.Yes, RightToLeftLayout = true, StartPosition = FormStartPosition.CenterScreen, Size = new System.Drawing.Size(420, 460), MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, Font = Font })
-            {
-                var check = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
-                var ok = new Button { Text = "تایید", DialogResult = DialogResult.OK };
-                var cancel = new Button { Text = "انصراف", DialogResult = DialogResult.Cancel };
-                var bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36 };
-                bar.Controls.AddRange(new Control[] { ok, cancel });
-                f.Controls.Add(check);
-                f.Controls.Add(bar);
-                f.AcceptButton = ok;
-                f.CancelButton = cancel;
-                var ids = new List<int>();
-                foreach (DataRow r in Items.Rows)
-                {
-                    int id = Convert.ToInt32(r["x_"]);
-                    ids.Add(id);
-                    check.Items.Add(r["xText"].ToString(), chosen.Contains(id));
-                }
-                if (f.ShowDialog(FindForm()) != DialogResult.OK)
-                    return;
-                List<int> picked = check.CheckedIndices.Cast<int>().Select(i => ids[i]).ToList();
-                // None or every one of them is the same choice: all.
-                Value = picked.Count == 0 || picked.Count == ids.Count ? All : string.Join(";", picked);
-            }
+            List<DataRow> rows = Items.Rows.Cast<DataRow>().ToList();
+            List<int> ids = rows.Select(r => Convert.ToInt32(r["x_"])).ToList();
+            List<int> ticked = GUI.TickItems(this, DialogTitle, new System.Drawing.Size(420, 460), rows.Select(r => r["xText"].ToString()).ToList(), ids.Select(chosen.Contains).ToList());
+            if (ticked == null)
+                return;
+            List<int> picked = ticked.Select(i => ids[i]).ToList();
+            // None or every one of them is the same choice: all.
+            Value = picked.Count == 0 || picked.Count == ids.Count ? All : string.Join(";", picked);
             OnValueChanged();
             foreach (Binding b in DataBindings)
                 if (b.PropertyName == BoundProperty)

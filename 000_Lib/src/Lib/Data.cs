@@ -14,24 +14,22 @@ namespace Lib
         /// <summary>Runs the command text and returns its first result in a table (the given one when passed).</summary>
         public static DataTable GetTableData(string sql, CommandType commandType = CommandType.Text, DataTable table = null)
         {
-            using (var connection = new SqlConnection(Datum.Organ.GetConnectionStr()))
-            using (var command = new SqlCommand(sql, connection) { CommandType = commandType, CommandTimeout = 0 })
-            {
-                table = table ?? new DataTable();
-                new SqlDataAdapter(command).Fill(table);
-                return table;
-            }
+            return Fill(table ?? new DataTable(), sql, commandType);
         }
 
         /// <summary>Runs parameterised SQL: arguments are ("@name", value) pairs.</summary>
         public static DataTable Query(string sql, params object[] arguments)
         {
+            return Fill(new DataTable(), sql, CommandType.Text, arguments);
+        }
+
+        static DataTable Fill(DataTable table, string sql, CommandType commandType, params object[] arguments)
+        {
             using (var connection = new SqlConnection(Datum.Organ.GetConnectionStr()))
-            using (var command = new SqlCommand(sql, connection))
+            using (var command = new SqlCommand(sql, connection) { CommandType = commandType, CommandTimeout = 0 })
             {
                 for (int i = 0; i + 1 < arguments.Length; i += 2)
                     command.Parameters.AddWithValue((string)arguments[i], arguments[i + 1] ?? DBNull.Value);
-                var table = new DataTable();
                 new SqlDataAdapter(command).Fill(table);
                 return table;
             }

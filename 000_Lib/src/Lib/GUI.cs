@@ -71,32 +71,44 @@ namespace Lib
         {
             var shown = new HashSet<string>((visibleColumns ?? "").Split(';'));
             var columns = grid.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
+            List<int> ticked = TickItems(grid, "انتخاب ستون ها", new Size(320, 480),
+                columns.Select(c => c.HeaderText == "" ? c.Name : c.HeaderText).ToList(), columns.Select(c => shown.Contains(c.Name)).ToList());
+            return ticked == null ? visibleColumns : string.Join(";", ticked.Select(i => columns[i].Name));
+        }
+
+        /// <summary>
+        /// A dialog of check boxes over the owner's form, in the owner's font: the indexes of the
+        /// items ticked, or null when cancelled.
+        /// </summary>
+        public static List<int> TickItems(Control owner, string title, Size size, IList<string> items, IList<bool> ticked)
+        {
             using (var form = new Form
             {
-                Text = "انتخاب ستون ها",
+                Text = title,
                 RightToLeft = RightToLeft.Yes,
                 RightToLeftLayout = true,
                 StartPosition = FormStartPosition.CenterParent,
-                Size = new Size(320, 480),
+                Size = size,
                 MinimizeBox = false,
                 MaximizeBox = false,
-                ShowInTaskbar = false
+                ShowInTaskbar = false,
+                Font = owner.Font
             })
             {
-                var list = new CheckedListBox { Name = "lstColumns", Dock = DockStyle.Fill, CheckOnClick = true };
-                foreach (DataGridViewColumn c in columns)
-                    list.Items.Add(c.HeaderText == "" ? c.Name : c.HeaderText, shown.Contains(c.Name));
-                var btnOk = new Button { Name = "btnOk", Text = "تایید", DialogResult = DialogResult.OK };
-                var btnCancel = new Button { Name = "btnCancel", Text = "انصراف", DialogResult = DialogResult.Cancel };
+                var list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
+                for (int i = 0; i < items.Count; i++)
+                    list.Items.Add(items[i], ticked[i]);
+                var btnOk = new Button { Text = "تایید", DialogResult = DialogResult.OK };
+                var btnCancel = new Button { Text = "انصراف", DialogResult = DialogResult.Cancel };
                 var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36 };
                 buttons.Controls.AddRange(new Control[] { btnOk, btnCancel });
                 form.AcceptButton = btnOk;
                 form.CancelButton = btnCancel;
                 form.Controls.Add(list);
                 form.Controls.Add(buttons);
-                if (form.ShowDialog() != DialogResult.OK)
-                    return visibleColumns;
-                return string.Join(";", columns.Where((c, i) => list.GetItemChecked(i)).Select(c => c.Name));
+                if (form.ShowDialog(owner.FindForm()) != DialogResult.OK)
+                    return null;
+                return list.CheckedIndices.Cast<int>().ToList();
             }
         }
 

@@ -30,15 +30,14 @@ namespace Lib
 
         static readonly PersianCalendar calendar = new PersianCalendar();
 
-        /// <summary>Today in the Persian calendar as yyyy/MM/dd.</summary>
-        public static string xCurDate
+        /// <summary>The date in the Persian calendar as yyyy/MM/dd.</summary>
+        public static string PersianDate(DateTime date)
         {
-            get
-            {
-                DateTime now = DateTime.Now;
-                return calendar.GetYear(now).ToString("0000") + "/" + calendar.GetMonth(now).ToString("00") + "/" + calendar.GetDayOfMonth(now).ToString("00");
-            }
+            return calendar.GetYear(date).ToString("0000") + "/" + calendar.GetMonth(date).ToString("00") + "/" + calendar.GetDayOfMonth(date).ToString("00");
         }
+
+        /// <summary>Today in the Persian calendar as yyyy/MM/dd.</summary>
+        public static string xCurDate { get { return PersianDate(DateTime.Now); } }
 
         /// <summary>Today's Persian month as two digits, e.g. "09".</summary>
         public static string xCurMonth { get { return calendar.GetMonth(DateTime.Now).ToString("00"); } }

@@ -98,9 +98,10 @@ namespace Lib
                 var list = new CheckedListBox { Dock = DockStyle.Fill, CheckOnClick = true, IntegralHeight = false };
                 for (int i = 0; i < items.Count; i++)
                     list.Items.Add(items[i], ticked[i]);
-                var btnOk = new Button { Text = "تایید", DialogResult = DialogResult.OK };
-                var btnCancel = new Button { Text = "انصراف", DialogResult = DialogResult.Cancel };
-                var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36 };
+                // The buttons grow with the owner's font, which may be taller than a default button.
+                var btnOk = new Button { Text = "تایید", DialogResult = DialogResult.OK, AutoSize = true };
+                var btnCancel = new Button { Text = "انصراف", DialogResult = DialogResult.Cancel, AutoSize = true };
+                var buttons = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true };
                 buttons.Controls.AddRange(new Control[] { btnOk, btnCancel });
                 form.AcceptButton = btnOk;
                 form.CancelButton = btnCancel;

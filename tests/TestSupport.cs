@@ -20,7 +20,7 @@ namespace Tests
                 return main;
             var map = new ExeConfigurationFileMap { ExeConfigFilename = typeof(App).Assembly.Location + ".config" };
             var settings = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings;
-            if (!Start.Program.SignIn(settings["Server"].Value, settings["Port"].Value, settings["Database"].Value, settings["User"].Value, System.IO.Path.Combine(System.IO.Path.GetDirectoryName(map.ExeConfigFilename), settings["ReportFolder"].Value)))
+            if (!Start.Program.SignIn(settings["Server"].Value, settings["Port"].Value, settings["Database"].Value, settings["User"].Value, settings["ReportFolder"].Value))
                 throw new InvalidOperationException("sign-in failed");
             main = new Start.frmMain();
             main.Show();

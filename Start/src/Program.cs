@@ -26,7 +26,7 @@ namespace Start
         public static bool SignIn(string server, string port, string database, string user, string reportFolder)
         {
             Lib.Datum.Organ.ConnectionStr = "Data Source=" + server + "," + port + ";Initial Catalog=" + database + ";User ID=" + user + ";Password=;Pooling=false";
-            Lib.Util.FReportPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, reportFolder) + Path.DirectorySeparatorChar;
+            Lib.Util.FReportPath = Path.Combine(Path.GetDirectoryName(typeof(Program).Assembly.Location), reportFolder) + Path.DirectorySeparatorChar;
             return Lib.Login.SignIn(user);
         }
     }

@@ -150,6 +150,21 @@ namespace Components
             base.OnCellEndEdit(e);
         }
 
+        // A value set on the cell in edit (e.g. the code chosen from a picker) shows in its editing
+        // control at once, so that ending the edit keeps it (Mono would commit the old text over it).
+        protected override void OnCellValueChanged(DataGridViewCellEventArgs e)
+        {
+            base.OnCellValueChanged(e);
+            DataGridViewCell cell = CurrentCell;
+            if (!IsCurrentCellInEditMode || EditingControl == null || cell == null || cell.ColumnIndex != e.ColumnIndex || cell.RowIndex != e.RowIndex)
+                return;
+            object shown;
+            try { shown = cell.ParseFormattedValue(EditingControl.Text, cell.InheritedStyle, null, null); }
+            catch (FormatException) { shown = null; }
+            if (!Equals(shown, cell.Value))
+                EditingControl.Text = (cell.FormattedValue ?? "").ToString();
+        }
+
         /// <summary>Ends the edit; called from CellValidating it leaves the edit being validated to end (as .NET does).</summary>
         public new bool EndEdit()
         {
@@ -251,6 +266,23 @@ namespace Components
         }
 
         protected override void OnLeave(EventArgs e)
+        {
+            // Mono makes the controls of an MDI child leave whenever the main window is activated
+            // again (after a message box, say), though the focus stays in the grid: the edit ends
+            // (and is validated) only once the focus has really gone.
+            if (ContainsFocus && IsHandleCreated)
+            {
+                BeginInvoke(new Action(() =>
+                {
+                    if (!IsDisposed && !ContainsFocus)
+                        Left(e);
+                }));
+                return;
+            }
+            Left(e);
+        }
+
+        void Left(EventArgs e)
         {
             base.OnLeave(e);
             if (DeSelectAfterLostFocus)

@@ -75,11 +75,24 @@ namespace Lib
 
         protected override void OnLoad(EventArgs e)
         {
+            if (MdiParent != null)
+                BindAgain(this);
             base.OnLoad(e);
             if (DesignMode)
                 return;
             if (FillAction())
                 SetPositionWithKey();
+        }
+
+        // Mono raises no BindingContextChanged in a form put in an MDI parent that already has a
+        // BindingContext (any form opened before), and a control that has read its parent's context
+        // keeps its bindings unbound: such a control takes the context again, which binds them.
+        static void BindAgain(Control c)
+        {
+            if (c.DataBindings.Cast<Binding>().Any(b => b.BindingManagerBase == null) && c.BindingContext != null)
+                c.BindingContext = null;
+            foreach (Control child in c.Controls)
+                BindAgain(child);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

@@ -208,7 +208,8 @@ CREATE TABLE tContractorBuyPriceDetails (
 GO
 CREATE PROCEDURE spContractorBuyPrice_Select @x_ int
 AS
-    SELECT x_, xDate, xContractor_ FROM tContractorBuyPrice WHERE x_ = @x_
+    SELECT b.x_, b.xDate, b.xContractor_, c.xName AS xContractorName
+    FROM tContractorBuyPrice b LEFT JOIN tCode c ON c.x_ = b.xContractor_ WHERE b.x_ = @x_
 GO
 CREATE PROCEDURE spContractorBuyPriceDetails_Select @x_ int
 AS
@@ -921,6 +922,9 @@ BEGIN
     DECLARE @xPeriod_ int, @xDate nvarchar(10), @xMonth int, @xArticle_ int, @xUser_ int, @xNo int, @xComments nvarchar(500)
     DECLARE @cExpense int, @cInsuranceExpense int, @cInsurance int, @cTax int, @cDecrement int
     DECLARE @sIncrement bigint, @sDecrement bigint, @sInsurance bigint, @sMaster bigint, @sTax bigint, @xRow int
+    -- A deleted list has nothing to register: its article went with it.
+    IF NOT EXISTS (SELECT x_ FROM tSalaryCreditPro WHERE x_ = @x_)
+        RETURN
     SELECT @xPeriod_ = xPeriod_, @xDate = xDate, @xMonth = xMonth, @xArticle_ = xArticle_, @xUser_ = xUser_Creator_
     FROM tSalaryCreditPro WHERE x_ = @x_
     IF NOT EXISTS (SELECT x_ FROM tSalaryCreditDetailsPro WHERE xSalaryCreditPro_ = @x_)

@@ -44,6 +44,19 @@ namespace Lib
             return new SqlDataAdapter(command).Fill(table);
         }
 
+        /// <summary>Runs the SQL, with @x_ the key, for each deleted row of the table: it removes what belongs to that row.</summary>
+        protected void DeleteWithRows(DataTable table, string sql)
+        {
+            foreach (DataRow r in table.Select(null, null, DataViewRowState.Deleted))
+            {
+                var command = new SqlCommand(sql, Connection);
+                command.Parameters.AddWithValue("@x_", r["x_", DataRowVersion.Original]);
+                Connection.Open();
+                try { command.ExecuteNonQuery(); }
+                finally { Connection.Close(); }
+            }
+        }
+
         /// <summary>
         /// Writes the added, changed and deleted rows to the database table: the identity key
         /// comes back into each new row, so detail rows follow their master through a cascading

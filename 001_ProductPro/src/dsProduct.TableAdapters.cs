@@ -1,6 +1,5 @@
 using System.Data;
 using System.Linq;
-using System.Data.SqlClient;
 
 namespace ProductPro.def.ds.dsProductTableAdapters
 {
@@ -24,14 +23,7 @@ namespace ProductPro.def.ds.dsProductTableAdapters
         /// <summary>A deleted inquiry takes its rows with it.</summary>
         public int Update(dsProduct.spContractorBuyPrice_SelectDataTable t)
         {
-            foreach (DataRow r in t.Select(null, null, DataViewRowState.Deleted))
-            {
-                var command = new SqlCommand("delete from tContractorBuyPriceDetails where xContractorBuyPrice_ = @x_", Connection);
-                command.Parameters.AddWithValue("@x_", r["x_", DataRowVersion.Original]);
-                Connection.Open();
-                try { command.ExecuteNonQuery(); }
-                finally { Connection.Close(); }
-            }
+            DeleteWithRows(t, "delete from tContractorBuyPriceDetails where xContractorBuyPrice_ = @x_");
             return UpdateTable(t, "tContractorBuyPrice", "x_", "xDate", "xContractor_");
         }
     }

@@ -11,9 +11,10 @@ namespace ProductPro.Output.ds.dsProductDetailsInventoryTableAdapters
         public int Fill(dsProductDetailsInventory.spPrdEstimationAndDetailsShortage_SelectDataTable t, int x_)
             => FillByProcedure(t, "spPrdEstimationAndDetailsShortage_Select", "@x_", x_);
 
-        /// <summary>Writes the estimate headers; a new one takes the current period and user.</summary>
+        /// <summary>Writes the estimate headers; a new one takes the current period and user, a deleted one its products and materials with it.</summary>
         public int Update(dsProductDetailsInventory.spPrdEstimationAndDetailsShortage_SelectDataTable t)
         {
+            DeleteWithRows(t, "delete from PrdEstimationAndDetailsShortageMaster where xPrdEstimationAndDetailsShortage_ = @x_; delete from PrdEstimationAndDetailsShortageDetails where xPrdEstimationAndDetailsShortage_ = @x_");
             foreach (var r in t.Where(r => r.RowState == DataRowState.Added))
             {
                 if (r.IsxPeriod_Null()) r.xPeriod_ = Lib.Util.xCurPeriod_;

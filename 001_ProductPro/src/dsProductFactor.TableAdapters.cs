@@ -7,8 +7,10 @@ namespace ProductPro.Input.ds.dsProductFactorTableAdapters
             return FillByProcedure(t, "spProductCostSharing_Select", "@x_", x_);
         }
 
+        /// <summary>A deleted calculation takes its rows with it.</summary>
         public int Update(dsProductFactor.spProductCostSharing_SelectDataTable t)
         {
+            DeleteWithRows(t, "delete from tProductCostSharingDetails where xProductCostSharing_ = @x_");
             return UpdateTable(t, "tProductCostSharing", "x_", "xPeriod_", "xFromDate", "xToDate", "xGroups", "xCodes", "xUser_Creator_", "xUser_Editor_");
         }
     }

@@ -9,10 +9,17 @@ namespace SalaryPro.dsSalaryCreditProTableAdapters
         public int Fill(dsSalaryCreditPro.spSalaryCreditPro_SelectDataTable t, int? x_)
             => FillByProcedure(t, "spSalaryCreditPro_Select", "@x_", x_);
 
-        /// <summary>Writes the list headers; the article link (xArticle_) is kept by its procedures.</summary>
+        /// <summary>
+        /// Writes the list headers; the article link (xArticle_) is kept by its procedures. A deleted
+        /// list takes its article, rows and their items with it.
+        /// </summary>
         public int Update(dsSalaryCreditPro.spSalaryCreditPro_SelectDataTable t)
-            => UpdateTable(t, "tSalaryCreditPro", "x_", "xPeriod_", "xDocNo", "xDate", "xMonth", "xYear", "xComments", "xCostCenter_",
+        {
+            DeleteWithRows(t, "exec spSalaryCreditPro_ResetArticle @x_ = @x_; delete from tSalaryCreditDetailsProItems where xSCDP_ in "
+                + "(select x_ from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x_); delete from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x_");
+            return UpdateTable(t, "tSalaryCreditPro", "x_", "xPeriod_", "xDocNo", "xDate", "xMonth", "xYear", "xComments", "xCostCenter_",
                 "xSumPrice", "xIsCredit", "xUser_Creator_", "xUser_Editor_");
+        }
     }
 
     public class spSalaryCreditDetailsPro_SelectTableAdapter : Lib.TableAdapterBase

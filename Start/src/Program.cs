@@ -15,6 +15,8 @@ namespace Start
         {
             var settings = ConfigurationManager.AppSettings;
             Application.EnableVisualStyles();
+            // An error left in an event handler is shown and the program goes on, as on .NET (Mono would end it).
+            Application.ThreadException += (o, e) => Lib.Error.Handle("اشکال در اجرای برنامه", e.Exception);
             if (!SignIn(settings["Server"], settings["Port"], settings["Database"], settings["User"], settings["ReportFolder"]))
             {
                 Lib.MsgLib.Alarm("کاربر " + settings["User"] + " یافت نشد.");

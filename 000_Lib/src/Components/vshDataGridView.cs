@@ -198,6 +198,13 @@ namespace Components
                     try { OnKeyInsertPress(this, new KeyPressEventArgs((char)0)); }
                     finally { isInsertBetween = false; }
                     return true;
+                case Keys.End:
+                    // Mono goes to the last column even when it is hidden: to the last shown one, as .NET does.
+                    DataGridViewColumn last = ShownColumns().LastOrDefault();
+                    if (IsCurrentCellInEditMode || CurrentCell == null || last == null)
+                        break;
+                    CurrentCell = this[last.Index, CurrentCell.RowIndex];
+                    return true;
                 case Keys.F2:
                     if (EditMode != DataGridViewEditMode.EditProgrammatically || IsCurrentCellInEditMode)
                         break;
@@ -364,6 +371,38 @@ namespace Components
             // As in .NET, a row just made by AddNew becomes the current one (Mono's BindingSource leaves the position).
             if (boundList != null && index >= 0 && index < boundList.Count && index < BoundRowCount && boundList.List[index] is DataRowView row && row.IsNew && boundList.Position != index)
                 boundList.Position = index;
+        }
+
+        static readonly FieldInfo firstShownColumn = typeof(DataGridView).GetField("first_col_index", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        // Mono counts hidden columns in the width scrolled over, so that with hidden columns the last
+        // ones can't be brought into view: the first column shown is the first visible one (in display
+        // order) that starts at the scrolled offset or after it, the offset going no further than
+        // showing the last column.
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (firstShownColumn != null)
+            {
+                List<DataGridViewColumn> shown = ShownColumns();
+                int view = ClientSize.Width - (RowHeadersVisible ? RowHeadersWidth : 0) - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
+                int offset = HorizontalScrollBar.Visible ? Math.Min(HorizontalScrollingOffset, shown.Sum(c => c.Width) - view) : 0;
+                int start = 0;
+                foreach (DataGridViewColumn c in shown)
+                {
+                    if (start >= offset || c == shown.Last())
+                    {
+                        firstShownColumn.SetValue(this, c.DisplayIndex);
+                        break;
+                    }
+                    start += c.Width;
+                }
+            }
+            base.OnPaint(e);
+        }
+
+        List<DataGridViewColumn> ShownColumns()
+        {
+            return Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
         }
 
         protected override void OnHandleCreated(EventArgs e)

@@ -381,11 +381,13 @@ namespace Lib
         #endregion
 
         #region Editing
-        /// <summary>The current row of Bindingsrc (DBNull when there is none).</summary>
+        /// <summary>The current row of Bindingsrc (DBNull when there is none); while a delete is written, the deleted row.</summary>
         public object this[string column]
         {
             get
             {
+                if (deleted != null)
+                    return deleted[column];
                 var row = bindingsrc?.Current as DataRowView;
                 return row == null ? DBNull.Value : row[column];
             }
@@ -518,6 +520,8 @@ namespace Lib
             return true;
         }
 
+        Dictionary<string, object> deleted;
+
         void Delete()
         {
             if (bindingsrc?.Current == null)
@@ -529,10 +533,14 @@ namespace Lib
             }
             if (MsgLib.Question("آیا رکورد جاری حذف شود؟") != DialogResult.Yes)
                 return;
+            DataRow row = (bindingsrc.Current as DataRowView)?.Row;
+            // The form writing the delete still reads the deleted row's values through this[column].
+            deleted = row?.Table.Columns.Cast<DataColumn>().ToDictionary(c => c.ColumnName, c => row[c], StringComparer.OrdinalIgnoreCase);
             bindingsrc.RemoveCurrent();
             try
             {
-                if (FindForm() is frmBase b && !b.UpdateAction(CommandKind.DeleteData))
+                // A form that writes its data only on Save leaves the deletion pending: it is saved then.
+                if (FindForm() is frmBase b && (!b.UpdateAction(CommandKind.DeleteData) || row?.RowState == DataRowState.Deleted && !b.UpdateAction(CommandKind.Save)))
                 {
                     DataSetOf()?.RejectChanges();
                     return;
@@ -543,6 +551,10 @@ namespace Lib
                 DataSetOf()?.RejectChanges();
                 Error.Handle("اشکال در حذف اطلاعات", ex);
                 return;
+            }
+            finally
+            {
+                deleted = null;
             }
             // The deleted key is no longer found, so the last record is shown.
             GetX((int)CommandKind.ByKey);

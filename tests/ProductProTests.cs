@@ -24,13 +24,7 @@ namespace Tests
             var f = App.Open<frmProductCostSharingReport>("گزارش تسهیم هزینه محصولات");
             var navigator = App.Get<vshNavigator>(f, "nvgtrMain");
             int before = DataTier.GetTableData("select count(*) as n from tProductCostSharing").Rows[0].Field<int>("n");
-            App.Click(navigator, "btnInsert");
-            string codes = string.Join(";", DataTier.GetTableData("select x_ from tCode where xCode in ('8201', '8202', '8203') order by x_").Rows.Cast<DataRow>().Select(r => r["x_"].ToString()));
-            App.Get<vshDateTextbox>(f, "tbDate1").Date = "1405/01/01";
-            App.Get<vshDateTextbox>(f, "tbDate2").Date = "1405/09/22";
-            App.Get<Accounting.SelectMatterGoups>(f, "selectMatterGoups1").xOrders = "-2";
-            App.Get<SelectCodes>(f, "cmxCodes").xCodes = codes;
-            App.Get<vshShowButton>(f, "btnShow").PerformClick();
+            string codes = ShowCostSharing(f, "1405/01/01");
 
             DataTable calculations = DataTier.GetTableData("select x_ from tProductCostSharing order by x_");
             Assert.Equal(before + 1, calculations.Rows.Count);
@@ -60,13 +54,107 @@ namespace Tests
             f.Close();
         }
 
+        /// <summary>A new calculation from the date to 1405/09/22 over every group and the overhead accounts 8201-8203; returns their keys.</summary>
+        static string ShowCostSharing(frmProductCostSharingReport f, string from)
+        {
+            App.Click(App.Get<vshNavigator>(f, "nvgtrMain"), "btnInsert");
+            string codes = string.Join(";", DataTier.GetTableData("select x_ from tCode where xCode in ('8201', '8202', '8203') order by x_").Rows.Cast<DataRow>().Select(r => r["x_"].ToString()));
+            App.Get<vshDateTextbox>(f, "tbDate1").Date = from;
+            App.Get<vshDateTextbox>(f, "tbDate2").Date = "1405/09/22";
+            App.Get<Accounting.SelectMatterGoups>(f, "selectMatterGoups1").xOrders = "-2";
+            App.Get<SelectCodes>(f, "cmxCodes").xCodes = codes;
+            App.Get<vshShowButton>(f, "btnShow").PerformClick();
+            return codes;
+        }
+
+        [Fact]
+        public void BoundFieldsFollowTheRecordInAFormOpenedAfterAnother()
+        {
+            var first = App.Open<frmContractorBuyPrice>("استعلام قیمت از پیمانکار");
+            var f = App.Open<frmProductCostSharingReport>("گزارش تسهیم هزینه محصولات");
+            var navigator = App.Get<vshNavigator>(f, "nvgtrMain");
+            ShowCostSharing(f, "1405/01/01");
+            App.Answering("No", () => App.Click(navigator, "btnEdit"));
+            int older = navigator.Curx_.Value;
+            ShowCostSharing(f, "1405/03/01");
+            App.Answering("No", () => App.Click(navigator, "btnEdit"));
+            App.Click(navigator, "btnPrevious");
+            Assert.Equal(older, navigator.Curx_);
+            Assert.Equal("1405/01/01", App.Get<vshDateTextbox>(f, "tbDate1").Date);
+            Assert.Equal(Util.xCurUser_, App.Get<vshComboBoxPro>(f, "cmxUser").SelectedValue);
+            Assert.NotEqual("", App.Get<vshDateTimeLabel>(f, "vshDateTimeLabel1").Text);
+            f.Close();
+            first.Close();
+        }
+
+        [Fact]
+        public void DeleteRemovesACalculationOrAnEstimateWithItsRows()
+        {
+            var f = App.Open<frmProductCostSharingReport>("گزارش تسهیم هزینه محصولات");
+            var navigator = App.Get<vshNavigator>(f, "nvgtrMain");
+            ShowCostSharing(f, "1405/01/01");
+            App.Answering("No", () => App.Click(navigator, "btnEdit"));
+            int x_ = navigator.Curx_.Value;
+            Assert.Equal(new[] { "آیا رکورد جاری حذف شود؟" }, App.Answering("Yes", () => App.Click(navigator, "btnDelete")));
+            Assert.Equal(0, DataTier.Query("select x_ from tProductCostSharing where x_ = @x", "@x", x_).Rows.Count);
+            Assert.Equal(0, DataTier.Query("select x_ from tProductCostSharingDetails where xProductCostSharing_ = @x", "@x", x_).Rows.Count);
+            f.Close();
+
+            var e = App.Open<frmPrdEstimationAndDetailsShortage>("برآورد تولید و کسری مواد");
+            navigator = App.Get<vshNavigator>(e, "nvgtrMain");
+            x_ = ShowEstimate(e, false);
+            App.Answering("No", () => App.Click(navigator, "btnEdit"));
+            App.Answering("Yes", () => App.Click(navigator, "btnDelete"));
+            Assert.Equal(0, DataTier.Query("select x_ from PrdEstimationAndDetailsShortage where x_ = @x", "@x", x_).Rows.Count);
+            Assert.Equal(0, DataTier.Query("select x_ from PrdEstimationAndDetailsShortageMaster where xPrdEstimationAndDetailsShortage_ = @x", "@x", x_).Rows.Count);
+            Assert.Equal(0, DataTier.Query("select x_ from PrdEstimationAndDetailsShortageDetails where xPrdEstimationAndDetailsShortage_ = @x", "@x", x_).Rows.Count);
+            e.Close();
+        }
+
+        static string Printed(vshNavigator navigator)
+        {
+            string printed = null;
+            // A missing report is a note, answered here.
+            App.Answering("OK", () => App.OnDialog<frmShowFReport>(d =>
+            {
+                printed = string.Join("|", App.Get<FastReport.Report>(d, "report").PreparedPages.SelectMany(p => p.Items).Select(i => i.Text));
+                d.Close();
+            }, () => App.Click(navigator, "btnPrint")));
+            return printed;
+        }
+
+        [Fact]
+        public void InquiryAndEstimatePrintFromTheirMainToolbars()
+        {
+            var f = App.Open<frmContractorBuyPrice>("استعلام قیمت از پیمانکار");
+            var master = App.Get<vshNavigator>(f, "nvgtrMaster");
+            App.Click(master, "btnFirst");
+            string printed = Printed(master);
+            DataRow inquiry = DataTier.Query("select b.xDate, c.xName from tContractorBuyPrice b join tCode c on c.x_ = b.xContractor_ where b.x_ = @x", "@x", master.Curx_.Value).Rows[0];
+            Assert.Contains("تاریخ: " + inquiry["xDate"] + "    پیمانکار: " + inquiry["xName"], printed);
+            foreach (DataRowView row in App.Get<BindingSource>(f, "bsDetails"))
+                Assert.Contains(row["xMatterName"] + "|" + row["xUnit_Name"] + "|" + Convert.ToInt64(row["xBuyPrice"]).ToString("#,0"), printed);
+            f.Close();
+
+            var e = App.Open<frmPrdEstimationAndDetailsShortage>("برآورد تولید و کسری مواد");
+            int x_ = ShowEstimate(e, false);
+            var main = App.Get<vshNavigator>(e, "nvgtrMain");
+            App.Answering("No", () => App.Click(main, "btnEdit"));
+            printed = Printed(main);
+            Assert.Contains("تاریخ: 1405/09/22", printed);
+            Assert.Contains("میز اداری", printed);
+            Assert.Contains("ورق فولادی", printed);
+            Assert.Contains("275.00", printed);
+            e.Close();
+        }
+
         DataRow Product(int estimate, string code)
         {
             return DataTier.Query("select r.* from PrdEstimationAndDetailsShortageMaster r inner join tMatter m on m.x_ = r.xMatter_ where r.xPrdEstimationAndDetailsShortage_ = @x and m.xMatterCode = @c",
                 "@x", estimate, "@c", code).Rows.Cast<DataRow>().SingleOrDefault();
         }
 
-        int ShowEstimate(frmPrdEstimationAndDetailsShortage f, bool bySellOrder)
+        static int ShowEstimate(frmPrdEstimationAndDetailsShortage f, bool bySellOrder)
         {
             var navigator = App.Get<vshNavigator>(f, "nvgtrMain");
             App.Click(navigator, "btnInsert");
@@ -118,13 +206,7 @@ namespace Tests
 
             // The products print through their report, and export to a file.
             var products = App.Get<vshNavigator>(f, "nvgtrMaster1");
-            string printed = null;
-            App.OnDialog<frmShowFReport>(d =>
-            {
-                printed = string.Join("|", App.Get<FastReport.Report>(d, "report").PreparedPages.SelectMany(p => p.Items).Select(i => i.Text));
-                d.Close();
-            }, () => App.Click(products, "btnPrint"));
-            Assert.Contains("میز اداری", printed);
+            Assert.Contains("میز اداری", Printed(products));
             products.ExportFilePath = System.IO.Path.GetTempFileName() + ".csv";
             App.Click(products, "btnExport");
             string[] lines = System.IO.File.ReadAllLines(products.ExportFilePath);
@@ -143,13 +225,8 @@ namespace Tests
             int price = App.Get<DataGridViewColumn>(f, "xBuyPriceDataGridViewTextBoxColumn").Index;
             int contractor = (int)DataTier.GetTableData("select top 1 x_ from tCode where xIsPerson = 1 order by x_").Rows[0]["x_"];
 
-            App.Click(master, "btnInsert");
+            NewInquiry(f);
             Assert.Equal(Util.xCurDate, App.Get<vshDateTextbox>(f, "tbFromDate").Date);
-            var contractorBox = App.Get<Accounting.SelectCodeNew>(f, "cmxFactorCode");
-            contractorBox.SelectedValue = contractor;
-            contractorBox.DataBindings["SelectedValue"].WriteValue();
-            grid.Focus();
-            Application.DoEvents();
             Assert.Equal(1, grid.Rows.Count);
 
             // A matter code fills the name, unit and the last-buy and last-inquiry columns.
@@ -191,6 +268,56 @@ namespace Tests
             App.AllControls(filter).OfType<TextBox>().First().Text = "1002";
             Application.DoEvents();
             Assert.Equal(1, App.Get<BindingSource>(f, "bsDetails").Count);
+            f.Close();
+        }
+
+        /// <summary>A new inquiry of the first contractor, with the focus in the code cell of its first row.</summary>
+        static DataGridViewMrg NewInquiry(frmContractorBuyPrice f)
+        {
+            App.Click(App.Get<vshNavigator>(f, "nvgtrMaster"), "btnInsert");
+            var contractorBox = App.Get<Accounting.SelectCodeNew>(f, "cmxFactorCode");
+            contractorBox.SelectedValue = (int)DataTier.GetTableData("select top 1 x_ from tCode where xIsPerson = 1 order by x_").Rows[0]["x_"];
+            contractorBox.DataBindings["SelectedValue"].WriteValue();
+            var grid = App.Get<DataGridViewMrg>(f, "dgDetails");
+            grid.Focus();
+            Application.DoEvents();
+            return grid;
+        }
+
+        [Fact]
+        public void PickedMatterShowsInItsRowWhichStaysAndTheFocusGoesOnInTheGrid()
+        {
+            var f = App.Open<frmContractorBuyPrice>("استعلام قیمت از پیمانکار");
+            var master = App.Get<vshNavigator>(f, "nvgtrMaster");
+            var grid = NewInquiry(f);
+            int code = App.Get<DataGridViewColumn>(f, "xMatterCodeDataGridViewTextBoxColumn").Index;
+            grid.CurrentCell = grid[code, 0];
+            App.OnDialog<Accounting.frmMatterList>(d => App.Choose(d, "3003"), () => App.Char(grid, '+'));
+            Assert.Equal("3003", grid[code, 0].Value);
+            Assert.Equal(App.Get<DataGridViewColumn>(f, "xBuyPriceDataGridViewTextBoxColumn").Index, grid.CurrentCell.ColumnIndex);
+            Assert.True(grid.ContainsFocus);
+            App.Answering("Yes", () => App.Click(master, "btnEdit"));
+            Assert.Equal(new[] { MatterId("3003") }, DataTier.Query("select xMatter_ from tContractorBuyPriceDetails where xContractorBuyPrice_ = @x", "@x", master.Curx_.Value)
+                .Rows.Cast<DataRow>().Select(r => (int)r["xMatter_"]));
+            f.Close();
+        }
+
+        [Fact]
+        public void UnknownCodeAlarmsOnceWhenTheMainWindowIsActivatedAgain()
+        {
+            var f = App.Open<frmContractorBuyPrice>("استعلام قیمت از پیمانکار");
+            var grid = NewInquiry(f);
+            int code = App.Get<DataGridViewColumn>(f, "xMatterCodeDataGridViewTextBoxColumn").Index;
+            var alarms = App.Answering("OK", () =>
+            {
+                App.Type(grid, code, 0, "9999");
+                // What Mono does when the main window is active again after the alarm.
+                App.SignIn().ActiveControl = f;
+                Application.DoEvents();
+            });
+            Assert.Equal(new[] { "كد كالاي وارد شده وجود ندارد." }, alarms);
+            Assert.True(grid.IsCurrentCellInEditMode);
+            App.Answering("No", () => App.Click(App.Get<vshNavigator>(f, "nvgtrMaster"), "btnEdit"));
             f.Close();
         }
     }

@@ -58,8 +58,8 @@ namespace Tests
             return style.BackColor;
         }
 
-        /// <summary>Runs the trigger, closing the plain window it opens; returns that window's title.</summary>
-        static string ShownWindow(Action trigger)
+        /// <summary>Runs the trigger, handing the plain window it opens to the handler (by default closing it); returns that window's title.</summary>
+        static string ShownWindow(Action trigger, Action<Form> handler = null)
         {
             string title = null;
             var timer = new Timer { Interval = 100 };
@@ -69,7 +69,7 @@ namespace Tests
                 if (d != null)
                 {
                     title = d.Text;
-                    d.Close();
+                    (handler ?? (x => x.Close()))(d);
                 }
             };
             timer.Start();
@@ -140,6 +140,8 @@ namespace Tests
             List<string> shown = App.Answering("Yes", () => App.Click(nav, "btnEdit"));
             int x_ = nav.Curx_.Value;
             int article = Convert.ToInt32(DataTier.Query("select xArticle_ from tSalaryCreditPro where x_ = @x", "@x", x_).Rows[0][0]);
+            string rows = string.Join(",", DataTier.Query("select x_ from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x", "@x", x_).Rows.Cast<DataRow>().Select(r => r[0]));
+            Assert.NotEqual(0, DataTier.GetTableData("select x_ from tSalaryCreditDetailsProItems where xSCDP_ in (" + rows + ")").Rows.Count);
             int no = Convert.ToInt32(DataTier.Query("select xNo from tArticle where x_ = @a", "@a", article).Rows[0][0]);
             Assert.Equal(new[] { "آیا تغییرات ذخیره شود؟", "سند حسابداری به شماره " + no + " ثبت شد." }, shown);
             Assert.Equal(no.ToString(), App.Get<TextBox>(f, "tbArticleNo").Text);
@@ -313,6 +315,102 @@ namespace Tests
             Assert.Equal("حسن کریمی", Row(f, "7003")["xCode_Name"]);
             App.Answering("No", () => App.Click(nav, "btnEdit"));
             f.Close();
+        }
+
+        [Fact]
+        public void BlankRowsAreDroppedAndTheListIsSaved()
+        {
+            var f = Open();
+            var nav = Nav(f);
+            var grid = App.Get<DataGridView>(f, "dg");
+            // A cost centre that nobody belongs to: the insert button adds no one.
+            App.Click(nav, "btnInsert");
+            SetMonth(f, 9);
+            var centre = App.Get<UCostCenter>(f, "cmxCenter");
+            centre.SelectedValue = Convert.ToInt32(DataTier.Query("select x_ from tCostCenter where xName = @n", "@n", "دفتر مرکزی").Rows[0][0]);
+            centre.DataBindings["SelectedValue"].WriteValue();
+            App.Get<Button>(f, "btnInsert").PerformClick();
+            Assert.Equal(0, App.Get<BindingSource>(f, "bsSalaryCreditDetailsPro").Cast<DataRowView>().Count(r => r["xCode"].ToString() != ""));
+            App.Answering("No", () => App.Click(nav, "btnEdit"));
+
+            // Clicking into the empty grid adds a blank row; Save drops it and stores the list.
+            App.Click(nav, "btnInsert");
+            SetMonth(f, 9);
+            grid.Focus();
+            Application.DoEvents();
+            App.Click(nav, "btnSave");
+            Assert.Equal(0, DataTier.Query("select x_ from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x", "@x", nav.Curx_.Value).Rows.Count);
+            Assert.Equal(9, Convert.ToInt32(DataTier.Query("select xMonth from tSalaryCreditPro where x_ = @x", "@x", nav.Curx_.Value).Rows[0][0]));
+            App.Answering("No", () => App.Click(nav, "btnEdit"));
+            f.Close();
+        }
+
+        [Fact]
+        public void DeleteTakesTheListWithItsRowsItemsAndArticle()
+        {
+            var f = Open();
+            var nav = Nav(f);
+            App.Click(nav, "btnFirst");
+            App.Answering("Yes", () => App.Click(nav, "btnRepeat"));
+            // The final save registers the list's article.
+            App.Answering("Yes", () => App.Click(nav, "btnEdit"));
+            int x_ = nav.Curx_.Value;
+            int article = Convert.ToInt32(DataTier.Query("select xArticle_ from tSalaryCreditPro where x_ = @x", "@x", x_).Rows[0][0]);
+            string rows = string.Join(",", DataTier.Query("select x_ from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x", "@x", x_).Rows.Cast<DataRow>().Select(r => r[0]));
+            Assert.NotEqual(0, DataTier.GetTableData("select x_ from tSalaryCreditDetailsProItems where xSCDP_ in (" + rows + ")").Rows.Count);
+            Assert.Equal(new[] { "آیا رکورد جاری حذف شود؟" }, App.Answering("Yes", () => App.Click(nav, "btnDelete")));
+            Assert.NotEqual(x_, nav.Curx_);
+            Assert.Equal(0, DataTier.Query("select x_ from tSalaryCreditPro where x_ = @x", "@x", x_).Rows.Count);
+            Assert.Equal(0, DataTier.Query("select x_ from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x", "@x", x_).Rows.Count);
+            Assert.Equal(0, DataTier.GetTableData("select x_ from tSalaryCreditDetailsProItems where xSCDP_ in (" + rows + ")").Rows.Count);
+            Assert.Equal(0, DataTier.Query("select x_ from tArticle where x_ = @a", "@a", article).Rows.Count);
+            Assert.Equal(0, DataTier.Query("select x_ from tArticleDetails where xArticle_ = @a", "@a", article).Rows.Count);
+            f.Close();
+        }
+
+        [Fact]
+        public void EveryShownColumnIsReachableAfterTheColumnChooser()
+        {
+            var f = Open();
+            App.Click(Nav(f), "btnFirst");
+            var grid = App.Get<DataGridView>(f, "dg");
+            int[] hide = { 2, 5, 6, 8, 10 };
+            ShownWindow(() => App.Get<Button>(f, "btnCols").PerformClick(), d =>
+            {
+                var list = App.AllControls(d).OfType<CheckedListBox>().Single();
+                foreach (int i in hide)
+                    list.SetItemChecked(i, false);
+                App.AllControls(d).OfType<Button>().First(b => b.Text == "تایید").PerformClick();
+            });
+            var byDisplay = grid.Columns.Cast<DataGridViewColumn>().OrderBy(c => c.DisplayIndex).ToList();
+            Assert.All(hide, i => Assert.False(byDisplay[i].Visible));
+
+            // The scroll bar dragged to its end shows the net pay and the slip button.
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var bar = (ScrollBar)typeof(DataGridView).GetProperty("HorizontalScrollBar", flags).GetValue(grid);
+            int end = bar.Maximum - bar.LargeChange + 1;
+            bar.Value = end;
+            typeof(ScrollBar).GetMethod("OnScroll", flags).Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, end) });
+            grid.Refresh();
+            foreach (string column in new[] { "xCreditPrice", "PtinPrint" })
+            {
+                Rectangle shown = grid.GetColumnDisplayRectangle(grid.Columns[column].Index, false);
+                Assert.True(shown.Width > 0 && shown.Right <= grid.ClientSize.Width, column + " " + shown);
+            }
+
+            // End goes to the last shown column.
+            grid.CurrentCell = grid[grid.Columns["xCreditPrice"].Index, 0];
+            App.Key(grid, Keys.End);
+            Assert.Equal("PtinPrint", grid.CurrentCell.OwningColumn.Name);
+            f.Close();
+        }
+
+        [Fact]
+        public void AnErrorInAHandlerIsShownAndTheProgramGoesOn()
+        {
+            // Where Mono's message loop hands an exception that a handler left.
+            List<string> shown = App.Answering("OK", () => Application.OnThreadException(new InvalidOperationException("خطای آزمایشی")));
+            Assert.Equal(new[] { "اشکال در اجرای برنامه" + Environment.NewLine + "خطای آزمایشی" }, shown);
         }
 
         [Fact]

@@ -47,7 +47,12 @@ namespace Lib
         /// <summary>Runs the SQL, with @x_ the key, for each deleted row of the table: it removes what belongs to that row.</summary>
         protected void DeleteWithRows(DataTable table, string sql)
         {
-            foreach (DataRow r in table.Select(null, null, DataViewRowState.Deleted))
+            DeleteWithRows(table.Select(null, null, DataViewRowState.Deleted), sql);
+        }
+
+        protected void DeleteWithRows(DataRow[] rows, string sql)
+        {
+            foreach (DataRow r in rows.Where(r => r.RowState == DataRowState.Deleted))
             {
                 var command = new SqlCommand(sql, Connection);
                 command.Parameters.AddWithValue("@x_", r["x_", DataRowVersion.Original]);

@@ -9,14 +9,10 @@ namespace SalaryPro.dsSalaryCreditProTableAdapters
         public int Fill(dsSalaryCreditPro.spSalaryCreditPro_SelectDataTable t, int? x_)
             => FillByProcedure(t, "spSalaryCreditPro_Select", "@x_", x_);
 
-        /// <summary>
-        /// Writes the list headers; the article link (xArticle_) is kept by its procedures. A deleted
-        /// list takes its article, rows and their items with it.
-        /// </summary>
+        /// <summary>Writes the list headers; the article link (xArticle_) is kept by its procedures. A deleted list takes its article with it.</summary>
         public int Update(dsSalaryCreditPro.spSalaryCreditPro_SelectDataTable t)
         {
-            DeleteWithRows(t, "exec spSalaryCreditPro_ResetArticle @x_ = @x_; delete from tSalaryCreditDetailsProItems where xSCDP_ in "
-                + "(select x_ from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x_); delete from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x_");
+            DeleteWithRows(t, "exec spSalaryCreditPro_ResetArticle @x_ = @x_");
             return UpdateTable(t, "tSalaryCreditPro", "x_", "xPeriod_", "xDocNo", "xDate", "xMonth", "xYear", "xComments", "xCostCenter_",
                 "xSumPrice", "xIsCredit", "xUser_Creator_", "xUser_Editor_");
         }
@@ -28,12 +24,15 @@ namespace SalaryPro.dsSalaryCreditProTableAdapters
         public int Fill(dsSalaryCreditPro.spSalaryCreditDetailsPro_SelectDataTable t, int? x_, int xPersonel_)
             => FillByProcedure(t, "spSalaryCreditDetailsPro_Select", "@x_", x_, "@xPersonel_", xPersonel_);
 
-        /// <summary>Writes the rows; xUnemploymentPrice, computed in the form, goes in through SaveSalaryCreditDetailsPro.</summary>
+        /// <summary>Writes the rows, a deleted one with its items; xUnemploymentPrice, computed in the form, goes in through SaveSalaryCreditDetailsPro.</summary>
         public int Update(DataRow[] rows)
-            => UpdateTable(rows, "tSalaryCreditDetailsPro", "x_", "xSalaryCreditPro_", "xRow", "xPersonel_", "xSalaryContract_", "xTaxable",
+        {
+            DeleteWithRows(rows, "delete from tSalaryCreditDetailsProItems where xSCDP_ = @x_");
+            return UpdateTable(rows, "tSalaryCreditDetailsPro", "x_", "xSalaryCreditPro_", "xRow", "xPersonel_", "xSalaryContract_", "xTaxable",
                 "xInsuranceAble", "xHasUnemployment", "xSumIncrement", "xSumDecrement", "xDutyWithInsurance", "xDutyWithTax", "xInsurancePrice",
                 "xMasterInsurancePrice", "xMasterInsurance20PercentPrice", "xFinalMasterInsurance20PercentPrice",
                 "xTaxPrice", "xTaxEidPrice", "xCreditPrice");
+        }
     }
 
     public class spSalaryCreditDetailsProItems_SelectTableAdapter : Lib.TableAdapterBase

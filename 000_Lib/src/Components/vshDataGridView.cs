@@ -359,6 +359,29 @@ namespace Components
                 BeginInvoke(new Action(BindColumns));
         }
 
+        protected override DataGridViewRowCollection CreateRowsInstance()
+        {
+            return new BoundRows(this);
+        }
+
+        /// <summary>
+        /// As in .NET, removing a bound row removes its item from the data (Mono takes only the
+        /// grid's row away): the list's change then takes the row away.
+        /// </summary>
+        class BoundRows : DataGridViewRowCollection
+        {
+            public BoundRows(vshDataGridView grid) : base(grid) { }
+
+            public override void Remove(DataGridViewRow row)
+            {
+                CurrencyManager list = ((vshDataGridView)DataGridView).boundList;
+                if (list != null && !row.IsNewRow && row.Index >= 0 && row.Index < list.Count)
+                    list.RemoveAt(row.Index);
+                else
+                    base.Remove(row);
+            }
+        }
+
         int BoundRowCount
         {
             get { return Rows.Count - (NewRowIndex >= 0 ? 1 : 0); }

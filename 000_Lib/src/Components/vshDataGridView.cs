@@ -409,16 +409,19 @@ namespace Components
                 List<DataGridViewColumn> shown = ShownColumns();
                 int view = ClientSize.Width - (RowHeadersVisible ? RowHeadersWidth : 0) - (VerticalScrollBar.Visible ? VerticalScrollBar.Width : 0);
                 int offset = HorizontalScrollBar.Visible ? Math.Min(HorizontalScrollingOffset, shown.Sum(c => c.Width) - view) : 0;
+                DataGridViewColumn first = shown.LastOrDefault();
                 int start = 0;
                 foreach (DataGridViewColumn c in shown)
                 {
-                    if (start >= offset || c == shown.Last())
+                    if (start >= offset)
                     {
-                        firstShownColumn.SetValue(this, c.DisplayIndex);
+                        first = c;
                         break;
                     }
                     start += c.Width;
                 }
+                if (first != null)
+                    firstShownColumn.SetValue(this, first.DisplayIndex);
             }
             base.OnPaint(e);
         }

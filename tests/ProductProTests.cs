@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Components;
@@ -163,6 +164,34 @@ namespace Tests
             App.Get<CheckBox>(f, "checkBox1").Checked = bySellOrder;
             App.Get<vshShowButton>(f, "btnShow").PerformClick();
             return navigator.Curx_.Value;
+        }
+
+        [Fact]
+        public void EstimateHeaderShowsItsNumbersAndNoEditorWhereNoneIsStored()
+        {
+            var e = App.Open<frmPrdEstimationAndDetailsShortage>("برآورد تولید و کسری مواد");
+            int x_ = ShowEstimate(e, false);
+            App.Answering("No", () => App.Click(App.Get<vshNavigator>(e, "nvgtrMain"), "btnEdit"));
+            Assert.Equal(DBNull.Value, DataTier.Query("select xUser_Editor_ from PrdEstimationAndDetailsShortage where x_ = @x", "@x", x_).Rows[0][0]);
+            Assert.Equal("", App.Get<vshComboBoxPro>(e, "vshComboBoxPro1").Text);
+            Assert.Equal("admin", App.Get<vshComboBoxPro>(e, "cmxUser").Text);
+
+            // Each number box draws its value where it can be seen, left of its buttons.
+            foreach (string name in new[] { "numericUpDown1", "numericUpDown2", "numericUpDown3", "numericUpDown4", "numericUpDown5" })
+            {
+                var box = App.Get<NumericUpDown>(e, name);
+                box.Refresh();
+                Control buttons = box.Controls.Cast<Control>().Single(c => !(c is TextBox));
+                Point at = box.PointToScreen(Point.Empty);
+                using (var shot = new Bitmap(box.Width, box.Height))
+                {
+                    using (Graphics g = Graphics.FromImage(shot))
+                        g.CopyFromScreen(at, Point.Empty, box.Size);
+                    int textWidth = buttons.PointToScreen(Point.Empty).X - at.X;
+                    Assert.True(Enumerable.Range(0, textWidth * shot.Height).Any(i => shot.GetPixel(i % textWidth, i / textWidth).GetBrightness() < 0.3), name);
+                }
+            }
+            e.Close();
         }
 
         [Fact]

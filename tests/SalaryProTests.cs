@@ -346,6 +346,38 @@ namespace Tests
         }
 
         [Fact]
+        public void TheChosenMonthStaysWhenTheGridAddsARowAndAListIsNeverStoredWithoutAMonth()
+        {
+            var f = Open();
+            var nav = Nav(f);
+            var rows = App.Get<vshNavigator>(f, "vshNavigator2");
+            var box = App.Get<vshComboBox>(f, "xMonthTextBox");
+            var grid = App.Get<DataGridView>(f, "dg");
+            int code = App.Get<DataGridViewColumn>(f, "xCodeDataGridViewTextBoxColumn1").Index;
+            Func<int?> storedMonth = () => DataTier.Query("select xMonth from tSalaryCreditPro where x_ = @x", "@x", nav.Curx_.Value).Rows[0][0] as int?;
+
+            // The month is chosen in its box, which keeps the focus while the grid's own toolbar adds a row.
+            App.Click(nav, "btnInsert");
+            box.Focus();
+            box.SelectedValue = 10;
+            App.Click(rows, "btnInsert");
+            Assert.Equal(10, box.SelectedValue);
+            App.Type(grid, code, grid.Rows.Count - 1, "7001");
+            App.Answering("No", () => App.Click(nav, "btnSave"));
+            Assert.Equal(10, storedMonth());
+            App.Answering("No", () => App.Click(nav, "btnEdit"));
+
+            // No month chosen: the current month is stored.
+            App.Click(nav, "btnInsert");
+            App.Click(rows, "btnInsert");
+            App.Type(grid, code, grid.Rows.Count - 1, "7002");
+            App.Answering("No", () => App.Click(nav, "btnSave"));
+            Assert.Equal(int.Parse(Util.xCurMonth), storedMonth());
+            App.Answering("No", () => App.Click(nav, "btnEdit"));
+            f.Close();
+        }
+
+        [Fact]
         public void DeleteTakesTheListWithItsRowsItemsAndArticle()
         {
             var f = Open();
@@ -403,14 +435,6 @@ namespace Tests
             App.Key(grid, Keys.End);
             Assert.Equal("PtinPrint", grid.CurrentCell.OwningColumn.Name);
             f.Close();
-        }
-
-        [Fact]
-        public void AnErrorInAHandlerIsShownAndTheProgramGoesOn()
-        {
-            // Where Mono's message loop hands an exception that a handler left.
-            List<string> shown = App.Answering("OK", () => Application.OnThreadException(new InvalidOperationException("خطای آزمایشی")));
-            Assert.Equal(new[] { "اشکال در اجرای برنامه" + Environment.NewLine + "خطای آزمایشی" }, shown);
         }
 
         [Fact]

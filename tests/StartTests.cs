@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -26,6 +31,41 @@ namespace Tests
                 Assert.NotNull(((Lib.frmBase)f).Navigator);
                 f.Close();
             }
+        }
+
+        [Fact]
+        public void TheProgramShowsAnErrorLeftInAHandlerOnceAndGoesOn()
+        {
+            Start.frmMain tests = App.SignIn();
+            // The program reads its settings from the process's configuration (Mono's, held by its
+            // configuration system): the tests' settings are put there.
+            object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            var own = (Configuration)system.GetType().GetProperty("Configuration", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(system);
+            foreach (KeyValueConfigurationElement setting in App.Settings)
+            {
+                own.AppSettings.Settings.Remove(setting.Key);
+                own.AppSettings.Settings.Add(setting.Key, setting.Value);
+            }
+
+            List<string> shown = null;
+            bool goesOn = false;
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                Form main = Application.OpenForms.OfType<Start.frmMain>().FirstOrDefault(m => m != tests);
+                if (main == null)
+                    return;
+                timer.Stop();
+                // Where the message loop hands an exception that a handler left.
+                shown = App.Answering("OK", () => Application.OnThreadException(new InvalidOperationException("خطای آزمایشی")));
+                goesOn = main.Visible;
+                main.Close();
+            };
+            timer.Start();
+            typeof(Start.Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            timer.Dispose();
+            Assert.Equal(new[] { "اشکال در اجرای برنامه" + Environment.NewLine + "خطای آزمایشی" }, shown);
+            Assert.True(goesOn);
         }
     }
 }

@@ -14,12 +14,21 @@ namespace Tests
     {
         static Start.frmMain main;
 
+        /// <summary>The tests' own settings (tests/App.config).</summary>
+        public static KeyValueConfigurationCollection Settings
+        {
+            get
+            {
+                var map = new ExeConfigurationFileMap { ExeConfigFilename = typeof(App).Assembly.Location + ".config" };
+                return ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings;
+            }
+        }
+
         public static Start.frmMain SignIn()
         {
-            if (main != null)
+            if (main != null && !main.IsDisposed)
                 return main;
-            var map = new ExeConfigurationFileMap { ExeConfigFilename = typeof(App).Assembly.Location + ".config" };
-            var settings = ConfigurationManager.OpenMappedExeConfiguration(map, ConfigurationUserLevel.None).AppSettings.Settings;
+            var settings = Settings;
             if (!Start.Program.SignIn(settings["Server"].Value, settings["Port"].Value, settings["Database"].Value, settings["User"].Value, settings["ReportFolder"].Value))
                 throw new InvalidOperationException("sign-in failed");
             main = new Start.frmMain();

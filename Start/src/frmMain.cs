@@ -14,8 +14,6 @@ namespace Start
             RightToLeft = RightToLeft.Yes;
             RightToLeftLayout = true;
             IsMdiContainer = true;
-            // An error left in an event handler is shown and the program goes on, as on .NET (Mono would end it).
-            Application.ThreadException += (o, e) => Lib.Error.Handle("اشکال در اجرای برنامه", e.Exception);
             Size = new System.Drawing.Size(1200, 800);
             WindowState = FormWindowState.Maximized;
             MainMenuStrip = new MenuStrip();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
@@ -231,6 +232,15 @@ namespace Components
         {
             get { return !Enabled; }
             set { Enabled = !value; }
+        }
+
+        // Mono empties the items of a list filled again without the text of the item that was
+        // selected, so a box whose record holds no value (nothing selected) kept showing it.
+        protected override void SetItemsCore(IList value)
+        {
+            base.SetItemsCore(value);
+            if (SelectedIndex == -1 && DropDownStyle != ComboBoxStyle.DropDownList)
+                Text = "";
         }
     }
 

@@ -77,6 +77,7 @@ namespace Lib
         {
             if (MdiParent != null)
                 BindAgain(this);
+            ShowUpDownText(this);
             base.OnLoad(e);
             if (DesignMode)
                 return;
@@ -93,6 +94,16 @@ namespace Lib
                 c.BindingContext = null;
             foreach (Control child in c.Controls)
                 BindAgain(child);
+        }
+
+        // Mono draws a right-to-left NumericUpDown's text out of sight: such a box is shown left to
+        // right, as the print dialog's copies box.
+        static void ShowUpDownText(Control c)
+        {
+            if (c is NumericUpDown && c.RightToLeft == RightToLeft.Yes)
+                c.RightToLeft = RightToLeft.No;
+            foreach (Control child in c.Controls)
+                ShowUpDownText(child);
         }
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)

@@ -465,6 +465,7 @@ namespace Lib
             }
             if (bindingsrc == null)
                 return;
+            CommitFocusedControl();
             var ce = new CancelEventArgs();
             BeforeInsert?.Invoke(this, ce);
             if (ce.Cancel)
@@ -499,6 +500,7 @@ namespace Lib
             BeforeSave?.Invoke(this, e);
             if (e.Cancel)
                 return false;
+            CommitChangedLists();
             EndEdit();
             try
             {
@@ -571,6 +573,21 @@ namespace Lib
                 control = container.ActiveControl;
             for (; control != null && !(control is Form); control = control.Parent)
                 foreach (Binding binding in control.DataBindings)
+                    binding.WriteValue();
+        }
+
+        /// <summary>
+        /// Writes the item shown in an enabled list box bound to the record where it is not the
+        /// record's value: .NET writes such a change when the edit ends, Mono only when the box is
+        /// validated, so a value set by code (a fallback in BeforeSave) would be lost.
+        /// </summary>
+        void CommitChangedLists()
+        {
+            if (!(bindingsrc?.Current is DataRowView row))
+                return;
+            foreach (Binding binding in bindingsrc.CurrencyManager.Bindings)
+                if (binding.Control is ListControl list && list.Enabled && binding.PropertyName == "SelectedValue" && list.SelectedValue != null
+                    && !Equals(list.SelectedValue, row[binding.BindingMemberInfo.BindingField]))
                     binding.WriteValue();
         }
 

@@ -42,6 +42,12 @@ namespace Tests
             return App.Get<BindingSource>(f, "bsSalaryCreditDetailsPro").Cast<DataRowView>().Single(r => (string)r["xCode"] == code);
         }
 
+        /// <summary>The month stored with the navigator's current list.</summary>
+        static int? StoredMonth(vshNavigator nav)
+        {
+            return DataTier.Query("select xMonth from tSalaryCreditPro where x_ = @x", "@x", nav.Curx_.Value).Rows[0][0] as int?;
+        }
+
         static long Money(DataRowView r, string column) { return Convert.ToInt64(r[column]); }
 
         static int GridRow(frmSalaryCreditPro f, string code)
@@ -340,7 +346,7 @@ namespace Tests
             Application.DoEvents();
             App.Click(nav, "btnSave");
             Assert.Equal(0, DataTier.Query("select x_ from tSalaryCreditDetailsPro where xSalaryCreditPro_ = @x", "@x", nav.Curx_.Value).Rows.Count);
-            Assert.Equal(9, Convert.ToInt32(DataTier.Query("select xMonth from tSalaryCreditPro where x_ = @x", "@x", nav.Curx_.Value).Rows[0][0]));
+            Assert.Equal(9, StoredMonth(nav));
             App.Answering("No", () => App.Click(nav, "btnEdit"));
             f.Close();
         }
@@ -354,7 +360,6 @@ namespace Tests
             var box = App.Get<vshComboBox>(f, "xMonthTextBox");
             var grid = App.Get<DataGridView>(f, "dg");
             int code = App.Get<DataGridViewColumn>(f, "xCodeDataGridViewTextBoxColumn1").Index;
-            Func<int?> storedMonth = () => DataTier.Query("select xMonth from tSalaryCreditPro where x_ = @x", "@x", nav.Curx_.Value).Rows[0][0] as int?;
 
             // The month is chosen in its box, which keeps the focus while the grid's own toolbar adds a row.
             App.Click(nav, "btnInsert");
@@ -364,7 +369,7 @@ namespace Tests
             Assert.Equal(10, box.SelectedValue);
             App.Type(grid, code, grid.Rows.Count - 1, "7001");
             App.Answering("No", () => App.Click(nav, "btnSave"));
-            Assert.Equal(10, storedMonth());
+            Assert.Equal(10, StoredMonth(nav));
             App.Answering("No", () => App.Click(nav, "btnEdit"));
 
             // No month chosen: the current month is stored.
@@ -372,7 +377,7 @@ namespace Tests
             App.Click(rows, "btnInsert");
             App.Type(grid, code, grid.Rows.Count - 1, "7002");
             App.Answering("No", () => App.Click(nav, "btnSave"));
-            Assert.Equal(int.Parse(Util.xCurMonth), storedMonth());
+            Assert.Equal(int.Parse(Util.xCurMonth), StoredMonth(nav));
             App.Answering("No", () => App.Click(nav, "btnEdit"));
             f.Close();
         }

@@ -26,7 +26,7 @@ namespace Tests
 
         public static Start.frmMain SignIn()
         {
-            if (main != null && !main.IsDisposed)
+            if (main != null)
                 return main;
             var settings = Settings;
             if (!Start.Program.SignIn(settings["Server"].Value, settings["Port"].Value, settings["Database"].Value, settings["User"].Value, settings["ReportFolder"].Value))

@@ -52,6 +52,12 @@ namespace Tests
             Assert.Equal(overhead, long.Parse(App.Get<MslPrice>(f, "tbCost").Price));
             Assert.Equal(totalPrice + overhead, long.Parse(App.Get<MslPrice>(f, "tbFinal").Price));
             Assert.Equal(codes, Registery.SystemRecord[Registery.SR.آخرین_کد_مشخص_شده_در_گزارش_تسهیم]);
+            // Filtered to one matter code, the totals are that row's.
+            App.AllControls(App.Get<vshFilterView>(f, "filterView1")).OfType<TextBox>().First().Text = "1002";
+            Application.DoEvents();
+            DataRow chair = rows.Rows.Cast<DataRow>().Single(r => (int)r["xMatter_"] == MatterId("1002"));
+            Assert.Equal(Convert.ToInt64(chair["xTotalFinishedPrice"]), long.Parse(App.Get<MslPrice>(f, "tbPrice").Price));
+            Assert.Equal(Convert.ToDecimal(chair["xAmount"]).ToString(GUI.DecimalFormat), App.Get<TextBox>(f, "tbAmount").Text);
             f.Close();
         }
 

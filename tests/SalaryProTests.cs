@@ -190,32 +190,66 @@ namespace Tests
             f.Close();
         }
 
+        static string Printed(Action print)
+        {
+            string printed = null;
+            App.OnDialog<frmShowFReport>(d =>
+            {
+                printed = string.Join("|", App.Get<FastReport.Report>(d, "report").PreparedPages.SelectMany(p => p.Items).Select(i => i.Text));
+                d.Close();
+            }, print);
+            return printed;
+        }
+
+        /// <summary>The row's slip button: the print dialog, then the preview of that person's slip; returns its text.</summary>
+        static string Slip(frmSalaryCreditPro f, string code)
+        {
+            var grid = App.Get<DataGridView>(f, "dg");
+            int row = GridRow(f, code);
+            grid.CurrentCell = grid[App.Get<DataGridViewColumn>(f, "xRow").Index, row];
+            var click = new DataGridViewCellEventArgs(App.Get<DataGridViewColumn>(f, "PtinPrint").Index, row);
+            return Printed(() => App.OnDialog<AccountingGold.frmPayIOPrintDialog>(d => App.AllControls(d).OfType<Button>().First(b => b.Text == "تایید").PerformClick(),
+                () => typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click })));
+        }
+
         [Fact]
         public void ListAndPaySlipPrint()
         {
             var f = Open();
             var nav = Nav(f);
             App.Click(nav, "btnFirst");
-            string printed = null;
-            Action<frmShowFReport> read = d =>
-            {
-                printed = string.Join("|", App.Get<FastReport.Report>(d, "report").PreparedPages.SelectMany(p => p.Items).Select(i => i.Text));
-                d.Close();
-            };
-            App.OnDialog(read, () => App.Click(nav, "btnPrint"));
-            Assert.Contains("حسن کریمی", printed);
+            Assert.Contains("حسن کریمی", Printed(() => App.Click(nav, "btnPrint")));
 
-            // The row's slip button: the print dialog, then the preview of that person's slip.
-            printed = null;
-            var grid = App.Get<DataGridView>(f, "dg");
-            int row = GridRow(f, "7003");
-            grid.CurrentCell = grid[App.Get<DataGridViewColumn>(f, "xRow").Index, row];
-            var click = new DataGridViewCellEventArgs(App.Get<DataGridViewColumn>(f, "PtinPrint").Index, row);
-            App.OnDialog<AccountingGold.frmPayIOPrintDialog>(d => App.AllControls(d).OfType<Button>().First(b => b.Text == "تایید").PerformClick(),
-                () => App.OnDialog(read, () => typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click })));
+            string printed = Slip(f, "7003");
             Assert.Contains("حسن کریمی", printed);
             Assert.Contains("620,800,167", printed);
             Assert.DoesNotContain("علی رضایی", printed);
+            f.Close();
+        }
+
+        [Fact]
+        public void DeletedRowsStopNeitherTheInsertButtonNorASlipNorANewRow()
+        {
+            var f = Open();
+            var nav = Nav(f);
+            var rows = App.Get<vshNavigator>(f, "vshNavigator2");
+            var bs = App.Get<BindingSource>(f, "bsSalaryCreditDetailsPro");
+            App.Click(nav, "btnFirst");
+            App.Click(nav, "btnEdit");
+            bs.Position = GridRow(f, "7002");
+            App.Click(rows, "btnDelete");
+            App.Answering("OK", () => App.Get<Button>(f, "btnInsert").PerformClick());
+            Assert.Equal("مریم احمدی", Row(f, "7002")["xCode_Name"]);
+
+            bs.Position = GridRow(f, "7004");
+            App.Click(rows, "btnDelete");
+            Assert.Contains("حسن کریمی", Slip(f, "7003"));
+
+            for (int n = bs.Count; n > 0; n--)
+                App.Click(rows, "btnDelete");
+            App.Click(rows, "btnInsert");
+            Assert.Equal(1, ((DataRowView)bs.Current)["xRow"]);
+            App.Answering("No", () => App.Click(nav, "btnEdit"));
             f.Close();
         }
 
@@ -239,6 +273,13 @@ namespace Tests
             Assert.Equal(22600000L, Money(z, "xMasterInsurancePrice"));
             Assert.Equal(0L, Money(z, "xUnemploymentPrice"));
             Assert.Equal(0L, Money(z, "xTaxPrice"));
+
+            // A bracket without its upper bound ends the recalculation with an error; set again, rows are computed again.
+            var bracket = App.Get<dsSalaryCreditPro>(f, "dsSalaryCreditPro1").spSalaryTax_Select.Where(x => x.IsOFFWF).OrderBy(x => x.xOFFWF).First();
+            object upper = bracket["xToPrice"];
+            bracket["xToPrice"] = DBNull.Value;
+            Assert.ThrowsAny<InvalidCastException>(() => App.Answering("OK", () => App.Get<ToolStripButton>(f, "toolStripButton1").PerformClick()));
+            bracket["xToPrice"] = upper;
 
             // Holiday bonus over DefaultEidPrice 208,000,000 is cut to it...
             App.Get<RadioButton>(f, "rbShowEadi").Checked = true;

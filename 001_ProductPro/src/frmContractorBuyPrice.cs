@@ -366,9 +366,9 @@ namespace ProductPro
             {
                 if (MatterCode != "")
                 {
-                    // The AND binds only to the code test, so a barcode match is accepted even for
-                    // header rows; quotes are doubled before the value is put into the SQL text.
-                    string qu = "select x_ from tMatter where isnull(xIsHeader, 0) = 0 and  xMatterCode = '" + MatterCode.Replace("'", "''") + "' or xBarCode = '" + MatterCode.Replace("'", "''") + "'";
+                    // Header rows are refused whether the code or the barcode matches; quotes are
+                    // doubled before the value is put into the SQL text.
+                    string qu = "select x_ from tMatter where isnull(xIsHeader, 0) = 0 and  (xMatterCode = '" + MatterCode.Replace("'", "''") + "' or xBarCode = '" + MatterCode.Replace("'", "''") + "')";
                     DataTable dt = DataTier.GetTableData(qu, CommandType.Text);
                     if (dt.Rows.Count > 0)
                     {

@@ -486,7 +486,7 @@ namespace ProductPro {
             Lib.DataTier.GetTableData("delete from PrdEstimationException", CommandType.Text);
 
             // FireTriggers makes any insert triggers on the table run for the copied rows.
-            var bulkCopy = new SqlBulkCopy(Lib.Datum.Organ.ConnectionStr, SqlBulkCopyOptions.FireTriggers)
+            using var bulkCopy = new SqlBulkCopy(Lib.Datum.Organ.ConnectionStr, SqlBulkCopyOptions.FireTriggers)
             {
                 DestinationTableName = "dbo.PrdEstimationException"
             };

@@ -230,12 +230,11 @@ base.Navigator = nvgtrMain;
         {
             DataTable dt = (bsLetterBook.List as System.Data.DataView).ToTable();
 
-            // Each total sums every row in the Report table, not just the rows left visible by
-            // filterView1.
-            tbAmount.Text = dsFactorSummeryWithMatter1.spProductCostSharing_Report.Sum(x => x.xAmount).ToString(GUI.DecimalFormat);
-            tbPrice.Price = dsFactorSummeryWithMatter1.spProductCostSharing_Report.Sum(x => x.xTotalFinishedPrice).ToString();
-            tbCost.Price = dsFactorSummeryWithMatter1.spProductCostSharing_Report.Sum(x => x.xTotalCostShared).ToString();
-            tbFinal.Price = dsFactorSummeryWithMatter1.spProductCostSharing_Report.Sum(x => x.xTotalFinalPrice).ToString();
+            // Each total sums the rows left visible by filterView1.
+            tbAmount.Text = dt.AsEnumerable().Sum(x => x.Field<decimal?>("xAmount") ?? 0).ToString(GUI.DecimalFormat);
+            tbPrice.Price = dt.AsEnumerable().Sum(x => x.Field<long?>("xTotalFinishedPrice") ?? 0).ToString();
+            tbCost.Price = dt.AsEnumerable().Sum(x => x.Field<long?>("xTotalCostShared") ?? 0).ToString();
+            tbFinal.Price = dt.AsEnumerable().Sum(x => x.Field<long?>("xTotalFinalPrice") ?? 0).ToString();
         }
 
         private void panel2_Paint(object sender, PaintEventArgs e)

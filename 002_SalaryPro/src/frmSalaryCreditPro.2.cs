@@ -35,7 +35,7 @@ namespace SalaryPro
                 if (dg.CurrentCell.ColumnIndex == xCodeDataGridViewTextBoxColumn1.Index)
                 {
                     int index = int.Parse(vshNavigator2["xPersonel_"] == DBNull.Value ? "-1" : vshNavigator2["xPersonel_"].ToString());
-                    Lib.frmDialog rpt = new Lib.frmDialog(s, d, "xPersonel_", "انتخاب پرسنل");
+                    using Lib.frmDialog rpt = new Lib.frmDialog(s, d, "xPersonel_", "انتخاب پرسنل");
                     if (rpt.ShowDialog() == DialogResult.Cancel)
                         return;
                     DataRow r = rpt.SelectedRow;
@@ -45,7 +45,7 @@ namespace SalaryPro
                     // The new row number is one above the highest readable xRow among rows not
                     // deleted. Values that do not parse as int count as 0, so rows 1, 2 and an
                     // empty one give 3. SetRow renumbers everything again before saving.
-                    if (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Count > 0)
+                    if (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any(x => x.RowState != DataRowState.Deleted))
                         _r.xRow = (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Where(x => x.RowState != DataRowState.Deleted).Max(x => int.TryParse(x["xRow"].ToString(), out xRow_) ? xRow_ : 0)) + 1;
                     else
                         _r.xRow = 1;
@@ -209,7 +209,7 @@ namespace SalaryPro
                     int xRow_;
                     // Same numbering as the key handler. Deleted rows are skipped, so their old
                     // numbers can be used again.
-                    if (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Count > 0)
+                    if (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any(x => x.RowState != DataRowState.Deleted))
                         _r.xRow = (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Where(x => x.RowState != DataRowState.Deleted).Max(x => int.TryParse(x["xRow"].ToString(), out xRow_) ? xRow_ : 0)) + 1;
                     else
                         _r.xRow = 1;
@@ -232,7 +232,7 @@ namespace SalaryPro
             // An empty xSalaryContract_ means the contract lookup found no contract for that
             // person at the chosen date. Such rows are painted red and a warning is shown, but
             // they stay in the grid.
-            if (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any(x => x["xSalaryContract_"].ToString() == ""))
+            if (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any(x => x.RowState != DataRowState.Deleted && x["xSalaryContract_"].ToString() == ""))
             {
                 dg.SetRowBackColor(System.Drawing.Color.Red, xSalaryContract_.Index, "");
                 Lib.MsgLib.Alarm("بعضی اشخاص ، فاقد قرارداد در این تاریخ می باشد.");
@@ -377,7 +377,7 @@ namespace SalaryPro
                         dg.EditingControl.Tag = "";
                         // An empty code followed by a key press opens the full code list.
                         // Cancelling it clears the person and keeps focus in the cell.
-                        Accounting.frmCodeListBase frm = Accounting.HesabLib.frmCodeListNew(0, Accounting.frmCodeListBase.WhichList.CurrentCode);
+                        using Accounting.frmCodeListBase frm = Accounting.HesabLib.frmCodeListNew(0, Accounting.frmCodeListBase.WhichList.CurrentCode);
                         frm.ShowDialog();
                         if (frm.DialogResult == DialogResult.Cancel)
                         {

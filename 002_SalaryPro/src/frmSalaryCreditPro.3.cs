@@ -62,10 +62,12 @@ namespace SalaryPro
                 con.Open();
                 // The temp table is emptied completely before each upload.
                 // SaveSalaryCreditDetailsPro then applies its content to the list given by the
-                // navigator's x_.
-                SqlCommand cmd = new SqlCommand("delete from tSalaryCreditDetailsProTmp", con);
+                // navigator's x_. All three steps run in one transaction on this connection, so
+                // another station's save waits until this one is done.
+                SqlTransaction tr = con.BeginTransaction();
+                SqlCommand cmd = new SqlCommand("delete from tSalaryCreditDetailsProTmp", con, tr);
                 cmd.ExecuteNonQuery();
-                using (SqlBulkCopy bulkCopy = new SqlBulkCopy(con))
+                using (SqlBulkCopy bulkCopy = new SqlBulkCopy(con, SqlBulkCopyOptions.Default, tr))
                 {
                     dsSalaryCreditPro1.tSalaryCreditDetailsProTmp.Clear();
                     bulkCopy.DestinationTableName = "tSalaryCreditDetailsProTmp";
@@ -73,9 +75,10 @@ namespace SalaryPro
                     // carry only the remaining rows.
                     dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.AcceptChanges();
                     Datum.Transmit.TableCopyContentPro(dsSalaryCreditPro1.tSalaryCreditDetailsProTmp,dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select);
-                    Lib.Datum.Transmit.UpdateSqlBulk("tSalaryCreditDetailsProTmp", dsSalaryCreditPro1.tSalaryCreditDetailsProTmp, SqlBulkCopyOptions.Default,false);
-                    DataTier.GetTableData("exec dbo.SaveSalaryCreditDetailsPro @xSalaryCreditPro_ = " + Convert.ToInt32(navigator["x_"]),
-                        CommandType.Text);
+                    bulkCopy.WriteToServer(dsSalaryCreditPro1.tSalaryCreditDetailsProTmp);
+                    new SqlCommand("exec dbo.SaveSalaryCreditDetailsPro @xSalaryCreditPro_ = " + Convert.ToInt32(navigator["x_"]),
+                        con, tr).ExecuteNonQuery();
+                    tr.Commit();
                     dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.AcceptChanges();
                 }
             }
@@ -160,7 +163,7 @@ namespace SalaryPro
             // The next xRow is one past the highest non-deleted row, so gaps are not reused: rows
             // 1, 2 and 5 give 6. With no rows the default is 1.
             if (
-                dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any())
+                dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any(x => x.RowState != DataRowState.Deleted))
                 dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.xRowColumn.DefaultValue =
                     (object)(dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Where(x => x.RowState != DataRowState.Deleted).Max(x => x.xRow) + 1);
             else
@@ -202,7 +205,7 @@ namespace SalaryPro
         {
             if (e.ColumnIndex == PtinPrint.Index)
             {
-                AccountingGold.frmPayIOPrintDialog F = new AccountingGold.frmPayIOPrintDialog("SalaryProFish");
+                using AccountingGold.frmPayIOPrintDialog F = new AccountingGold.frmPayIOPrintDialog("SalaryProFish");
                 F.OwnerForm = this;
 
                 int copycount = 0;
@@ -228,7 +231,7 @@ namespace SalaryPro
                 // Only the detail row under vshNavigator2 is passed, so each slip covers one
                 // employee line.
                 FReport.RegisterData(
-                    this.dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Where(x => x.x_ == (int)vshNavigator2["x_"])
+                    this.dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Where(x => x.RowState != DataRowState.Deleted && x.x_ == (int)vshNavigator2["x_"])
                         .CopyToDataTable(), "tSalaryCreditDetailsPro");
                 FReport.PrintSettings.Copies = F.CopyCount;
                 // Each parameter is set only when the loaded report defines it. The period runs
@@ -262,7 +265,7 @@ namespace SalaryPro
                     }
                     else
                     {
-                        frmShowFReport showRpt = new frmShowFReport(FReport,null, vshNavigator1, "فیش حقوق");
+                        using frmShowFReport showRpt = new frmShowFReport(FReport,null, vshNavigator1, "فیش حقوق");
                         showRpt.Owner = this;
                         showRpt.ShowDialog(); 
                     }

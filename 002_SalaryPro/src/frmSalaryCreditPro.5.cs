@@ -21,18 +21,22 @@ namespace SalaryPro
             if (!Navigator.Editable) return;
             if (r["xPersonel_"] == DBNull.Value) return;
             // Re-entry guard. Writing to row columns can raise change events that call back in
-            // here, and the flag stops that recursion. It is cleared only at the end, so an
-            // exception partway through leaves it set.
+            // here, and the flag stops that recursion. It is cleared at the end, also when an
+            // exception ends the calculation partway through.
             if (MazayaIsCalcing) return;
             MazayaIsCalcing = true;
+            try
+            {
             long LocalPrice = 0;
 
             if (r["xSalaryContract_"] != DBNull.Value)
             {
-                // A failed fill is swallowed. The items table then keeps whatever it last held,
-                // which may be another contract's items.
+                // The fill checks the whole data set's constraints once the items are loaded; that
+                // check fails while a saved list's new key is passed on to its rows, and is passed
+                // over. Any other failure is shown and the row is left as it was.
                 try { tSalaryContractItemsTableAdapter.Fill(dsSalaryCreditPro1.tSalaryContractItems, r.xSalaryContract_); }
-                catch (Exception) { }
+                catch (ConstraintException) { }
+                catch (Exception ex) { Error.Handle("اشکال در دریافت اطلاعات از سرور", ex); return; }
             }
             else
                 dsSalaryCreditPro1.tSalaryContractItems.Clear();
@@ -295,7 +299,8 @@ namespace SalaryPro
             r["xCreditPrice"] = TotalDecrement - InsurancePrice19 - Taxable2 - eid1;
             bsSalaryCreditDetailsPro.ResetCurrentItem();
             SetSumDetails();
-            MazayaIsCalcing = false;
+            }
+            finally { MazayaIsCalcing = false; }
         }
 
         private void toolStripButton1_Click(object sender, EventArgs e)
@@ -319,12 +324,12 @@ namespace SalaryPro
             foreach (var r in dsSalaryCreditPro1.spSalaryContract_LastForPersons)
                 if (bsSalaryCreditDetailsPro.Cast<DataRowView>().Any(x => x["xSalaryContract_"].ToString() == "" && (x.Row["xPersonel_"] ?? "-1").ToString() == r.xPersonel_.ToString()))
                 {
-                    var r2 = (dsSalaryCreditPro.spSalaryCreditDetailsPro_SelectRow)bsSalaryCreditDetailsPro.Cast<DataRowView>().First(x => (x.Row["xPersonel_"] ?? "-1").ToString() == r.xPersonel_.ToString()).Row;
+                    var r2 = (dsSalaryCreditPro.spSalaryCreditDetailsPro_SelectRow)bsSalaryCreditDetailsPro.Cast<DataRowView>().First(x => x["xSalaryContract_"].ToString() == "" && (x.Row["xPersonel_"] ?? "-1").ToString() == r.xPersonel_.ToString()).Row;
                     r2["xSalaryContract_"] = r["xContract_"];
                 }
             dg.EndEdit();
             bsSalaryCreditDetailsPro.EndEdit();
-            if (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any(x => x["xSalaryContract_"].ToString() == ""))
+            if (dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any(x => x.RowState != DataRowState.Deleted && x["xSalaryContract_"].ToString() == ""))
                 MsgLib.Alarm("بعضی اشخاص فاقد قرارداد شامل این تاریخ جاری می باشد.");
             dg.SetRowBackColor(Color.Red, xSalaryContract_.Index, "");
             tSalaryItemFormulaTableAdapter.Fill(dsSalaryCreditPro1.tSalaryItemFormula);

@@ -175,9 +175,9 @@ namespace SalaryPro
 
                 string key = Navigator.Curx_ != null ? Navigator.Curx_.ToString() : "-1";
 
-                // A positive id given to the constructor overrides the navigator's position on
-                // every call.
-                if (_xSalaryCreditPro > 0)
+                // A positive id given to the constructor is the key until the navigator holds a
+                // record.
+                if (_xSalaryCreditPro > 0 && Navigator.Curx_ == null)
                     key = _xSalaryCreditPro.ToString();
 
 
@@ -221,15 +221,16 @@ namespace SalaryPro
                 dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Clear();
                 dsSalaryCreditPro1.spSalaryCreditPro_Select.Clear();
                 spSalaryCreditPro_SelectTableAdapter.Fill(dsSalaryCreditPro1.spSalaryCreditPro_Select, Navigator.Curx_);
-                // Any failure while loading details is ignored, and the form continues with
-                // whatever rows were loaded.
+                // A failure while loading details is shown, and the totals are not written from
+                // the rows that were loaded.
                 try
                 {
                     spSalaryCreditDetailsPro_SelectTableAdapter.Fill(dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select, Navigator.Curx_, -2);
                 }
-                catch
+                catch (Exception ex)
                 {
-
+                    Error.Handle("اشکال در دریافت اطلاعات از سرور", ex);
+                    return;
                 }
                 FillSalaryCreditDetailsProItems(Navigator.Curx_.Value);
                 bsSalaryCreditPro.MoveNext();
@@ -256,6 +257,8 @@ namespace SalaryPro
             dsSalaryCreditPro1.spSalaryCreditPro_Select.ColumnChanging += new DataColumnChangeEventHandler(spSalaryCreditPro_Select_ColumnChanging);
             dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.ColumnChanging += new DataColumnChangeEventHandler(SpSalaryCreditDetailsPro_Select_ColumnChanging);
             dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.ColumnChanged += new DataColumnChangeEventHandler(spSalaryCreditDetailsPro_Select_ColumnChanged);
+            // The insured-amount branch of the header handler acts on a detail row once its new value is set.
+            dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.ColumnChanged += new DataColumnChangeEventHandler(spSalaryCreditPro_Select_ColumnChanging);
             PrivateShortcuts = new List<GeneralMenu.mnItem>
                 ()
                               {

@@ -97,19 +97,6 @@ namespace Lib
                     copy.AcceptChanges();
                 }
             }
-
-            /// <summary>Copies the table's rows into the database table, matching columns by name.</summary>
-            public static void UpdateSqlBulk(string tableName, DataTable table, SqlBulkCopyOptions options, bool useInternalTransaction)
-            {
-                if (useInternalTransaction)
-                    options |= SqlBulkCopyOptions.UseInternalTransaction;
-                using (var bulkCopy = new SqlBulkCopy(Organ.GetConnectionStr(), options) { DestinationTableName = tableName, BulkCopyTimeout = 0 })
-                {
-                    foreach (DataColumn column in table.Columns)
-                        bulkCopy.ColumnMappings.Add(column.ColumnName, column.ColumnName);
-                    bulkCopy.WriteToServer(table);
-                }
-            }
         }
     }
 

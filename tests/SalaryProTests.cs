@@ -249,6 +249,8 @@ namespace Tests
                 App.Click(rows, "btnDelete");
             App.Click(rows, "btnInsert");
             Assert.Equal(1, ((DataRowView)bs.Current)["xRow"]);
+            App.Answering("OK", () => App.Get<Button>(f, "btnInsert").PerformClick());
+            Assert.Equal(5, bs.Count);
             App.Answering("No", () => App.Click(nav, "btnEdit"));
             f.Close();
         }

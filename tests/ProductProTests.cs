@@ -122,11 +122,7 @@ namespace Tests
         {
             string printed = null;
             // A missing report is a note, answered here.
-            App.Answering("OK", () => App.OnDialog<frmShowFReport>(d =>
-            {
-                printed = string.Join("|", App.Get<FastReport.Report>(d, "report").PreparedPages.SelectMany(p => p.Items).Select(i => i.Text));
-                d.Close();
-            }, () => App.Click(navigator, "btnPrint")));
+            App.Answering("OK", () => printed = App.Printed(() => App.Click(navigator, "btnPrint")));
             return printed;
         }
 

@@ -190,17 +190,6 @@ namespace Tests
             f.Close();
         }
 
-        static string Printed(Action print)
-        {
-            string printed = null;
-            App.OnDialog<frmShowFReport>(d =>
-            {
-                printed = string.Join("|", App.Get<FastReport.Report>(d, "report").PreparedPages.SelectMany(p => p.Items).Select(i => i.Text));
-                d.Close();
-            }, print);
-            return printed;
-        }
-
         /// <summary>The row's slip button: the print dialog, then the preview of that person's slip; returns its text.</summary>
         static string Slip(frmSalaryCreditPro f, string code)
         {
@@ -208,7 +197,7 @@ namespace Tests
             int row = GridRow(f, code);
             grid.CurrentCell = grid[App.Get<DataGridViewColumn>(f, "xRow").Index, row];
             var click = new DataGridViewCellEventArgs(App.Get<DataGridViewColumn>(f, "PtinPrint").Index, row);
-            return Printed(() => App.OnDialog<AccountingGold.frmPayIOPrintDialog>(d => App.AllControls(d).OfType<Button>().First(b => b.Text == "تایید").PerformClick(),
+            return App.Printed(() => App.OnDialog<AccountingGold.frmPayIOPrintDialog>(d => App.AllControls(d).OfType<Button>().First(b => b.Text == "تایید").PerformClick(),
                 () => typeof(DataGridView).GetMethod("OnCellContentClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(grid, new object[] { click })));
         }
 
@@ -218,7 +207,7 @@ namespace Tests
             var f = Open();
             var nav = Nav(f);
             App.Click(nav, "btnFirst");
-            Assert.Contains("حسن کریمی", Printed(() => App.Click(nav, "btnPrint")));
+            Assert.Contains("حسن کریمی", App.Printed(() => App.Click(nav, "btnPrint")));
 
             string printed = Slip(f, "7003");
             Assert.Contains("حسن کریمی", printed);

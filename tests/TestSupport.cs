@@ -70,6 +70,18 @@ namespace Tests
             return texts;
         }
 
+        /// <summary>Runs the trigger and returns the text of the report preview it opens (null when none opens), closing it.</summary>
+        public static string Printed(Action print)
+        {
+            string printed = null;
+            OnDialog<Lib.frmShowFReport>(d =>
+            {
+                printed = string.Join("|", Get<FastReport.Report>(d, "report").PreparedPages.SelectMany(p => p.Items).Select(i => i.Text));
+                d.Close();
+            }, print);
+            return printed;
+        }
+
         /// <summary>Runs the trigger while a timer hands each dialog of type T that opens to the handler.</summary>
         public static void OnDialog<T>(Action<T> handler, Action trigger) where T : Form
         {

@@ -5,9 +5,9 @@ namespace SalaryPro
     public partial class frmSalaryCreditPro : frmBase
     {
         /// <summary>A detail row's snapshot that SetRow sorts before renumbering.</summary>
-        public class f<T1, T2, T3, T4>
+        public class RowSnapshot<T1, T2, T3, T4>
         {
-            public f(T1 x_, T2 xRow, T3 xCode_Name, T4 xCode)
+            public RowSnapshot(T1 x_, T2 xRow, T3 xCode_Name, T4 xCode)
             {
                 this.x_ = x_;
                 this.xRow = xRow;

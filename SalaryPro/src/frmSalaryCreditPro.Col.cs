@@ -7,14 +7,11 @@ namespace SalaryPro
     {
         public class Col
         {
-            /// <summary>
-            /// Positional arguments: a sets xName, b sets xText, c sets xIsSelected.
-            /// </summary>
-            public Col(string a, string b, bool c)
+            public Col(string xName, string xText, bool xIsSelected)
             {
-                xName = a;
-                xText = b;
-                xIsSelected = c;
+                this.xName = xName;
+                this.xText = xText;
+                this.xIsSelected = xIsSelected;
             }
 
             public string xName { get; set; }

@@ -124,7 +124,7 @@ namespace SalaryPro
             // inside the loop would change the order being enumerated. The sort uses name first,
             // then code and the old row number, and the absolute key breaks ties between new and
             // saved rows.
-            foreach (var x in query.Where(x => x.RowState != DataRowState.Deleted).OrderBy(x => x["xCode_Name"]).ThenBy(x => x["xPersonelNo"]).ThenBy(x => x["xCode"]).ThenBy(x => x["xRow"]).ThenBy(x => Math.Abs(x.x_)).Select(x => new f<int, int, string, string>(x.x_, x.xRow, x.xCode_Name, x.xCode)).ToList().OrderBy(x => x.xCode_Name).ThenBy(x => xPersonelNo).ThenBy(x => x.xCode).ThenBy(x => x.xRow).ThenBy(x => Math.Abs(x.x_)))
+            foreach (var x in query.Where(x => x.RowState != DataRowState.Deleted).OrderBy(x => x["xCode_Name"]).ThenBy(x => x["xPersonelNo"]).ThenBy(x => x["xCode"]).ThenBy(x => x["xRow"]).ThenBy(x => Math.Abs(x.x_)).Select(x => new RowSnapshot<int, int, string, string>(x.x_, x.xRow, x.xCode_Name, x.xCode)).ToList().OrderBy(x => x.xCode_Name).ThenBy(x => xPersonelNo).ThenBy(x => x.xCode).ThenBy(x => x.xRow).ThenBy(x => Math.Abs(x.x_)))
             {
                 // Each snapshot is matched back to its row by x_, so x_ must be unique among the
                 // rows in the binding list.

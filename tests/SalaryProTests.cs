@@ -269,7 +269,7 @@ namespace Tests
             var bracket = App.Get<dsSalaryCreditPro>(f, "dsSalaryCreditPro1").spSalaryTax_Select.Where(x => x.IsOFFWF).OrderBy(x => x.xOFFWF).First();
             object upper = bracket["xToPrice"];
             bracket["xToPrice"] = DBNull.Value;
-            Assert.ThrowsAny<InvalidCastException>(() => App.Answering("OK", () => App.Get<ToolStripButton>(f, "toolStripButton1").PerformClick()));
+            Assert.ThrowsAny<InvalidCastException>(() => App.Answering("OK", () => App.Get<ToolStripButton>(f, "btnReCalcSalary").PerformClick()));
             bracket["xToPrice"] = upper;
 
             // Holiday bonus over DefaultEidPrice 208,000,000 is cut to it...

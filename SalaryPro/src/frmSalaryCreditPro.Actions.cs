@@ -25,11 +25,8 @@ namespace SalaryPro
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            string s="";
-            s = msg.WParam.ToString();
-            // Ctrl with WParam 113 clicks btnInsert, and the key still passes on to the base
-            // handler.
-            if (msg.WParam.ToInt32() == 113 && ModifierKeys == Keys.Control)
+            // Ctrl+F2 clicks btnInsert, and the key still passes on to the base handler.
+            if (msg.WParam.ToInt32() == (int)Keys.F2 && ModifierKeys == Keys.Control)
                 btnInsert.PerformClick();
             return base.ProcessCmdKey(ref msg, keyData);
         }
@@ -99,7 +96,6 @@ namespace SalaryPro
                 dsSalaryCreditPro1.spSalaryCreditPro_Select.First().RowState == DataRowState.Detached)
             {
 
-                int a = 0; int.TryParse(tbArticleNo.Text, out a);
                 spSalaryCreditPro_SelectTableAdapter.Update(dsSalaryCreditPro1.spSalaryCreditPro_Select);
 
                 spSalaryCreditDetailsPro_SelectTableAdapter.Update(
@@ -165,7 +161,7 @@ namespace SalaryPro
             if (
                 dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Any(x => x.RowState != DataRowState.Deleted))
                 dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.xRowColumn.DefaultValue =
-                    (object)(dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Where(x => x.RowState != DataRowState.Deleted).Max(x => x.xRow) + 1);
+                    dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.Where(x => x.RowState != DataRowState.Deleted).Max(x => x.xRow) + 1;
             else
                 dsSalaryCreditPro1.spSalaryCreditDetailsPro_Select.xRowColumn.DefaultValue = 1;
         }
@@ -183,8 +179,8 @@ namespace SalaryPro
 
             if (MsgLib.Question("آیا لیست حقوق فعلی، تکرار شود؟") !=
                 DialogResult.Yes) return;
-            string FormName = "EXEC spSalaryCreditPro_Duplicate " + Convert.ToInt32(Navigator["x_"]) + "," + Util.xCurUser_;
-            DataTable dt = DataTier.GetTableData(FormName, System.Data.CommandType.Text);
+            string sqlCommand = "EXEC spSalaryCreditPro_Duplicate " + Convert.ToInt32(Navigator["x_"]) + "," + Util.xCurUser_;
+            DataTable dt = DataTier.GetTableData(sqlCommand, System.Data.CommandType.Text);
             DataRow a = dt.Rows[0];
             // The procedure returns -1 in xSalaryCreditPro_ when no list was created. Otherwise
             // the form moves to the new list, opens it for editing and recalculates it.
@@ -222,7 +218,6 @@ namespace SalaryPro
 
                 Lib.Registery.StationRecord[Lib.Registery.STR.PrintCountOfPayment_] = F.CopyCount.ToString();
             
-                Report rpt = new Report();
                 FReport = new FastReport.Report();
 
                 FReport.Load(Util.FReportPath + F.xReportPath);

@@ -46,17 +46,15 @@ namespace SalaryPro
                 {
                     decimal Moshmool = 0;
                     decimal Moshmool2 = 0;
-                    decimal Rate = 0, Salary = 0;
+                    decimal Salary = 0;
                     foreach (var item in dsSalaryCreditPro1.tSalaryItemFormula.Where(x => x.xPersonalType == 1))
                     {
                         decimal.TryParse(r[item.xENName].ToString(), out Salary);
-                        decimal.TryParse(item["xRate"].ToString(), out Rate);
                         Moshmool += Salary * item.xRate;
                     }
                     foreach (var item in dsSalaryCreditPro1.tSalaryItemFormula.Where(x => x.xPersonalType == 2))
                     {
                         decimal.TryParse(r[item.xENName].ToString(), out Salary);
-                        decimal.TryParse(item["xRate"].ToString(), out Rate);
                         if (Registery.SystemRecord[SR.TimeIsDecimal] != "1")
                             Salary = Math.Floor(Salary) + Math.Round(((Salary - Math.Floor(Salary)) * 100) / 60, 2);
                         Moshmool2 += Salary * item.xRate;
@@ -137,7 +135,6 @@ namespace SalaryPro
             long InsurancePrice = 0;
             bool InsuranceAble;
 
-            InsurancePrice = 0;
             if (dsSalaryCreditPro1.tSalaryItem.Any(x => x.xCalculateType == 10))
             {
                 long EidPrice = 0;
@@ -188,19 +185,17 @@ namespace SalaryPro
             bool.TryParse(r["xHasUnemployment"].ToString(), out HasUnemployment);
             // Employee share is 7%; employer share is 20%, plus 3% when unemployment applies.
             // Example: base 10,000,000 gives 700,000 and 2,300,000.
-            decimal InsurancePrice19 = Math.Round((InsurancePrice * (decimal)7) / 100);
+            decimal InsurancePrice7 = Math.Round((InsurancePrice * (decimal)7) / 100);
             decimal InsurancePrice20 = Math.Round((InsurancePrice * (decimal)(20 + (HasUnemployment ? 3 : 0))) / 100);
             decimal InsurancePrice20_2 = Math.Round((decimal)(InsurancePrice * 20) / 100);
             bool IsInsuranceAble;
             bool.TryParse(r["xInsuranceAble"].ToString(), out IsInsuranceAble);
-            r["xInsurancePrice"] = IsInsuranceAble ? InsurancePrice19 : 0;
+            r["xInsurancePrice"] = IsInsuranceAble ? InsurancePrice7 : 0;
             r["xMasterInsurancePrice"] = IsInsuranceAble ? InsurancePrice20 : 0;
             r["xMasterInsurance20PercentPrice"] = IsInsuranceAble ? InsurancePrice20_2 : 0;
 
             // محاسبه حقوق و مزایای مشمول
 
-            decimal rate = 0;
-            long from = 0;
             decimal eid1 = 0;
 
             if (bool.TryParse(r["xInsuranceAble"].ToString(), out InsuranceAble) ? InsuranceAble : false)
@@ -211,9 +206,9 @@ namespace SalaryPro
                     long.TryParse(r["xEidPrice"].ToString(), out EidPrice);
                     long.TryParse(Registery.SystemRecord[SR.DefaultEidTax], out Max);
                     if (EidPrice > Max)
-                        eid1 += (decimal)((Math.Min(Max * 7, EidPrice) - Max) * 10 / 100);
+                        eid1 += (Math.Min(Max * 7, EidPrice) - Max) * 10 / 100;
                     if (EidPrice > Max * 7)
-                        eid1 += (decimal)((EidPrice - 7 * Max) * 20 / 100);
+                        eid1 += (EidPrice - 7 * Max) * 20 / 100;
                     r["xTaxEidPrice"] = eid1;
                 }
 
@@ -238,8 +233,8 @@ namespace SalaryPro
             {
 
 
-                decimal OFFPrice = (decimal)dsSalaryCreditPro1.spSalaryTax_Select.Where(x => x.IsOFF).Select(x => x.xOFF).FirstOrDefault();
-                if ((TaxableSalary2 - InsurancePrice19) <= OFFPrice)
+                decimal OFFPrice = dsSalaryCreditPro1.spSalaryTax_Select.Where(x => x.IsOFF).Select(x => x.xOFF).FirstOrDefault();
+                if ((TaxableSalary2 - InsurancePrice7) <= OFFPrice)
                     Taxable2 = 0;
 
                 decimal TaxableSalary3 = 0;
@@ -253,7 +248,7 @@ namespace SalaryPro
                 decimal TPNon = 100 - TPer;
                 decimal TPNonPrice = ((OFFPrice * TPer) / 100);
                 decimal TPerPrice = ((OFFPrice * TPNon) / 100);
-                decimal TaxableWithOFF = TaxableSalary2 - TaxableSalary3 - TPNonPrice - InsurancePrice19;
+                decimal TaxableWithOFF = TaxableSalary2 - TaxableSalary3 - TPNonPrice - InsurancePrice7;
                 decimal TaxableSalary4 = TaxableSalary3 - TPerPrice;
                 if (TaxableWithOFF < decimal.Zero)
                     TaxableSalary4 += TaxableWithOFF;
@@ -281,7 +276,7 @@ namespace SalaryPro
                     }
                 }
 
-                Taxable2 = (decimal)(SpecialTaxable + NormalTaxable);
+                Taxable2 = SpecialTaxable + NormalTaxable;
                 // Stored tax includes the holiday-bonus tax. The branch below subtracts it back
                 // out, so Taxable2 always means income tax alone.
                 r["xTaxPrice"] = Taxable2 + eid1;
@@ -292,18 +287,18 @@ namespace SalaryPro
                 Taxable2 -= eid1;
             }
             r["xDutyWithTax"] = TaxableSalary;
-            long TotalIncrement = 0, TotalDecrement = 0;
-            TotalDecrement += long.TryParse(r["xSumIncrement"].ToString(), out TotalIncrement) ? TotalIncrement : 0;
-            TotalDecrement -= long.TryParse(r["xSumDecrement"].ToString(), out TotalIncrement) ? TotalIncrement : 0;
+            long NetPrice = 0;
+            NetPrice += long.TryParse(r["xSumIncrement"].ToString(), out xItemMablagh) ? xItemMablagh : 0;
+            NetPrice -= long.TryParse(r["xSumDecrement"].ToString(), out xItemMablagh) ? xItemMablagh : 0;
             // Net = increments − decrements − employee insurance − income tax − holiday-bonus tax.
-            r["xCreditPrice"] = TotalDecrement - InsurancePrice19 - Taxable2 - eid1;
+            r["xCreditPrice"] = NetPrice - InsurancePrice7 - Taxable2 - eid1;
             bsSalaryCreditDetailsPro.ResetCurrentItem();
             SetSumDetails();
             }
             finally { MazayaIsCalcing = false; }
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void btnReCalcSalary_Click(object sender, EventArgs e)
         {
             ReCalcSalary();
             MsgLib.Note("محاسبه مجدد حقوق و مزایا ، انجام شد.");
@@ -352,18 +347,18 @@ namespace SalaryPro
             SetVisible();
         }
 
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void rbShow_CheckedChanged(object sender, EventArgs e)
         {
             SetVisible();
         }
 
         private void btnResetArticle_Click(object sender, EventArgs e)
         {
-            long ArticleId = 0;
-            long.TryParse(Convert.ToString(Navigator["x_"]), out ArticleId);
-            // ArticleId is a parsed long, so the concatenated command contains only digits. An
-            // unparsable id sends 0.
-            System.Data.DataTable dt = DataTier.GetTableData("Exec spSalaryCreditPro_ResetArticle @x_ = " + ArticleId, CommandType.Text);
+            long xSalaryCreditPro_ = 0;
+            long.TryParse(Convert.ToString(Navigator["x_"]), out xSalaryCreditPro_);
+            // xSalaryCreditPro_ is a parsed long, so the concatenated command contains only digits.
+            // An unparsable id sends 0.
+            DataTier.GetTableData("Exec spSalaryCreditPro_ResetArticle @x_ = " + xSalaryCreditPro_, CommandType.Text);
             MsgLib.Note("سند حسابداری به شماره" + tbArticleNo.Text + " با موفقیت بازنشانی شد.");
         }
 

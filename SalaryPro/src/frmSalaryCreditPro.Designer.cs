@@ -14,7 +14,7 @@ namespace SalaryPro
             this.bsSalaryCreditPro = new System.Windows.Forms.BindingSource(this.components);
             this.bsSalaryCreditDetailsPro = new System.Windows.Forms.BindingSource(this.components);
             this.bsPerson = new System.Windows.Forms.BindingSource(this.components);
-            this.bindingSource2 = new System.Windows.Forms.BindingSource(this.components);
+            this.bsShowPersons = new System.Windows.Forms.BindingSource(this.components);
             this.bsCode = new System.Windows.Forms.BindingSource(this.components);
             this.bsMonth = new System.Windows.Forms.BindingSource(this.components);
             this.bsTaxRates = new System.Windows.Forms.BindingSource(this.components);
@@ -23,7 +23,7 @@ namespace SalaryPro
             this.bindingSource3 = new System.Windows.Forms.BindingSource(this.components);
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
             this.vshNavigator1 = new Lib.vshNavigator();
-            this.toolStripButton1 = new System.Windows.Forms.ToolStripButton();
+            this.btnReCalcSalary = new System.Windows.Forms.ToolStripButton();
             this.btnResetArticle = new System.Windows.Forms.ToolStripButton();
             this.panel1 = new System.Windows.Forms.Panel();
             this.label7 = new System.Windows.Forms.Label();
@@ -119,10 +119,10 @@ namespace SalaryPro
             this.bsSalaryCreditDetailsPro.DataMember = "spSalaryCreditDetailsPro_Select";
             this.bsSalaryCreditDetailsPro.DataSource = this.dsSalaryCreditPro1;
             // 
-            // bindingSource2
+            // bsShowPersons
             // 
-            this.bindingSource2.DataMember = "vShowPersons";
-            this.bindingSource2.DataSource = this.dsSalaryCreditPro1;
+            this.bsShowPersons.DataMember = "vShowPersons";
+            this.bsShowPersons.DataSource = this.dsSalaryCreditPro1;
             // 
             // dtMonth
             // 
@@ -178,7 +178,7 @@ namespace SalaryPro
             this.vshNavigator1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
             this.vshNavigator1.GripStyle = System.Windows.Forms.ToolStripGripStyle.Hidden;
             this.vshNavigator1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripButton1,
+            this.btnReCalcSalary,
             this.btnResetArticle});
             this.vshNavigator1.Location = new System.Drawing.Point(3, 4);
             this.vshNavigator1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
@@ -198,12 +198,12 @@ namespace SalaryPro
             this.vshNavigator1.OnRepeat += new System.EventHandler(this.vshNavigator1_OnRepeat);
             this.vshNavigator1.BeforeImport += new System.ComponentModel.CancelEventHandler(this.vshNavigator1_BeforeImport);
             // 
-            // toolStripButton1
+            // btnReCalcSalary
             // 
-            this.toolStripButton1.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
-            this.toolStripButton1.Text = "محاسبه مجدد";
-            this.toolStripButton1.ToolTipText = "محاسبه مجدد حقوق و مزایا";
-            this.toolStripButton1.Click += new System.EventHandler(this.toolStripButton1_Click);
+            this.btnReCalcSalary.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.btnReCalcSalary.Text = "محاسبه مجدد";
+            this.btnReCalcSalary.ToolTipText = "محاسبه مجدد حقوق و مزایا";
+            this.btnReCalcSalary.Click += new System.EventHandler(this.btnReCalcSalary_Click);
             // 
             // btnResetArticle
             // 
@@ -376,21 +376,21 @@ namespace SalaryPro
             this.rbShowEadi.Location = new System.Drawing.Point(8, 18);
             this.rbShowEadi.Size = new System.Drawing.Size(120, 25);
             this.rbShowEadi.Text = "عیدی";
-            this.rbShowEadi.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.rbShowEadi.CheckedChanged += new System.EventHandler(this.rbShow_CheckedChanged);
             // 
             // rbShowYears
             // 
             this.rbShowYears.Location = new System.Drawing.Point(136, 44);
             this.rbShowYears.Size = new System.Drawing.Size(120, 25);
             this.rbShowYears.Text = "سنوات";
-            this.rbShowYears.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.rbShowYears.CheckedChanged += new System.EventHandler(this.rbShow_CheckedChanged);
             // 
             // rbShowBuyBackLeave
             // 
             this.rbShowBuyBackLeave.Location = new System.Drawing.Point(8, 44);
             this.rbShowBuyBackLeave.Size = new System.Drawing.Size(120, 25);
             this.rbShowBuyBackLeave.Text = "بازخرید مرخصی";
-            this.rbShowBuyBackLeave.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.rbShowBuyBackLeave.CheckedChanged += new System.EventHandler(this.rbShow_CheckedChanged);
             // 
             // vshDateTextbox1
             // 

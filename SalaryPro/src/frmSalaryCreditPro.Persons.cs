@@ -341,7 +341,7 @@ namespace SalaryPro
             if (dg.isInsertBetween)
                 return;
             // The person cache is loaded on first use so the code lookup below has data to search.
-            if (bindingSource2.Count == 0)
+            if (bsShowPersons.Count == 0)
                 RefreshCodeSimple();
             System.Data.DataRow dr = (bsSalaryCreditDetailsPro[e.RowIndex] as DataRowView).Row;
 

@@ -43,7 +43,7 @@ namespace SalaryPro
         private Components.vshComboBox xMonthTextBox;
         private TextBox xYearTextBox;
         private BindingSource bsMonth;
-        private BindingSource bindingSource2;
+        private BindingSource bsShowPersons;
         private Components.MslPrice tbFreedomTax;
         private Button btnCols;
         private BindingSource bsTaxRates;
@@ -76,7 +76,7 @@ namespace SalaryPro
         private tSalaryItemFormulaTableAdapter tSalaryItemFormulaTableAdapter;
         private spSalaryTax_SelectTableAdapter spSalaryTax_SelectTableAdapter;
         private spSalaryCreditPro_RegArticleTableAdapter spSalaryCreditPro_RegArticleTableAdapter;
-        private ToolStripButton toolStripButton1;
+        private ToolStripButton btnReCalcSalary;
         protected Components.vshNumericLabel lbMasterInsuranceWithOff;
         private Label label6;
         private BindingSource bindingSource3;
@@ -168,7 +168,7 @@ namespace SalaryPro
                 curDate = Util.xCurDate;
             dsSalaryCreditPro1.spSalaryCreditPro_Select.xDateColumn.DefaultValue = curDate;
 
-            // Runs on every navigation. i selects the navigator action, and 5 starts an insert
+            // Runs on every navigation. i selects the navigator action, and Insert starts an insert
             // after the counts are refreshed.
             Navigator.GetX = (int i) =>
             {
@@ -205,7 +205,7 @@ namespace SalaryPro
                 Navigator.CanUser = Navigator.CanUser & can;
 
 
-                if (i == 5)
+                if (i == (int)vshNavigator.CommandKind.Insert)
                 {
                     Navigator.btnInsert_Click(null, null);
                     return;

@@ -46,8 +46,8 @@ namespace ProductPro
             dgDetails.MergedColomns.Add(new DataGridViewMrg.DataGridViewMergeColumn("LastBuyPrice", "آخرین خرید", LastBuyPriceColumns));
 
             PrivateShortcuts = new List<GeneralMenu.mnItem>();
-            // Loads one master record. i is the navigation command passed to GetfxCommand; 5 means
-            // start a new record instead of loading one.
+            // Loads one master record. i is the navigation command passed to GetfxCommand; Insert
+            // means start a new record instead of loading one.
             Navigator.GetX = (i) =>
               {
                   // A positive xCurFactor_ overrides the navigator's current id as the anchor
@@ -59,7 +59,6 @@ namespace ProductPro
                   if (XX == "-2" && i == 0)
                       i = 2;
                   string s = Navigator.Sort == "x_" ? "" : Navigator.Sort == "xDate" ? "'" + Navigator["xDate"] + "'" : Navigator.Sort == "xNo" ? Navigator["xNo"].ToString() : "";
-                  bool NSN = Navigator.Sort == "1=1";
                   // x_ is always the last sort key so records with equal dates or numbers keep a
                   // stable order, e.g. "Order by xDate, x_".
                   string sr = "Order by " + (((Navigator.Sort ?? "") == "") ? "x_" : (Navigator.Sort == "x_") ? Navigator.Sort : (Navigator.Sort + ", x_"));
@@ -75,7 +74,7 @@ namespace ProductPro
                   Navigator.SetPositionLable();
                   Navigator.SetEnablityButtons();
 
-                  if (i == 5)
+                  if (i == (int)vshNavigator.CommandKind.Insert)
                       Navigator.btnInsert_Click(null, null);
                   else
                   {
@@ -272,7 +271,7 @@ namespace ProductPro
         {
             // First() throws when the matter is not in bsMatter, so callers run RefreshMatter
             // before this; the null check below never fires.
-            DataRowView dr = ((from System.Data.DataRowView x in bsMatter.Cast<DataRowView>() where x["x_"].ToString() == xMatter_ select x).First());
+            DataRowView dr = (from x in bsMatter.Cast<DataRowView>() where x["x_"].ToString() == xMatter_ select x).First();
             if (dr == null)
                 return;
             string preCode = curGrid[xMatterCodeDataGridViewTextBoxColumn.Index, RowIndex].Value.ToString();
@@ -330,7 +329,6 @@ namespace ProductPro
             System.Data.DataRowView preMatter;
             preMatter = bsDetails[e.RowIndex] as System.Data.DataRowView;
             int.TryParse(preMatter["xMatter_"].ToString(), out xMatter_);
-            DataRow[] ar = null;
             string MatterCode = "";
             drCurMAr = null;
             if (e.ColumnIndex == xMatterCodeDataGridViewTextBoxColumn.Index)

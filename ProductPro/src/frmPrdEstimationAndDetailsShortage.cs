@@ -182,9 +182,9 @@ namespace ProductPro {
 
                 base.Navigator.SetPositionLable();
                 base.Navigator.SetEnablityButtons();
-                // Code 5 starts an insert after count and position are updated, and skips the
+                // Insert starts an insert after count and position are updated, and skips the
                 // reload.
-                if (i == 5) //btnInsert
+                if (i == (int)vshNavigator.CommandKind.Insert)
                 {
                     base.Navigator.btnInsert_Click(null, null);
                     return;
@@ -249,9 +249,9 @@ namespace ProductPro {
         }
 
         void ReadOldPeriods() {
-            string s1, s2;
+            string s1;
 
-            s2 = Period.GetOldPeriodDBName();
+            Period.GetOldPeriodDBName();
 
             // The statistic table is dropped before the loop so rows from an earlier run never mix
             // with this one. The IF EXISTS guard lets the first run on a database go through
@@ -468,8 +468,8 @@ namespace ProductPro {
 
 
             var f = new frmDialog(bindingSource1, dic, "x_", "انتخاب اقلام مستثنا"
-                , (Action)null
-                , (string)null
+                , null
+                , null
                 , new int[]{
                 50, 150, 250
                 }
@@ -711,41 +711,41 @@ namespace ProductPro {
             this.dataGridViewMrg1.RowTemplate.Height = 26;
             this.dataGridViewMrg1.Size = new global::System.Drawing.Size(1098, 137);
             this.dataGridViewMrg1.TabIndex = 1000000036;
-            this.xMatterCodeDataGridViewTextBoxColumn1.CellKeyPress = 0;
+            this.xMatterCodeDataGridViewTextBoxColumn1.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xMatterCodeDataGridViewTextBoxColumn1.DataPropertyName = "xMatterCode";
             this.xMatterCodeDataGridViewTextBoxColumn1.GroupHeaderText = null;
             this.xMatterCodeDataGridViewTextBoxColumn1.HeaderText = "کد قطعه/مواد";
             this.xMatterCodeDataGridViewTextBoxColumn1.Name = "xMatterCodeDataGridViewTextBoxColumn1";
-            this.xMatterNameDataGridViewTextBoxColumn1.CellKeyPress = 0;
+            this.xMatterNameDataGridViewTextBoxColumn1.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xMatterNameDataGridViewTextBoxColumn1.DataPropertyName = "xMatterName";
             this.xMatterNameDataGridViewTextBoxColumn1.GroupHeaderText = null;
             this.xMatterNameDataGridViewTextBoxColumn1.HeaderText = "نام";
             this.xMatterNameDataGridViewTextBoxColumn1.Name = "xMatterNameDataGridViewTextBoxColumn1";
             this.xMatterNameDataGridViewTextBoxColumn1.Width = 250;
-            this.xUnitNameDataGridViewTextBoxColumn1.CellKeyPress = 0;
+            this.xUnitNameDataGridViewTextBoxColumn1.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xUnitNameDataGridViewTextBoxColumn1.DataPropertyName = "xUnit_Name";
             this.xUnitNameDataGridViewTextBoxColumn1.GroupHeaderText = null;
             this.xUnitNameDataGridViewTextBoxColumn1.HeaderText = "واحد";
             this.xUnitNameDataGridViewTextBoxColumn1.Name = "xUnitNameDataGridViewTextBoxColumn1";
             this.xUnitNameDataGridViewTextBoxColumn1.Width = 60;
-            this.xProductionNeedDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xProductionNeedDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xProductionNeedDataGridViewTextBoxColumn.DataPropertyName = "xProductionNeed";
             this.xProductionNeedDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xProductionNeedDataGridViewTextBoxColumn.HeaderText = "مورد نیاز تولید";
             this.xProductionNeedDataGridViewTextBoxColumn.Name = "xProductionNeedDataGridViewTextBoxColumn";
-            this.xRemainDataGridViewTextBoxColumn1.CellKeyPress = 0;
+            this.xRemainDataGridViewTextBoxColumn1.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xRemainDataGridViewTextBoxColumn1.DataPropertyName = "xRemain";
             this.xRemainDataGridViewTextBoxColumn1.GroupHeaderText = null;
             this.xRemainDataGridViewTextBoxColumn1.HeaderText = "موجودی";
             this.xRemainDataGridViewTextBoxColumn1.Name = "xRemainDataGridViewTextBoxColumn1";
-            this.xOrderRemain.CellKeyPress = 0;
+            this.xOrderRemain.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xOrderRemain.DataPropertyName = "xOrderRemain";
             this.xOrderRemain.GroupHeaderText = null;
             this.xOrderRemain.HeaderText = "مانده سفارش";
             this.xOrderRemain.Name = "xOrderRemain";
             this.xOrderRemain.Resizable = global::System.Windows.Forms.DataGridViewTriState.True;
             this.xOrderRemain.SortMode = global::System.Windows.Forms.DataGridViewColumnSortMode.Automatic;
-            this.xMustOrderDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xMustOrderDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xMustOrderDataGridViewTextBoxColumn.DataPropertyName = "xMustOrder";
             this.xMustOrderDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xMustOrderDataGridViewTextBoxColumn.HeaderText = "کسری (تعداد سفارش)";
@@ -753,7 +753,7 @@ namespace ProductPro {
             this.xODate.DataPropertyName = "xODate";
             this.xODate.HeaderText = "آخرین سفارش";
             this.xODate.Name = "xODate";
-            this.xOAmount.CellKeyPress = 0;
+            this.xOAmount.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xOAmount.DataPropertyName = "xOAmount";
             this.xOAmount.GroupHeaderText = null;
             this.xOAmount.HeaderText = "آخرین تعداد سفارش";
@@ -962,30 +962,30 @@ namespace ProductPro {
             this.dgvRequest.RowTemplate.Height = 26;
             this.dgvRequest.Size = new global::System.Drawing.Size(1104, 143);
             this.dgvRequest.TabIndex = 5;
-            this.xMatterCodeDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xMatterCodeDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xMatterCodeDataGridViewTextBoxColumn.DataPropertyName = "xMatterCode";
             this.xMatterCodeDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xMatterCodeDataGridViewTextBoxColumn.HeaderText = "کد محصول";
             this.xMatterCodeDataGridViewTextBoxColumn.Name = "xMatterCodeDataGridViewTextBoxColumn";
-            this.xMatterNameDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xMatterNameDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xMatterNameDataGridViewTextBoxColumn.DataPropertyName = "xMatterName";
             this.xMatterNameDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xMatterNameDataGridViewTextBoxColumn.HeaderText = "نام محصول";
             this.xMatterNameDataGridViewTextBoxColumn.Name = "xMatterNameDataGridViewTextBoxColumn";
             this.xMatterNameDataGridViewTextBoxColumn.ReadOnly = true;
             this.xMatterNameDataGridViewTextBoxColumn.Width = 250;
-            this.xUnitNameDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xUnitNameDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xUnitNameDataGridViewTextBoxColumn.DataPropertyName = "xUnit_Name";
             this.xUnitNameDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xUnitNameDataGridViewTextBoxColumn.HeaderText = "واحد";
             this.xUnitNameDataGridViewTextBoxColumn.Name = "xUnitNameDataGridViewTextBoxColumn";
             this.xUnitNameDataGridViewTextBoxColumn.Width = 60;
-            this.xSumAmount.CellKeyPress = 0;
+            this.xSumAmount.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xSumAmount.DataPropertyName = "xSumAmount";
             this.xSumAmount.GroupHeaderText = null;
             this.xSumAmount.HeaderText = "مقدار فروش کل";
             this.xSumAmount.Name = "xSumAmount";
-            this.xSumSellPrice.CellKeyPress = 0;
+            this.xSumSellPrice.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xSumSellPrice.DataPropertyName = "xSumSellPrice";
             this.xSumSellPrice.GroupHeaderText = null;
             this.xSumSellPrice.HeaderText = "مبلغ فروش کل";
@@ -996,13 +996,13 @@ namespace ProductPro {
             this.xSumSellPrice.Show4User = true;
             this.xSumSellPrice.UseStarCaracter = false;
             this.xSumSellPrice.WithDecimal = false;
-            this.xAvgAmountDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xAvgAmountDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xAvgAmountDataGridViewTextBoxColumn.DataPropertyName = "xAvgAmount";
             this.xAvgAmountDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xAvgAmountDataGridViewTextBoxColumn.HeaderText = "تقاضا ماهیانه";
             this.xAvgAmountDataGridViewTextBoxColumn.Name = "xAvgAmountDataGridViewTextBoxColumn";
             this.xAvgAmountDataGridViewTextBoxColumn.Width = 80;
-            this.xAvgPriceDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xAvgPriceDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xAvgPriceDataGridViewTextBoxColumn.DataPropertyName = "xAvgPrice";
             this.xAvgPriceDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xAvgPriceDataGridViewTextBoxColumn.HeaderText = "مبلغ میانگین فروش ماهیانه";
@@ -1019,31 +1019,31 @@ namespace ProductPro {
             this.xIsBestDataGridViewCheckBoxColumn.HeaderText = "پر مصرف";
             this.xIsBestDataGridViewCheckBoxColumn.Name = "xIsBestDataGridViewCheckBoxColumn";
             this.xIsBestDataGridViewCheckBoxColumn.Width = 50;
-            this.xOrderPointDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xOrderPointDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xOrderPointDataGridViewTextBoxColumn.DataPropertyName = "xOrderPoint";
             this.xOrderPointDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xOrderPointDataGridViewTextBoxColumn.HeaderText = "نقطه سفارش";
             this.xOrderPointDataGridViewTextBoxColumn.Name = "xOrderPointDataGridViewTextBoxColumn";
             this.xOrderPointDataGridViewTextBoxColumn.Width = 80;
-            this.xProductCountDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xProductCountDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xProductCountDataGridViewTextBoxColumn.DataPropertyName = "xProductCount";
             this.xProductCountDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xProductCountDataGridViewTextBoxColumn.HeaderText = "تعداد تولید";
             this.xProductCountDataGridViewTextBoxColumn.Name = "xProductCountDataGridViewTextBoxColumn";
             this.xProductCountDataGridViewTextBoxColumn.Width = 80;
-            this.xOrderRemDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xOrderRemDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xOrderRemDataGridViewTextBoxColumn.DataPropertyName = "xOrderRem";
             this.xOrderRemDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xOrderRemDataGridViewTextBoxColumn.HeaderText = "مانده سفارش";
             this.xOrderRemDataGridViewTextBoxColumn.Name = "xOrderRemDataGridViewTextBoxColumn";
             this.xOrderRemDataGridViewTextBoxColumn.Width = 80;
-            this.xRemainDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xRemainDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xRemainDataGridViewTextBoxColumn.DataPropertyName = "xRemain";
             this.xRemainDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xRemainDataGridViewTextBoxColumn.HeaderText = "موجودی";
             this.xRemainDataGridViewTextBoxColumn.Name = "xRemainDataGridViewTextBoxColumn";
             this.xRemainDataGridViewTextBoxColumn.Width = 80;
-            this.xNeededCountDataGridViewTextBoxColumn.CellKeyPress = 0;
+            this.xNeededCountDataGridViewTextBoxColumn.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xNeededCountDataGridViewTextBoxColumn.DataPropertyName = "xNeededCount";
             this.xNeededCountDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xNeededCountDataGridViewTextBoxColumn.HeaderText = "تعداد سفارش تولید";
@@ -1477,7 +1477,7 @@ namespace ProductPro {
             this.vshDataGridView1.Size = new global::System.Drawing.Size(1046, 79);
             this.vshDataGridView1.TabIndex = 1000000033;
             this.vshDataGridView1.CellFormatting += new global::System.Windows.Forms.DataGridViewCellFormattingEventHandler(this.vshDataGridView1_CellFormatting);
-            this.xConsume.CellKeyPress = 0;
+            this.xConsume.CellKeyPress = global::Components.CMP.CellKeyPress.None;
             this.xConsume.DataPropertyName = "xConsume";
             this.xConsume.GroupHeaderText = null;
             this.xConsume.HeaderText = "مصرف";

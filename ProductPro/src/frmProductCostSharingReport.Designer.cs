@@ -152,7 +152,7 @@ namespace ProductPro
             // 
             // xAmountDataGridViewTextBoxColumn
             // 
-            this.xAmountDataGridViewTextBoxColumn.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xAmountDataGridViewTextBoxColumn.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xAmountDataGridViewTextBoxColumn.DataPropertyName = "xAmount";
             this.xAmountDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xAmountDataGridViewTextBoxColumn.HeaderText = "مقدار (خرید/تولید)";
@@ -163,7 +163,7 @@ namespace ProductPro
             // 
             // xFinishedPriceDataGridViewTextBoxColumn
             // 
-            this.xFinishedPriceDataGridViewTextBoxColumn.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xFinishedPriceDataGridViewTextBoxColumn.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xFinishedPriceDataGridViewTextBoxColumn.DataPropertyName = "xFinishedPrice";
             this.xFinishedPriceDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xFinishedPriceDataGridViewTextBoxColumn.HeaderText = "آخرین مبلغ خرید/تولید";
@@ -180,7 +180,7 @@ namespace ProductPro
             // 
             // xCostSharedUnitDataGridViewTextBoxColumn
             // 
-            this.xCostSharedUnitDataGridViewTextBoxColumn.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xCostSharedUnitDataGridViewTextBoxColumn.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xCostSharedUnitDataGridViewTextBoxColumn.DataPropertyName = "xCostSharedUnit";
             this.xCostSharedUnitDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xCostSharedUnitDataGridViewTextBoxColumn.HeaderText = "سربار واحد";
@@ -197,7 +197,7 @@ namespace ProductPro
             // 
             // xFinalPriceUnitDataGridViewTextBoxColumn
             // 
-            this.xFinalPriceUnitDataGridViewTextBoxColumn.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xFinalPriceUnitDataGridViewTextBoxColumn.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xFinalPriceUnitDataGridViewTextBoxColumn.DataPropertyName = "xFinalPriceUnit";
             this.xFinalPriceUnitDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xFinalPriceUnitDataGridViewTextBoxColumn.HeaderText = "مبلغ بعد تسهیم";
@@ -214,7 +214,7 @@ namespace ProductPro
             // 
             // xSellPrice1DataGridViewTextBoxColumn
             // 
-            this.xSellPrice1DataGridViewTextBoxColumn.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xSellPrice1DataGridViewTextBoxColumn.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xSellPrice1DataGridViewTextBoxColumn.DataPropertyName = "xSellPrice1";
             this.xSellPrice1DataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xSellPrice1DataGridViewTextBoxColumn.HeaderText = "مبلغ فروش";
@@ -230,7 +230,7 @@ namespace ProductPro
             // 
             // xBenefitPrice
             // 
-            this.xBenefitPrice.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xBenefitPrice.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xBenefitPrice.DataPropertyName = "xBenefitPrice";
             this.xBenefitPrice.GroupHeaderText = null;
             this.xBenefitPrice.HeaderText = "سود ناخالص";
@@ -245,7 +245,7 @@ namespace ProductPro
             // 
             // xBenefitPercent
             // 
-            this.xBenefitPercent.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xBenefitPercent.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xBenefitPercent.DataPropertyName = "xBenefitPercent";
             this.xBenefitPercent.GroupHeaderText = null;
             this.xBenefitPercent.HeaderText = "%";
@@ -257,7 +257,7 @@ namespace ProductPro
             // 
             // xTotalAmount
             // 
-            this.xTotalAmount.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xTotalAmount.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xTotalAmount.DataPropertyName = "xTotalAmount";
             this.xTotalAmount.GroupHeaderText = null;
             this.xTotalAmount.HeaderText = "تعداد کل خرید/تولید";
@@ -266,7 +266,7 @@ namespace ProductPro
             // 
             // xTotalFinishedPriceDataGridViewTextBoxColumn
             // 
-            this.xTotalFinishedPriceDataGridViewTextBoxColumn.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xTotalFinishedPriceDataGridViewTextBoxColumn.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xTotalFinishedPriceDataGridViewTextBoxColumn.DataPropertyName = "xTotalFinishedPrice";
             this.xTotalFinishedPriceDataGridViewTextBoxColumn.GroupHeaderText = null;
             this.xTotalFinishedPriceDataGridViewTextBoxColumn.HeaderText = "بهای تمام شده کل";
@@ -283,7 +283,7 @@ namespace ProductPro
             // 
             // xTotalCostShared
             // 
-            this.xTotalCostShared.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xTotalCostShared.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xTotalCostShared.DataPropertyName = "xTotalCostShared";
             this.xTotalCostShared.GroupHeaderText = null;
             this.xTotalCostShared.HeaderText = "سربار کل";
@@ -298,7 +298,7 @@ namespace ProductPro
             // 
             // xTotalFinalPrice
             // 
-            this.xTotalFinalPrice.CellKeyPress = default(Components.CMP.CellKeyPress);
+            this.xTotalFinalPrice.CellKeyPress = Components.CMP.CellKeyPress.None;
             this.xTotalFinalPrice.DataPropertyName = "xTotalFinalPrice";
             this.xTotalFinalPrice.GroupHeaderText = null;
             this.xTotalFinalPrice.HeaderText = "بهای کل بعد تسهیم";
@@ -362,7 +362,7 @@ namespace ProductPro
             this.nvgtrMain.Bindingsrc = this.bsMaster;
             this.nvgtrMain.btnInsertIsClickedNow = false;
             this.nvgtrMain.BtnPading = 0;
-            this.nvgtrMain.ButtonsDisplayStyle = default(Lib.vshNavigator.NavigatorDisplayStyle);
+            this.nvgtrMain.ButtonsDisplayStyle = Lib.vshNavigator.NavigatorDisplayStyle.Default;
             this.nvgtrMain.CanUser = canUser1;
             this.nvgtrMain.CheckBeforeArticlePermission = false;
             this.nvgtrMain.CheckDeleteLastArticle = null;
@@ -383,7 +383,7 @@ namespace ProductPro
             this.nvgtrMain.EnableSave = false;
             this.nvgtrMain.ExportFilePath = null;
             this.nvgtrMain.ExportGridView = this.dgvRequest;
-            this.nvgtrMain.ExportKindFormat = default(Lib.vshNavigator.ExportKind);
+            this.nvgtrMain.ExportKindFormat = Lib.vshNavigator.ExportKind.Excel;
             this.nvgtrMain.ExportRadGridView = null;
             this.nvgtrMain.FilterForExport = null;
             this.nvgtrMain.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));
@@ -414,7 +414,7 @@ namespace ProductPro
             this.nvgtrMain.ShowSearch = false;
             this.nvgtrMain.Size = new System.Drawing.Size(1132, 31);
             this.nvgtrMain.Sort = "";
-            this.nvgtrMain.State = default(Lib.vshNavigator.NavigatorState);
+            this.nvgtrMain.State = Lib.vshNavigator.NavigatorState.None;
             this.nvgtrMain.TabIndex = 1000000035;
             this.nvgtrMain.Text = "bindingNavigator1";
             this.nvgtrMain.BeforeInsert += new System.ComponentModel.CancelEventHandler(this.nvgtrMain_BeforeInsert);
@@ -604,7 +604,7 @@ namespace ProductPro
             this.selectMatterGoups1.Size = new System.Drawing.Size(186, 58);
             this.selectMatterGoups1.TabIndex = 1000000085;
             this.selectMatterGoups1.xOrders = "-2";
-            this.selectMatterGoups1.xPrdFactorType = 0;
+            this.selectMatterGoups1.xPrdFactorType = Accounting.MatterGroupsPrdFactorType.AllFactors;
             // 
             // tbDate2
             // 
@@ -696,7 +696,7 @@ namespace ProductPro
             this.vshNavigator1.Bindingsrc = this.bsLetterBook;
             this.vshNavigator1.btnInsertIsClickedNow = false;
             this.vshNavigator1.BtnPading = 0;
-            this.vshNavigator1.ButtonsDisplayStyle = default(Lib.vshNavigator.NavigatorDisplayStyle);
+            this.vshNavigator1.ButtonsDisplayStyle = Lib.vshNavigator.NavigatorDisplayStyle.Default;
             this.vshNavigator1.CanUser = canUser2;
             this.vshNavigator1.CheckBeforeArticlePermission = false;
             this.vshNavigator1.CheckDeleteLastArticle = null;
@@ -717,7 +717,7 @@ namespace ProductPro
             this.vshNavigator1.EnableSave = false;
             this.vshNavigator1.ExportFilePath = null;
             this.vshNavigator1.ExportGridView = this.dgvRequest;
-            this.vshNavigator1.ExportKindFormat = default(Lib.vshNavigator.ExportKind);
+            this.vshNavigator1.ExportKindFormat = Lib.vshNavigator.ExportKind.Excel;
             this.vshNavigator1.ExportRadGridView = null;
             this.vshNavigator1.FilterForExport = null;
             this.vshNavigator1.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(178)));

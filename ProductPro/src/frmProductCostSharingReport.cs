@@ -193,16 +193,16 @@ base.Navigator = nvgtrMain;
             Util.xUserStartDate = tbDate1.Date;
             Util.xUserEndDate = tbDate2.Date;
             spProductCostSharing_RegTableAdapter.Connection.ConnectionString = Datum.Organ.GetConnectionStr();
-            // If the current key is not numeric, x_1 stays 0 and that 0 is passed to the
+            // If the current key is not numeric, x_ stays 0 and that 0 is passed to the
             // registration procedure.
-            int x_1 = 0; int.TryParse(nvgtrMain["x_"].ToString(), out x_1);
-            this.spProductCostSharing_RegTableAdapter.Fill(this.dsFactorSummeryWithMatter1.spProductCostSharing_Reg, tbDate1.Date, tbDate2.Date, selectMatterGoups1.xOrders, Util.xCurPeriod_, cmxCodes.xCodes, x_1, Util.xCurUser_);
+            int x_ = 0; int.TryParse(nvgtrMain["x_"].ToString(), out x_);
+            this.spProductCostSharing_RegTableAdapter.Fill(this.dsFactorSummeryWithMatter1.spProductCostSharing_Reg, tbDate1.Date, tbDate2.Date, selectMatterGoups1.xOrders, Util.xCurPeriod_, cmxCodes.xCodes, x_, Util.xCurUser_);
             // The procedure's first row carries the key of the calculation it just saved. First()
             // throws if the procedure returns no rows.
-            x_1 = dsFactorSummeryWithMatter1.spProductCostSharing_Reg.First().x_;
+            x_ = dsFactorSummeryWithMatter1.spProductCostSharing_Reg.First().x_;
             // With a negative key, or when positioned at the last record, command 2 is used.
             // Otherwise command 0 reloads by key.
-            if (x_1 < 0 || Navigator.Position == navigator.Count) navigator.GetX(2);
+            if (x_ < 0 || Navigator.Position == navigator.Count) navigator.GetX(2);
             else navigator.GetX(0);
             filterView1.Enabled = true;
             SetSum();

@@ -40,14 +40,14 @@ namespace Tests
             AssertRow(Navigate(where, vshNavigator.CommandKind.Last, ids[3]), n, n, ids[n - 1]);
             AssertRow(Navigate(where, vshNavigator.CommandKind.Next, ids[3]), n, 5, ids[4]);
             AssertRow(Navigate(where, vshNavigator.CommandKind.Previous, ids[3]), n, 3, ids[2]);
-            AssertRow(Navigate(where, (vshNavigator.CommandKind)0, ids[3]), n, 4, ids[3]);
+            AssertRow(Navigate(where, vshNavigator.CommandKind.ByKey, ids[3]), n, 4, ids[3]);
             // At the ends next and previous stay where they are.
             AssertRow(Navigate(where, vshNavigator.CommandKind.Next, ids[n - 1]), n, n, ids[n - 1]);
             AssertRow(Navigate(where, vshNavigator.CommandKind.Previous, ids[0]), n, 1, ids[0]);
             // A key that is missing, or outside the filter, shows the last record.
             int header = Matters("xIsHeader = 1")[0];
-            AssertRow(Navigate(where, (vshNavigator.CommandKind)0, header), n, n, ids[n - 1]);
-            AssertRow(Navigate(where, (vshNavigator.CommandKind)0, -1), n, n, ids[n - 1]);
+            AssertRow(Navigate(where, vshNavigator.CommandKind.ByKey, header), n, n, ids[n - 1]);
+            AssertRow(Navigate(where, vshNavigator.CommandKind.ByKey, -1), n, n, ids[n - 1]);
             // The filter decides what is counted.
             int[] headers = Matters("xIsHeader = 1");
             AssertRow(Navigate("xIsHeader = 1", vshNavigator.CommandKind.First, -1), headers.Length, 1, headers[0]);

@@ -36,7 +36,7 @@ namespace Tests
         [Fact]
         public void TheProgramShowsAnErrorLeftInAHandlerOnceAndGoesOn()
         {
-            Start.frmMain tests = App.SignIn();
+            Start.frmMain testsMain = App.SignIn();
             // The program reads its settings from the process's configuration (Mono's, held by its
             // configuration system): the tests' settings are put there.
             object system = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
@@ -52,7 +52,7 @@ namespace Tests
             var timer = new Timer { Interval = 100 };
             timer.Tick += (o, e) =>
             {
-                Form main = Application.OpenForms.OfType<Start.frmMain>().FirstOrDefault(m => m != tests);
+                Form main = Application.OpenForms.OfType<Start.frmMain>().FirstOrDefault(m => m != testsMain);
                 if (main == null)
                     return;
                 timer.Stop();

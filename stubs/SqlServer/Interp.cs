@@ -133,8 +133,7 @@ sealed class Interp
       case UseStatement u: S.Use(u.DatabaseName.Value); break;
       case CreateTableStatement ct:
         bool temp = ct.SchemaObjectName.BaseIdentifier.Value.StartsWith("#");
-        var create = T(sc).CreateTable(ct.SchemaObjectName, ct.Definition, temp);
-        S.Run(create);
+        S.Run(T(sc).CreateTable(ct.SchemaObjectName, ct.Definition, temp));
         Session.SchemaVer++;
         var ident = ct.Definition.ColumnDefinitions.FirstOrDefault(c => c.IdentityOptions?.IdentitySeed != null);
         if (ident != null && SqlT.ToLong(Eval(ident.IdentityOptions.IdentitySeed, sc)) is var seed && seed != 1)

@@ -191,8 +191,7 @@ sealed class Conn
     b.Tok(0xAD, t => { t.U8(1); t.Raw(new byte[] { 0x74, 0, 0, 4 }); t.BVar("Microsoft SQL Server"); t.Raw(new byte[] { 15, 0, 7, 208 }); });
     Tds.Env(b, 4, size.ToString(), "4096");
     Tds.Done(b, Tds.DONE, 0, 0, 0);
-    var resp = b.ToArray();
-    Send(resp); psize = size;
+    Send(b.ToArray()); psize = size;
     return null;
   }
 
@@ -263,7 +262,7 @@ sealed class Conn
       {
         int tok = r.U8();
         if (tok == 0xD1) rows.Add(metas.Select(m => Tds.ReadValue(r, m)).ToArray());
-        else if (tok == 0xFD) break;
+        else if (tok == Tds.DONE) break;
         else throw new SqlErr($"Bulk load: unexpected token 0x{tok:X2}", 4804);
       }
       S.I.BulkInsert(pb.Table, names, rows, pb.Fire);

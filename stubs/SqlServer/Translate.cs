@@ -520,7 +520,7 @@ sealed class Tr
   {
     var u = st.UpdateSpecification;
     if (u.OutputClause != null) throw No(u.OutputClause);
-    var sets = u.SetClauses.Select(c => c as AssignmentSetClause is { Column: not null, Variable: null } a ? a : throw No(c)).ToList();
+    var sets = u.SetClauses.Select(c => c is AssignmentSetClause { Column: not null, Variable: null } a ? a : throw No(c)).ToList();
     string Cn(AssignmentSetClause a) => Q(a.Column.MultiPartIdentifier.Identifiers[^1].Value);
     Ctes(st.WithCtesAndXmlNamespaces);
     var tgt = u.Target as NamedTableReference;

@@ -58,9 +58,9 @@ namespace Accounting
         {
             using (var f = new Form { Text = "کالای جدید", RightToLeft = RightToLeft.Yes, RightToLeftLayout = true, StartPosition = FormStartPosition.CenterScreen, ClientSize = new Size(380, 230), FormBorderStyle = FormBorderStyle.FixedDialog, MinimizeBox = false, MaximizeBox = false, ShowInTaskbar = false, Font = Font })
             {
-                var grid = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(6) };
-                grid.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 80));
-                grid.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+                var layout = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(6) };
+                layout.ColumnStyles.Add(new ColumnStyle(SizeType.Absolute, 80));
+                layout.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
                 var code = new TextBox { Dock = DockStyle.Fill };
                 var name = new TextBox { Dock = DockStyle.Fill };
                 var barcode = new TextBox { Dock = DockStyle.Fill };
@@ -72,14 +72,14 @@ namespace Accounting
                 string[] labels = { "کد کالا:", "نام کالا:", "بارکد:", "واحد:", "گروه:" };
                 for (int i = 0; i < fields.Length; i++)
                 {
-                    grid.Controls.Add(new Label { Text = labels[i], AutoSize = true, Anchor = AnchorStyles.Right }, 0, i);
-                    grid.Controls.Add(fields[i], 1, i);
+                    layout.Controls.Add(new Label { Text = labels[i], AutoSize = true, Anchor = AnchorStyles.Right }, 0, i);
+                    layout.Controls.Add(fields[i], 1, i);
                 }
                 var ok = new Button { Text = "تایید" };
                 var cancel = new Button { Text = "انصراف", DialogResult = DialogResult.Cancel };
                 var bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36 };
                 bar.Controls.AddRange(new Control[] { ok, cancel });
-                f.Controls.Add(grid);
+                f.Controls.Add(layout);
                 f.Controls.Add(bar);
                 f.AcceptButton = ok;
                 f.CancelButton = cancel;

@@ -67,8 +67,7 @@ namespace Components
         {
             get
             {
-                int id;
-                return value.Split(';').Where(s => int.TryParse(s, out id)).Select(int.Parse).ToList();
+                return value.Split(';').Where(s => int.TryParse(s, out _)).Select(int.Parse).ToList();
             }
         }
 
